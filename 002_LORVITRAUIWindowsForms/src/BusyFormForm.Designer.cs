@@ -123,7 +123,7 @@ namespace LORVITRA.UI.Windows.Forms
 
 		private System.Windows.Forms.Panel panel2;
 		internal System.Windows.Forms.ProgressBar pbProgress;
-		private System.Windows.Forms.Label lblTimeLeft;
+		internal System.Windows.Forms.Label lblTimeLeft;
 		public System.Windows.Forms.Button btAbort;
 		public System.Windows.Forms.Label lblWaitMessage;
 		public System.Windows.Forms.Panel paAnimation;
