@@ -632,10 +632,14 @@ namespace PresentationMode
                         string key1    = match.Groups["key1"].Value.Trim();
                         string key2    = match.Groups["key2"].Value.Trim();
 
-                        // Mappings under a section header are stored as "APP::Keys". Mappings that
-                        // appear before any header stay global, because currentApplication is
-                        // still empty then.
-                        if (!key1.Contains("::") && (currentApplication.Length > 0))
+                        // Mappings with their own "App ::" prefix, or under a section header, are
+                        // stored as "APP::Keys". Mappings that appear before any header stay
+                        // global, because currentApplication is still empty then.
+                        if (appName.Trim().Length > 0)
+                        {
+                            key1 = appName.Trim().ToUpper() + "::" + key1;
+                        }
+                        else if (!key1.Contains("::") && (currentApplication.Length > 0))
                         {
                             key1 = currentApplication + "::" + key1;
                         }
