@@ -1143,6 +1143,9 @@ namespace PresentationMode
 
 		private void MainForm_FormClosed(object sender, FormClosedEventArgs e)
 		{
+			// Mono's NotifyIcon does not join the components container, so it is disposed here
+			// too; left to its finalizer, it breaks the program's exit.
+			niMainForm.Dispose();
 			// The hook is removed first, so no key events arrive while the rest is torn down.
 			if (_KeyboardHook != null) {
 				if (_KeyboardHook.IsHooked)

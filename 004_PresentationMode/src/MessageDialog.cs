@@ -27,17 +27,18 @@ namespace PresentationMode
             ShowInTaskbar = false;
             TopMost = true;
             StartPosition = FormStartPosition.CenterScreen;
-            AutoSize = true;
-            AutoSizeMode = AutoSizeMode.GrowAndShrink;
-            MinimumSize = new Size(300, 0);
-            Padding = new Padding(0, 0, 12, 0);
             UpdateButtons();
         }
 
         public string MessageText
         {
             get { return lblMessage.Text; }
-            set { lblMessage.Text = (value ?? string.Empty).Replace("\n", Environment.NewLine); }
+            set
+            {
+                lblMessage.Text = (value ?? string.Empty).Replace("\n", Environment.NewLine);
+                Size text = lblMessage.GetPreferredSize(new Size(400, 0));
+                ClientSize = new Size(Math.Max(300, lblMessage.Left + text.Width + 12), Math.Max(text.Height, pbIcon.Height) + 24 + paButtons.Height);
+            }
         }
 
         public MessageBoxIcon MessageIcon

@@ -1,4 +1,4 @@
-using LORVITRA.Core;
+using LORVITRA;
 using Microsoft.Win32;
 using System;
 using System.IO;
