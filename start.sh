@@ -4,9 +4,11 @@
 # side by side (left: presenter, right: mirror) and a system tray (trayer) for the tray icon.
 set -e
 cd "$(dirname "$0")"
-out=004_PresentationMode/src/bin/Debug/net48
-if [ ! -f "$out/PresentationMode.exe" ]; then
-  dotnet build 004_PresentationMode/src/PresentationMode.csproj >/dev/null
+# The program is started by the stand-in for colour-key transparent windows (stubs/), whose build
+# holds the program's.
+out=stubs/LayeredWindowsHost/bin/Debug/net48
+if [ ! -f "$out/LayeredWindowsHost.exe" ]; then
+  dotnet build stubs/LayeredWindowsHost/LayeredWindowsHost.csproj >/dev/null
 fi
 
 if [ -z "$DISPLAY" ]; then
@@ -34,4 +36,4 @@ fi
 
 export MONO_HELP_VIEWER=${MONO_HELP_VIEWER:-xchm}
 cd "$out"
-exec mono $MONO_OPTIONS PresentationMode.exe "$@"
+exec mono LayeredWindowsHost.exe "$@"

@@ -3,7 +3,9 @@
  * LORVITRA.Win32.Interop declares, done with Xlib on a display connection of this library's own.
  * Mono finds it as libuser32.so beside the program for [DllImport("user32.dll")].
  * - PostMessage: a ClientMessage of Mono's _SWF_PostMessageAtom, which Mono's X11 driver turns
- *   into a window message for the WinForms handle (an X window id).
+ *   into a window message for the WinForms handle (an X window id). WM_SYSCOMMAND with SC_MOVE is
+ *   Windows' own move loop instead: the window's top-level X window follows the pointer until the
+ *   mouse button is released.
  * - RegisterHotKey/UnregisterHotKey: XGrabKey on the root window; one thread reads the key
  *   presses and posts WM_HOTKEY to the registered window.
  * - GetForegroundWindow/GetWindowThreadProcessId: the focused window (or the one under the
@@ -18,8 +20,11 @@
 #include <pthread.h>
 #include <stdint.h>
 #include <stdlib.h>
+#include <time.h>
 
 #define WM_HOTKEY 0x0312
+#define WM_SYSCOMMAND 0x0112
+#define SC_MOVE 0xF010
 #define MAX_HOTKEYS 64
 
 typedef struct {
@@ -75,9 +80,48 @@ static int post(Window hwnd, long msg, long wparam, long lparam)
 	return x_error == 0;
 }
 
+/* The move loop, on a display connection of its own. */
+static void *move_thread(void *hwnd)
+{
+	Display *d = XOpenDisplay(NULL);
+	Window window = (Window)hwnd, root, parent, child, *children;
+	unsigned int n, mask;
+	int px, py, wx, wy, x, y;
+	XWindowAttributes attributes;
+	if (!d)
+		return NULL;
+	/* The top-level window: Mono puts a form's client window inside a window of its own. */
+	while (XQueryTree(d, window, &root, &parent, &children, &n)) {
+		if (children)
+			XFree(children);
+		if (parent == root)
+			break;
+		window = parent;
+	}
+	XGetWindowAttributes(d, window, &attributes);
+	XQueryPointer(d, root, &root, &child, &px, &py, &wx, &wy, &mask);
+	for (;;) {
+		struct timespec pause = { 0, 10 * 1000 * 1000 };
+		if (!XQueryPointer(d, root, &root, &child, &x, &y, &wx, &wy, &mask) || !(mask & Button1Mask))
+			break;
+		XMoveWindow(d, window, attributes.x + x - px, attributes.y + y - py);
+		XFlush(d);
+		nanosleep(&pause, NULL);
+	}
+	XCloseDisplay(d);
+	return NULL;
+}
+
 int PostMessage(void *hwnd, int msg, void *wparam, void *lparam)
 {
 	int result = 0;
+	if (msg == WM_SYSCOMMAND && ((long)wparam & 0xFFF0) == SC_MOVE) {
+		pthread_t thread;
+		if (pthread_create(&thread, NULL, move_thread, hwnd) != 0)
+			return 0;
+		pthread_detach(thread);
+		return 1;
+	}
 	pthread_mutex_lock(&lock);
 	if (open_display())
 		result = post((Window)hwnd, msg, (long)wparam, (long)lparam);
