@@ -1,7 +1,7 @@
 // Stand-in for a part of the Windows host that Mono's X11 driver lacks: windows made see-through
 // by a transparency key (Form.TransparencyKey, layered windows on Windows). It starts the program
 // (PresentationMode.exe, in an application domain of its own, so that the program is still the
-// entry assembly) and, whenever such a form of the program has been painted, moved or resized,
+// entry assembly) and, whenever such a form of the program has been invalidated, moved or resized,
 // gives its X windows the shape of the pixels not painted in the key colour (X Shape extension),
 // so the screen shows through the rest.
 // Usage: mono LayeredWindowsHost.exe [program arguments]
@@ -84,7 +84,7 @@ namespace LayeredWindowsHost
 				return;
 			_Dirty.Add(form);
 			EventHandler changed = delegate { if (!_Shaping) _Dirty.Add(form); };
-			control.Paint += delegate { if (!_Shaping) _Dirty.Add(form); };
+			control.Invalidated += delegate { if (!_Shaping) _Dirty.Add(form); };
 			control.SizeChanged += changed;
 			control.LocationChanged += changed;
 			control.VisibleChanged += changed;
