@@ -18,7 +18,7 @@ namespace PresentationMode
         public MessageDialog()
         {
             pbIcon = new PictureBox { Location = new Point(12, 12), Size = new Size(32, 32) };
-            lblMessage = new Label { Location = new Point(56, 12), AutoSize = true, MaximumSize = new Size(400, 0) };
+            lblMessage = new Label { Location = new Point(56, 12) };
             paButtons = new FlowLayoutPanel { Dock = DockStyle.Bottom, Height = 40, FlowDirection = FlowDirection.RightToLeft, Padding = new Padding(6) };
             Controls.AddRange(new Control[] { pbIcon, lblMessage, paButtons });
             FormBorderStyle = FormBorderStyle.FixedDialog;
@@ -36,7 +36,8 @@ namespace PresentationMode
             set
             {
                 lblMessage.Text = (value ?? string.Empty).Replace("\n", Environment.NewLine);
-                Size text = lblMessage.GetPreferredSize(new Size(400, 0));
+                Size text = TextRenderer.MeasureText(lblMessage.Text, lblMessage.Font, new Size(400, 0), TextFormatFlags.WordBreak);
+                lblMessage.Size = text;
                 ClientSize = new Size(Math.Max(300, lblMessage.Left + text.Width + 12), Math.Max(text.Height, pbIcon.Height) + 24 + paButtons.Height);
             }
         }
