@@ -34,6 +34,7 @@ if [ -z "$http_proxy" ]; then
   export http_proxy=http://127.0.0.1:$port
 fi
 
-export MONO_HELP_VIEWER=${MONO_HELP_VIEWER:-xchm}
+# Help opens in kchmviewer, through the stand-in for Windows' HTML Help viewer (stubs/hh).
+export MONO_HELP_VIEWER=${MONO_HELP_VIEWER:-$PWD/stubs/hh/hh.sh}
 cd "$out"
 exec mono LayeredWindowsHost.exe "$@"

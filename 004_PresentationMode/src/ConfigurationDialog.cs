@@ -339,7 +339,8 @@ namespace PresentationMode
         private void btHelp_Click(object sender, EventArgs e)
         {
             // The help file name carries no directory.
-            Help.ShowHelp(this, "PresentationMode.chm", HelpNavigator.Topic, "Configuration.htm");
+            // The keyword form opens the same topic; Mono ignores the HelpNavigator form.
+            Help.ShowHelp(this, "PresentationMode.chm", "Configuration.htm");
         }
 
         #endregion
