@@ -13,12 +13,15 @@ fi
 
 if [ -z "$DISPLAY" ]; then
   export DISPLAY=:97
-  Xvfb :97 -noreset -screen 0 1600x600x24 >/dev/null 2>&1 &
-  for i in $(seq 50); do xdpyinfo >/dev/null 2>&1 && break; sleep 0.1; done
-  xrandr --setmonitor LEFT 800/203x600/152+0+0 screen >/dev/null
-  xrandr --setmonitor RIGHT 800/203x600/152+800+0 none >/dev/null
-  trayer --edge bottom --align left --widthtype pixel --width 100 --heighttype pixel --height 28 >/dev/null 2>&1 &
-  sleep 1
+  # A virtual desktop left by an earlier start is used again.
+  if ! xdpyinfo >/dev/null 2>&1; then
+    Xvfb :97 -noreset -screen 0 1600x600x24 >/dev/null 2>&1 &
+    for i in $(seq 50); do xdpyinfo >/dev/null 2>&1 && break; sleep 0.1; done
+    xrandr --setmonitor LEFT 800/203x600/152+0+0 screen >/dev/null
+    xrandr --setmonitor RIGHT 800/203x600/152+800+0 none >/dev/null
+    trayer --edge bottom --align left --widthtype pixel --width 100 --heighttype pixel --height 28 >/dev/null 2>&1 &
+    sleep 1
+  fi
 fi
 
 # The Windows desktop settings the program checks, as Windows has them with the effects off,

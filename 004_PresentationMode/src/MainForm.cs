@@ -304,7 +304,7 @@ namespace PresentationMode
 
 		private void _KeyboardHook_KeyboardEvent(KeyboardEvents kEvent, Keys key)
 		{
-			if (!ApplicationSettings.Current.ShowKeyboardShortcuts && _ShowKeyboardShortcuts)
+			if (!ApplicationSettings.Current.ShowKeyboardShortcuts || !_ShowKeyboardShortcuts)
 				return;
 
 			bool isDown;
