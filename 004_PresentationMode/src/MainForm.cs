@@ -521,6 +521,8 @@ namespace PresentationMode
 						}
 					} catch (Win32Exception) {
 						// Wrap it in try catch to avoid crash when trying on 64 bit Vista
+					} catch (InvalidOperationException) {
+						// The process ended after it was listed.
 					}
 				}
 			}

@@ -3,14 +3,18 @@
 // (PresentationMode.exe, in an application domain of its own, so that the program is still the
 // entry assembly) and, whenever such a form of the program has been invalidated, moved or resized,
 // gives its X windows the shape of the pixels not painted in the key colour (X Shape extension),
-// so the screen shows through the rest.
+// so the screen shows through the rest. It also hands a second start on the same display to the
+// running process, where the program's single-instance check (a named mutex) can see the first.
 // Usage: mono LayeredWindowsHost.exe [program arguments]
 using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Drawing.Imaging;
 using System.IO;
+using System.Net;
+using System.Net.Sockets;
 using System.Runtime.InteropServices;
+using System.Threading;
 using System.Windows.Forms;
 
 namespace LayeredWindowsHost
@@ -21,9 +25,38 @@ namespace LayeredWindowsHost
 		public static int Main(string[] args)
 		{
 			string baseDirectory = AppDomain.CurrentDomain.BaseDirectory;
-			AppDomain domain = AppDomain.CreateDomain("PresentationMode", null, new AppDomainSetup { ApplicationBase = baseDirectory, ConfigurationFile = Path.Combine(baseDirectory, "PresentationMode.exe.config") });
+			string program = Path.Combine(baseDirectory, "PresentationMode.exe");
+			// Windows' named mutexes reach across processes, Mono's don't: a start while the program
+			// runs on this display is handed to the running process, where the program's own
+			// single-instance check sees its mutex.
+			string portFile = Path.Combine(Path.GetTempPath(), "PresentationMode-" + Environment.UserName + "-" + (Environment.GetEnvironmentVariable("DISPLAY") ?? string.Empty).Replace(':', '_') + ".port");
+			try
+			{
+				using (TcpClient client = new TcpClient("127.0.0.1", int.Parse(File.ReadAllText(portFile))))
+				{
+					return 0;
+				}
+			}
+			catch (Exception)
+			{
+			}
+			AppDomain domain = AppDomain.CreateDomain("PresentationMode", null, new AppDomainSetup { ApplicationBase = baseDirectory, ConfigurationFile = program + ".config" });
 			domain.DoCallBack(KeyShapes.Install);
-			return domain.ExecuteAssembly(Path.Combine(baseDirectory, "PresentationMode.exe"), args);
+			TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
+			listener.Start();
+			File.WriteAllText(portFile, ((IPEndPoint)listener.LocalEndpoint).Port.ToString());
+			Thread starts = new Thread(delegate() {
+				while (true)
+				{
+					listener.AcceptTcpClient().Close();
+					Thread start = new Thread(delegate() { domain.ExecuteAssembly(program, args); });
+					start.SetApartmentState(ApartmentState.STA);
+					start.Start();
+				}
+			});
+			starts.IsBackground = true;
+			starts.Start();
+			return domain.ExecuteAssembly(program, args);
 		}
 	}
 
