@@ -1,0 +1,151 @@
+using System;
+using System.Diagnostics;
+using System.Drawing;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using PresentationMode;
+using Xunit;
+
+namespace Tests
+{
+	/// <summary>
+	/// The program's jobs, run as start.sh runs it (through the see-through windows stand-in), on
+	/// two 800x600 monitors side by side (left: presenter, right: mirror; the test command sets
+	/// them up), driven by its hotkeys.
+	/// </summary>
+	public class MainFormTests
+	{
+		private static Bitmap Screen(Rectangle area)
+		{
+			Bitmap bitmap = new Bitmap(area.Width, area.Height);
+			using (Graphics graphics = Graphics.FromImage(bitmap))
+			{
+				graphics.CopyFromScreen(area.Location, Point.Empty, area.Size);
+			}
+			return bitmap;
+		}
+
+		/// <summary>
+		/// How many points of a 10 px grid over the mirror show the colour.
+		/// </summary>
+		private static int MirrorPoints(Color color)
+		{
+			using (Bitmap mirror = Screen(new Rectangle(800, 0, 800, 600)))
+			{
+				int count = 0;
+				for (int x = 5; x < 800; x += 10)
+					for (int y = 5; y < 600; y += 10)
+						if (mirror.GetPixel(x, y).ToArgb() == color.ToArgb())
+							count++;
+				return count;
+			}
+		}
+
+		private static Color MirrorPixel(int x, int y)
+		{
+			using (Bitmap pixel = Screen(new Rectangle(800 + x, y, 1, 1)))
+			{
+				return pixel.GetPixel(0, 0);
+			}
+		}
+
+		private static void Key(string keys)
+		{
+			// Held a moment, as a person types, so the key display sees every key.
+			WindowsTests.Xdotool("keydown " + keys.Replace("+", " keydown ") + " sleep 0.1 keyup " + string.Join(" keyup ", Enumerable.Reverse(keys.Split('+'))));
+			WindowsTests.Pump(300);
+		}
+
+		[Fact]
+		public void MirrorsFreezesZoomsHighlightsTakesScreenshotsAndDraws()
+		{
+			Assert.Equal(2, System.Windows.Forms.Screen.AllScreens.Length);
+			string images = Path.Combine(TestHome.Folder, "images" + Guid.NewGuid().ToString("N"));
+			Directory.CreateDirectory(images);
+			ApplicationSettings settings = TestHome.Defaults();
+			settings.MirrorScreenIndex = 1;
+			settings.ShowSplashScreen = false;
+			settings.Warnings = 0;
+			settings.ImageFolder = images;
+			settings.ScreenshotKey = new KeyboardShortCut(Keys.D6, true, true, false, false);
+			settings.HighlightKey = new KeyboardShortCut(Keys.D7, true, true, false, false);
+			settings.DrawKey = new KeyboardShortCut(Keys.D8, true, true, false, false);
+			settings.SaveDefault();
+
+			string folder = Path.GetDirectoryName(typeof(MainFormTests).Assembly.Location);
+			ProcessStartInfo start = new ProcessStartInfo("mono", "LayeredWindowsHost.exe") { WorkingDirectory = folder, UseShellExecute = false, RedirectStandardOutput = true, RedirectStandardError = true };
+			start.EnvironmentVariables["XDG_CONFIG_HOME"] = TestHome.Folder;
+			using (Form presenter = new Form { FormBorderStyle = FormBorderStyle.None, StartPosition = FormStartPosition.Manual, Bounds = new Rectangle(100, 100, 200, 150), BackColor = Color.Red })
+			using (Process program = Process.Start(start))
+			{
+				try
+				{
+					presenter.Show();
+					WindowsTests.Xdotool("mousemove 200 175");
+					WindowsTests.Pump(15000, () => MirrorPoints(Color.Red) > 0);
+					WindowsTests.Pump(500);
+
+					// Mirroring: the red form shows on the mirror at the same place.
+					Assert.InRange(MirrorPoints(Color.Red), 250, 350);
+					Assert.Equal(Color.Red.ToArgb(), MirrorPixel(150, 175).ToArgb());
+
+					// Freeze: the mirror keeps showing red while the presenter turns blue.
+					Key("ctrl+alt+0");
+					presenter.BackColor = Color.Blue;
+					WindowsTests.Pump(500);
+					Assert.InRange(MirrorPoints(Color.Red), 250, 350);
+					Key("ctrl+alt+0");
+					WindowsTests.Pump(500);
+					Assert.Equal(0, MirrorPoints(Color.Red));
+					int unzoomed = MirrorPoints(Color.Blue);
+
+					// Zoom: the area round the pointer fills the mirror at twice the size.
+					Key("ctrl+alt+1");
+					WindowsTests.Pump(1500);
+					Assert.InRange(MirrorPoints(Color.Blue), unzoomed * 3, unzoomed * 5);
+					Key("ctrl+alt+1");
+					WindowsTests.Pump(1500);
+					Assert.InRange(MirrorPoints(Color.Blue), unzoomed - 30, unzoomed + 30);
+
+					// Highlight: all but the highlight area (50,50 100x100) fades towards the fade colour.
+					Key("ctrl+alt+7");
+					WindowsTests.Pump(1500);
+					Assert.InRange(MirrorPoints(Color.Black), 50, 100);
+					Assert.Equal(Color.FromArgb(184, 184, 200).ToArgb(), MirrorPixel(700, 500).ToArgb());
+					Assert.Equal(Color.Blue.ToArgb(), MirrorPixel(120, 120).ToArgb());
+					Key("ctrl+alt+7");
+					WindowsTests.Pump(1500);
+					Assert.Equal(Color.Black.ToArgb(), MirrorPixel(700, 500).ToArgb());
+
+					// Screenshot: its hotkey saves the presenter's display into the image folder.
+					Key("ctrl+alt+6");
+					WindowsTests.Pump(3000, () => Directory.GetFiles(images).Length > 0);
+					string shot = Directory.GetFiles(images).Single();
+					Assert.Contains("Screenshot", shot);
+					using (Bitmap saved = new Bitmap(shot))
+					{
+						Assert.Equal(new Size(800, 600), saved.Size);
+						Assert.Equal(Color.Blue.ToArgb(), saved.GetPixel(200, 175).ToArgb());
+					}
+
+					// Draw: a stroke on the presenter's display is saved into the image folder on Esc.
+					Key("ctrl+alt+8");
+					WindowsTests.Pump(1000);
+					OverlayFormTests.Drag(400, 400, 500, 400);
+					Key("Escape");
+					WindowsTests.Pump(3000, () => Directory.GetFiles(images).Length > 1);
+					using (Bitmap drawing = new Bitmap(Directory.GetFiles(images).Single(f => f.Contains("Drawing"))))
+					{
+						Assert.Equal(Color.Blue.ToArgb(), drawing.GetPixel(200, 175).ToArgb());
+						Assert.Contains(Enumerable.Range(395, 10), y => drawing.GetPixel(450, y).R > 200 && drawing.GetPixel(450, y).B < 80);
+					}
+				}
+				finally
+				{
+					program.Kill();
+				}
+			}
+		}
+	}
+}
