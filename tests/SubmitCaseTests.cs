@@ -2,7 +2,10 @@ using System;
 using System.Diagnostics;
 using System.IO;
 using System.Net;
+using System.Linq;
+using System.Windows.Forms;
 using LORVITRA.Integration.FogBugz;
+using PresentationMode;
 using Xunit;
 
 namespace Tests
@@ -59,6 +62,34 @@ namespace Tests
 				}
 			}
 			Assert.ThrowsAny<WebException>(() => new SubmitCase("http://127.0.0.1:" + port + "/scoutSubmit.asp", "user").Submit());
+		}
+
+		[Fact]
+		public void CrashDialogShowsTheReportAndSavesItToDisk()
+		{
+			Exception crash;
+			try { throw new InvalidOperationException("Image folder vanished", new IOException("Disk gone")); } catch (Exception ex) { crash = ex; }
+			string fileName = TestHome.NewFile("report.txt", string.Empty);
+			using (ExceptionForm form = new ExceptionForm())
+			{
+				form.ExtraInformation = "Presenter area: 0,0 : 800x600" + Environment.NewLine + "Mirrored area: 800,0 : 800x600";
+				form.Exception = crash;
+				string[] lines = form.Report.Split(new[] { Environment.NewLine }, StringSplitOptions.None);
+				Assert.Equal("Mirrored area: 800,0 : 800x600", lines[1]);
+				Assert.Equal(string.Empty, lines[2]);
+				Assert.Equal("System.InvalidOperationException: Image folder vanished", lines[3]);
+				Assert.Contains("System.IO.IOException: Disk gone", lines);
+
+				form.Show();
+				((RadioButton)form.Controls.Find("rbSaveToDisk", true).Single()).Checked = true;
+				form.Controls.Find("eOutputFileName", true).Single().Text = " ";
+				Button ok = (Button)form.Controls.Find("btOK", true).Single();
+				Assert.Equal(new[] { "No output filename specified" }, DialogTests.AnswerMessages(() => ok.PerformClick(), DialogResult.OK));
+				Assert.True(form.Visible);
+				form.Controls.Find("eOutputFileName", true).Single().Text = fileName;
+				Assert.Equal(new[] { "Crash report saved" }, DialogTests.AnswerMessages(() => ok.PerformClick(), DialogResult.OK));
+				Assert.Equal(form.Report, File.ReadAllText(fileName));
+			}
 		}
 	}
 }
