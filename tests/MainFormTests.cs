@@ -31,12 +31,17 @@ namespace Tests
 		/// </summary>
 		private static int MirrorPoints(Color color)
 		{
+			return MirrorPoints(c => c.ToArgb() == color.ToArgb());
+		}
+
+		private static int MirrorPoints(Func<Color, bool> match)
+		{
 			using (Bitmap mirror = Screen(new Rectangle(800, 0, 800, 600)))
 			{
 				int count = 0;
 				for (int x = 5; x < 800; x += 10)
 					for (int y = 5; y < 600; y += 10)
-						if (mirror.GetPixel(x, y).ToArgb() == color.ToArgb())
+						if (match(mirror.GetPixel(x, y)))
 							count++;
 				return count;
 			}
@@ -57,27 +62,41 @@ namespace Tests
 			WindowsTests.Pump(300);
 		}
 
+		/// <summary>
+		/// Saves the settings the program starts with: displays 0 and 1, no splash or warnings.
+		/// </summary>
+		private static ApplicationSettings Settings(string images)
+		{
+			ApplicationSettings settings = TestHome.Defaults();
+			settings.MirrorScreenIndex = 1;
+			settings.ShowSplashScreen = false;
+			settings.Warnings = 0;
+			settings.ImageFolder = images;
+			return settings;
+		}
+
+		private static Process StartProgram()
+		{
+			string folder = Path.GetDirectoryName(typeof(MainFormTests).Assembly.Location);
+			ProcessStartInfo start = new ProcessStartInfo("mono", "LayeredWindowsHost.exe") { WorkingDirectory = folder, UseShellExecute = false, RedirectStandardOutput = true, RedirectStandardError = true };
+			start.EnvironmentVariables["XDG_CONFIG_HOME"] = TestHome.Folder;
+			return Process.Start(start);
+		}
+
 		[Fact]
 		public void MirrorsFreezesZoomsHighlightsTakesScreenshotsAndDraws()
 		{
 			Assert.Equal(2, System.Windows.Forms.Screen.AllScreens.Length);
 			string images = Path.Combine(TestHome.Folder, "images" + Guid.NewGuid().ToString("N"));
 			Directory.CreateDirectory(images);
-			ApplicationSettings settings = TestHome.Defaults();
-			settings.MirrorScreenIndex = 1;
-			settings.ShowSplashScreen = false;
-			settings.Warnings = 0;
-			settings.ImageFolder = images;
+			ApplicationSettings settings = Settings(images);
 			settings.ScreenshotKey = new KeyboardShortCut(Keys.D6, true, true, false, false);
 			settings.HighlightKey = new KeyboardShortCut(Keys.D7, true, true, false, false);
 			settings.DrawKey = new KeyboardShortCut(Keys.D8, true, true, false, false);
 			settings.SaveDefault();
 
-			string folder = Path.GetDirectoryName(typeof(MainFormTests).Assembly.Location);
-			ProcessStartInfo start = new ProcessStartInfo("mono", "LayeredWindowsHost.exe") { WorkingDirectory = folder, UseShellExecute = false, RedirectStandardOutput = true, RedirectStandardError = true };
-			start.EnvironmentVariables["XDG_CONFIG_HOME"] = TestHome.Folder;
 			using (Form presenter = new Form { FormBorderStyle = FormBorderStyle.None, StartPosition = FormStartPosition.Manual, Bounds = new Rectangle(100, 100, 200, 150), BackColor = Color.Red })
-			using (Process program = Process.Start(start))
+			using (Process program = StartProgram())
 			{
 				try
 				{
@@ -139,6 +158,91 @@ namespace Tests
 					{
 						Assert.Equal(Color.Blue.ToArgb(), drawing.GetPixel(200, 175).ToArgb());
 						Assert.Contains(Enumerable.Range(395, 10), y => drawing.GetPixel(450, y).R > 200 && drawing.GetPixel(450, y).B < 80);
+					}
+				}
+				finally
+				{
+					program.Kill();
+				}
+			}
+		}
+	
+		[Fact]
+		public void ShowsKeysQuickHighlightsLocatesTheMouseUsesTheRadialMenuAndStartsOnce()
+		{
+			Assert.Equal(2, System.Windows.Forms.Screen.AllScreens.Length);
+			ApplicationSettings settings = Settings(string.Empty);
+			settings.LocateMouseKey = new KeyboardShortCut(Keys.D9, true, true, false, false);
+			settings.SaveDefault();
+			Func<Color, bool> keyDisplay = c => c.R > 150 && c.G > 150 && c.B < 60;
+			using (Form presenter = new Form { FormBorderStyle = FormBorderStyle.None, StartPosition = FormStartPosition.Manual, Bounds = new Rectangle(300, 200, 200, 150), BackColor = Color.Blue })
+			using (Process program = StartProgram())
+			{
+				try
+				{
+					presenter.Show();
+					WindowsTests.Xdotool("mousemove 400 275");
+					WindowsTests.Pump(15000, () => MirrorPoints(Color.Blue) > 0);
+					WindowsTests.Pump(500);
+
+					// Key display: Ctrl+S shows on the mirror as the mapping list's "Save"; the
+					// program's own hotkeys never show.
+					Key("ctrl+alt+0");
+					Key("ctrl+alt+0");
+					WindowsTests.Pump(500);
+					Assert.Equal(0, MirrorPoints(keyDisplay));
+					Key("ctrl+s");
+					WindowsTests.Pump(800);
+					Assert.NotEqual(0, MirrorPoints(keyDisplay));
+					WindowsTests.Pump(6000, () => MirrorPoints(keyDisplay) == 0);
+
+					// Quick highlight: a rectangle dragged on the still becomes the highlight area.
+					Key("ctrl+alt+3");
+					WindowsTests.Pump(800);
+					OverlayFormTests.Drag(320, 220, 480, 330);
+					WindowsTests.Pump(1000);
+					Assert.Equal(Color.Blue.ToArgb(), MirrorPixel(400, 275).ToArgb());
+					Assert.NotEqual(Color.Blue.ToArgb(), MirrorPixel(310, 210).ToArgb());
+					Assert.NotEqual(Color.Black.ToArgb(), MirrorPixel(100, 100).ToArgb());
+
+					// Locate mouse: circles round the pointer on both displays.
+					Key("ctrl+alt+9");
+					WindowsTests.Pump(200);
+					Assert.NotEqual(0, Enumerable.Range(340, 120).Count(x => MirrorPixel(x, 275).ToArgb() == Color.Red.ToArgb()));
+
+					// Radial menu: its freeze button (middle of the bottom row) freezes the mirror.
+					WindowsTests.Pump(2000);
+					Key("ctrl+alt+4");
+					WindowsTests.Pump(800);
+					// Its buttons lie on a 48 px grid of its 128 px layout, which Mono scales with the font.
+					string geometry;
+					using (Process search = Process.Start(new ProcessStartInfo("xdotool", "search --name RadialMenuForm getwindowgeometry --shell") { UseShellExecute = false, RedirectStandardOutput = true }))
+					{
+						geometry = search.StandardOutput.ReadToEnd();
+						search.WaitForExit();
+					}
+					Func<string, int> value = name => int.Parse(geometry.Split('\n').First(line => line.StartsWith(name + "=")).Substring(name.Length + 1));
+					double scale = value("WIDTH") / 128.0;
+					WindowsTests.Xdotool(string.Format("mousemove {0} {1} click 1", value("X") + (int)(64 * scale), value("Y") + (int)(112 * scale)));
+					WindowsTests.Pump(500);
+					presenter.BackColor = Color.Green;
+					WindowsTests.Pump(800);
+					Assert.Equal(0, MirrorPoints(Color.Green));
+					Key("ctrl+alt+0");
+					WindowsTests.Pump(800);
+					Assert.NotEqual(0, MirrorPoints(Color.Green));
+
+					// A second start leaves the first running and says so.
+					using (Process second = StartProgram())
+					{
+						Assert.True(second.WaitForExit(15000));
+					}
+					WindowsTests.Pump(2000);
+					Assert.False(program.HasExited);
+					using (Process message = Process.Start(new ProcessStartInfo("xdotool", "search --name \"Already running\"") { UseShellExecute = false, RedirectStandardOutput = true }))
+					{
+						Assert.NotEmpty(message.StandardOutput.ReadToEnd().Trim());
+						message.WaitForExit();
 					}
 				}
 				finally
