@@ -77,10 +77,24 @@ namespace Tests
 
 		private static Process StartProgram()
 		{
+			// Nothing left on screen from an earlier program may pass for the mirror.
+			using (Process clear = Process.Start("xsetroot", "-solid black"))
+			{
+				clear.WaitForExit();
+			}
 			string folder = Path.GetDirectoryName(typeof(MainFormTests).Assembly.Location);
 			ProcessStartInfo start = new ProcessStartInfo("mono", "LayeredWindowsHost.exe") { WorkingDirectory = folder, UseShellExecute = false, RedirectStandardOutput = true, RedirectStandardError = true };
 			start.EnvironmentVariables["XDG_CONFIG_HOME"] = TestHome.Folder;
-			return Process.Start(start);
+			Process program = Process.Start(start);
+			WindowsTests.Pump(20000, () => {
+				using (Process search = Process.Start(new ProcessStartInfo("xdotool", "search --name ^MainForm$") { UseShellExecute = false, RedirectStandardOutput = true }))
+				{
+					string found = search.StandardOutput.ReadToEnd();
+					search.WaitForExit();
+					return found.Trim().Length > 0;
+				}
+			});
+			return program;
 		}
 
 		[Fact]
@@ -102,7 +116,7 @@ namespace Tests
 				{
 					presenter.Show();
 					WindowsTests.Xdotool("mousemove 200 175");
-					WindowsTests.Pump(15000, () => MirrorPoints(Color.Red) > 0);
+					WindowsTests.Pump(15000, () => MirrorPixel(150, 175).ToArgb() == Color.Red.ToArgb());
 					WindowsTests.Pump(500);
 
 					// Mirroring: the red form shows on the mirror at the same place.
@@ -163,6 +177,8 @@ namespace Tests
 				finally
 				{
 					program.Kill();
+					program.WaitForExit();
+					WindowsTests.Pump(500);
 				}
 			}
 		}
@@ -182,7 +198,7 @@ namespace Tests
 				{
 					presenter.Show();
 					WindowsTests.Xdotool("mousemove 400 275");
-					WindowsTests.Pump(15000, () => MirrorPoints(Color.Blue) > 0);
+					WindowsTests.Pump(15000, () => MirrorPixel(400, 275).ToArgb() == Color.Blue.ToArgb());
 					WindowsTests.Pump(500);
 
 					// Key display: Ctrl+S shows on the mirror as the mapping list's "Save"; the
@@ -248,6 +264,75 @@ namespace Tests
 				finally
 				{
 					program.Kill();
+					program.WaitForExit();
+					WindowsTests.Pump(500);
+				}
+			}
+		}
+	
+		/// <summary>
+		/// Double-clicks a view in the saved views dialog, which restores it.
+		/// </summary>
+		private static void RestoreView(int index)
+		{
+			Key("ctrl+alt+5");
+			WindowsTests.Pump(1000);
+			string geometry;
+			using (Process search = Process.Start(new ProcessStartInfo("xdotool", "search --name \"Saved views\" getwindowgeometry --shell") { UseShellExecute = false, RedirectStandardOutput = true }))
+			{
+				geometry = search.StandardOutput.ReadToEnd();
+				search.WaitForExit();
+			}
+			Func<string, int> value = name => int.Parse(geometry.Split('\n').First(line => line.StartsWith(name + "=")).Substring(name.Length + 1));
+			// The list starts 12 px into the 232 px high client area, below the caption.
+			WindowsTests.Xdotool(string.Format("mousemove {0} {1} click --repeat 2 1", value("X") + 40, value("Y") + value("HEIGHT") - 232 + 19 + index * 13));
+			WindowsTests.Pump(2500);
+		}
+
+		[Fact]
+		public void RestoresSavedViewsWithImagesCalloutsAndPause()
+		{
+			Assert.Equal(2, System.Windows.Forms.Screen.AllScreens.Length);
+			string logo = TestHome.NewFile("logo.png", string.Empty);
+			using (Bitmap bitmap = new Bitmap(80, 40))
+			{
+				using (Graphics graphics = Graphics.FromImage(bitmap))
+					graphics.Clear(Color.Orange);
+				bitmap.Save(logo, System.Drawing.Imaging.ImageFormat.Png);
+			}
+			ApplicationSettings settings = Settings(string.Empty);
+			settings.SavedViewsKey = new KeyboardShortCut(Keys.D5, true, true, false, false);
+			// As the program saves them: every field set.
+			SavedView images = new SavedView { Name = "Logo", PresenterAreaSize = new Size(800, 600), OverlayImageFileName = logo, OverlayImagePosition = OverlayImagePosition.TopLeft, PauseTitle = string.Empty, PauseInformation = string.Empty };
+			images.Callouts.Add(new Callout { X = 100, Y = 300, Text = "Look here" });
+			settings.SavedViews.Add(images);
+			settings.SavedViews.Add(new SavedView { Name = "Break", PresenterAreaSize = new Size(800, 600), PauseTitle = "Coffee break", PauseInformation = string.Empty, PauseActive = true });
+			settings.SaveDefault();
+			using (Form presenter = new Form { FormBorderStyle = FormBorderStyle.None, StartPosition = FormStartPosition.Manual, Bounds = new Rectangle(600, 400, 100, 100), BackColor = Color.Blue })
+			using (Process program = StartProgram())
+			{
+				try
+				{
+					presenter.Show();
+					WindowsTests.Pump(15000, () => MirrorPixel(650, 450).ToArgb() == Color.Blue.ToArgb());
+					WindowsTests.Pump(1000);
+
+					// A view with an overlay image and a callout: both show on the mirror.
+					RestoreView(0);
+					Assert.Equal(Color.Orange.ToArgb(), MirrorPixel(40, 20).ToArgb());
+					Assert.Equal(Color.LightYellow.ToArgb(), MirrorPixel(150, 340).ToArgb());
+
+					// A view with the pause screen: it covers the mirror, and the callout goes.
+					RestoreView(1);
+					Assert.InRange(MirrorPoints(Color.White), 4000, 4800);
+					Assert.NotEqual(0, MirrorPoints(c => c.GetBrightness() < 0.2));
+					Assert.NotEqual(Color.LightYellow.ToArgb(), Screen(new Rectangle(150, 340, 1, 1)).GetPixel(0, 0).ToArgb());
+				}
+				finally
+				{
+					program.Kill();
+					program.WaitForExit();
+					WindowsTests.Pump(500);
 				}
 			}
 		}
