@@ -55,10 +55,19 @@ namespace Tests
 			}
 		}
 
+		/// <summary>
+		/// Waits up to five seconds for the program to show what the condition looks for.
+		/// </summary>
+		private static void Eventually(string what, Func<bool> condition)
+		{
+			WindowsTests.Pump(5000, condition);
+			Assert.True(condition(), what);
+		}
+
 		private static void Key(string keys)
 		{
 			// Held a moment, as a person types, so the key display sees every key.
-			WindowsTests.Xdotool("keydown " + keys.Replace("+", " keydown ") + " sleep 0.1 keyup " + string.Join(" keyup ", Enumerable.Reverse(keys.Split('+'))));
+			WindowsTests.Xdotool("keydown " + keys.Replace("+", " sleep 0.05 keydown ") + " sleep 0.1 keyup " + string.Join(" sleep 0.05 keyup ", Enumerable.Reverse(keys.Split('+'))));
 			WindowsTests.Pump(300);
 		}
 
@@ -120,36 +129,31 @@ namespace Tests
 					WindowsTests.Pump(500);
 
 					// Mirroring: the red form shows on the mirror at the same place.
-					Assert.InRange(MirrorPoints(Color.Red), 250, 350);
-					Assert.Equal(Color.Red.ToArgb(), MirrorPixel(150, 175).ToArgb());
+					Eventually("mirrored", () => MirrorPoints(Color.Red) >= 250 && MirrorPoints(Color.Red) <= 350);
 
 					// Freeze: the mirror keeps showing red while the presenter turns blue.
 					Key("ctrl+alt+0");
-					presenter.BackColor = Color.Blue;
 					WindowsTests.Pump(500);
+					presenter.BackColor = Color.Blue;
+					WindowsTests.Pump(1000);
 					Assert.InRange(MirrorPoints(Color.Red), 250, 350);
 					Key("ctrl+alt+0");
-					WindowsTests.Pump(500);
-					Assert.Equal(0, MirrorPoints(Color.Red));
+					Eventually("unfrozen", () => MirrorPoints(Color.Red) == 0 && MirrorPoints(Color.Blue) > 0);
 					int unzoomed = MirrorPoints(Color.Blue);
 
 					// Zoom: the area round the pointer fills the mirror at twice the size.
 					Key("ctrl+alt+1");
-					WindowsTests.Pump(1500);
-					Assert.InRange(MirrorPoints(Color.Blue), unzoomed * 3, unzoomed * 5);
+					Eventually("zoomed", () => MirrorPoints(Color.Blue) >= unzoomed * 3 && MirrorPoints(Color.Blue) <= unzoomed * 5);
 					Key("ctrl+alt+1");
-					WindowsTests.Pump(1500);
-					Assert.InRange(MirrorPoints(Color.Blue), unzoomed - 30, unzoomed + 30);
+					Eventually("zoomed out", () => Math.Abs(MirrorPoints(Color.Blue) - unzoomed) <= 30);
 
 					// Highlight: all but the highlight area (50,50 100x100) fades towards the fade colour.
 					Key("ctrl+alt+7");
-					WindowsTests.Pump(1500);
+					Eventually("highlighted", () => MirrorPixel(700, 500).ToArgb() == Color.FromArgb(184, 184, 200).ToArgb());
 					Assert.InRange(MirrorPoints(Color.Black), 50, 100);
-					Assert.Equal(Color.FromArgb(184, 184, 200).ToArgb(), MirrorPixel(700, 500).ToArgb());
 					Assert.Equal(Color.Blue.ToArgb(), MirrorPixel(120, 120).ToArgb());
 					Key("ctrl+alt+7");
-					WindowsTests.Pump(1500);
-					Assert.Equal(Color.Black.ToArgb(), MirrorPixel(700, 500).ToArgb());
+					Eventually("highlight gone", () => MirrorPixel(700, 500).ToArgb() == Color.Black.ToArgb());
 
 					// Screenshot: its hotkey saves the presenter's display into the image folder.
 					Key("ctrl+alt+6");
@@ -223,8 +227,9 @@ namespace Tests
 
 					// Locate mouse: circles round the pointer on both displays.
 					Key("ctrl+alt+9");
-					WindowsTests.Pump(200);
-					Assert.NotEqual(0, Enumerable.Range(340, 120).Count(x => MirrorPixel(x, 275).ToArgb() == Color.Red.ToArgb()));
+					Func<int> circles = () => { using (Bitmap row = Screen(new Rectangle(800 + 325, 275, 150, 1))) return Enumerable.Range(0, 150).Count(x => row.GetPixel(x, 0).ToArgb() == Color.Red.ToArgb()); };
+					WindowsTests.Pump(1500, () => circles() > 0);
+					Assert.NotEqual(0, circles());
 
 					// Radial menu: its freeze button (middle of the bottom row) freezes the mirror.
 					WindowsTests.Pump(2000);

@@ -75,16 +75,24 @@ namespace Kennedy.ManagedHooks
 			XQueryKeymap(_Display, keymap);
 			byte[] previous = _Keymap;
 			_Keymap = keymap;
-			for (int keycode = 8; keycode < 256; keycode++)
+			// Keys that changed together are reported as a person presses them: modifiers down
+			// first, then the other keys down, the other keys up, and modifiers up last.
+			for (int pass = 0; pass < 4; pass++)
 			{
-				bool wasDown = (previous[keycode / 8] & (1 << (keycode % 8))) != 0;
-				bool isDown = (keymap[keycode / 8] & (1 << (keycode % 8))) != 0;
-				Keys key = ToKeys(XkbKeycodeToKeysym(_Display, (byte)keycode, 0, 0).ToInt64());
-				if (wasDown == isDown || key == Keys.None || KeyboardEvent == null)
-					continue;
-				// Like Windows, keys typed while Alt is held (and Alt itself) are system keys.
-				bool system = key == Keys.Alt || IsAltDown(keymap);
-				KeyboardEvent(isDown ? (system ? KeyboardEvents.SystemKeyDown : KeyboardEvents.KeyDown) : (system ? KeyboardEvents.SystemKeyUp : KeyboardEvents.KeyUp), key);
+				for (int keycode = 8; keycode < 256; keycode++)
+				{
+					bool wasDown = (previous[keycode / 8] & (1 << (keycode % 8))) != 0;
+					bool isDown = (keymap[keycode / 8] & (1 << (keycode % 8))) != 0;
+					if (wasDown == isDown || isDown != (pass < 2))
+						continue;
+					Keys key = ToKeys(XkbKeycodeToKeysym(_Display, (byte)keycode, 0, 0).ToInt64());
+					bool modifier = key == Keys.ShiftKey || key == Keys.ControlKey || key == Keys.Alt || key == Keys.LWin || key == Keys.RWin;
+					if (key == Keys.None || KeyboardEvent == null || modifier != (pass == 0 || pass == 3))
+						continue;
+					// Like Windows, keys typed while Alt is held (and Alt itself) are system keys.
+					bool system = key == Keys.Alt || IsAltDown(keymap);
+					KeyboardEvent(isDown ? (system ? KeyboardEvents.SystemKeyDown : KeyboardEvents.KeyDown) : (system ? KeyboardEvents.SystemKeyUp : KeyboardEvents.KeyUp), key);
+				}
 			}
 		}
 
