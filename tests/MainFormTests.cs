@@ -220,7 +220,7 @@ namespace Tests
 					Key("ctrl+alt+3");
 					WindowsTests.Pump(800);
 					OverlayFormTests.Drag(320, 220, 480, 330);
-					WindowsTests.Pump(1000);
+					Eventually("quick highlight", () => MirrorPixel(100, 100).ToArgb() != Color.Black.ToArgb());
 					Assert.Equal(Color.Blue.ToArgb(), MirrorPixel(400, 275).ToArgb());
 					Assert.NotEqual(Color.Blue.ToArgb(), MirrorPixel(310, 210).ToArgb());
 					Assert.NotEqual(Color.Black.ToArgb(), MirrorPixel(100, 100).ToArgb());
@@ -250,8 +250,7 @@ namespace Tests
 					WindowsTests.Pump(800);
 					Assert.Equal(0, MirrorPoints(Color.Green));
 					Key("ctrl+alt+0");
-					WindowsTests.Pump(800);
-					Assert.NotEqual(0, MirrorPoints(Color.Green));
+					Eventually("unfrozen", () => MirrorPoints(Color.Green) > 0);
 
 					// A second start leaves the first running and says so.
 					using (Process second = StartProgram())
