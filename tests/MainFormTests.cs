@@ -56,6 +56,15 @@ namespace Tests
 		}
 
 		/// <summary>
+		/// The X, Y, WIDTH and HEIGHT of the window of that name.
+		/// </summary>
+		private static Func<string, int> Geometry(string windowName)
+		{
+			string[] lines = WindowsTests.Xdotool("search --name " + windowName + " getwindowgeometry --shell").Split('\n');
+			return name => int.Parse(lines.First(line => line.StartsWith(name + "=")).Substring(name.Length + 1));
+		}
+
+		/// <summary>
 		/// Waits up to five seconds for the program to show what the condition looks for.
 		/// </summary>
 		private static void Eventually(string what, Func<bool> condition)
@@ -95,14 +104,7 @@ namespace Tests
 			ProcessStartInfo start = new ProcessStartInfo("mono", "LayeredWindowsHost.exe") { WorkingDirectory = folder, UseShellExecute = false, RedirectStandardOutput = true, RedirectStandardError = true };
 			start.EnvironmentVariables["XDG_CONFIG_HOME"] = TestHome.Folder;
 			Process program = Process.Start(start);
-			WindowsTests.Pump(20000, () => {
-				using (Process search = Process.Start(new ProcessStartInfo("xdotool", "search --name ^MainForm$") { UseShellExecute = false, RedirectStandardOutput = true }))
-				{
-					string found = search.StandardOutput.ReadToEnd();
-					search.WaitForExit();
-					return found.Trim().Length > 0;
-				}
-			});
+			WindowsTests.Pump(20000, () => WindowsTests.Xdotool("search --name ^MainForm$").Trim().Length > 0);
 			return program;
 		}
 
@@ -236,13 +238,7 @@ namespace Tests
 					Key("ctrl+alt+4");
 					WindowsTests.Pump(800);
 					// Its buttons lie on a 48 px grid of its 128 px layout, which Mono scales with the font.
-					string geometry;
-					using (Process search = Process.Start(new ProcessStartInfo("xdotool", "search --name RadialMenuForm getwindowgeometry --shell") { UseShellExecute = false, RedirectStandardOutput = true }))
-					{
-						geometry = search.StandardOutput.ReadToEnd();
-						search.WaitForExit();
-					}
-					Func<string, int> value = name => int.Parse(geometry.Split('\n').First(line => line.StartsWith(name + "=")).Substring(name.Length + 1));
+					Func<string, int> value = Geometry("RadialMenuForm");
 					double scale = value("WIDTH") / 128.0;
 					WindowsTests.Xdotool(string.Format("mousemove {0} {1} click 1", value("X") + (int)(64 * scale), value("Y") + (int)(112 * scale)));
 					WindowsTests.Pump(500);
@@ -259,11 +255,7 @@ namespace Tests
 					}
 					WindowsTests.Pump(2000);
 					Assert.False(program.HasExited);
-					using (Process message = Process.Start(new ProcessStartInfo("xdotool", "search --name \"Already running\"") { UseShellExecute = false, RedirectStandardOutput = true }))
-					{
-						Assert.NotEmpty(message.StandardOutput.ReadToEnd().Trim());
-						message.WaitForExit();
-					}
+					Assert.NotEmpty(WindowsTests.Xdotool("search --name \"Already running\"").Trim());
 				}
 				finally
 				{
@@ -281,13 +273,7 @@ namespace Tests
 		{
 			Key("ctrl+alt+5");
 			WindowsTests.Pump(1000);
-			string geometry;
-			using (Process search = Process.Start(new ProcessStartInfo("xdotool", "search --name \"Saved views\" getwindowgeometry --shell") { UseShellExecute = false, RedirectStandardOutput = true }))
-			{
-				geometry = search.StandardOutput.ReadToEnd();
-				search.WaitForExit();
-			}
-			Func<string, int> value = name => int.Parse(geometry.Split('\n').First(line => line.StartsWith(name + "=")).Substring(name.Length + 1));
+			Func<string, int> value = Geometry("\"Saved views\"");
 			// The list starts 12 px into the 232 px high client area, below the caption.
 			WindowsTests.Xdotool(string.Format("mousemove {0} {1} click --repeat 2 1", value("X") + 40, value("Y") + value("HEIGHT") - 232 + 19 + index * 13));
 			WindowsTests.Pump(2500);

@@ -24,11 +24,16 @@ namespace Tests
 			}
 		}
 
-		internal static void Xdotool(string arguments)
+		/// <summary>
+		/// Runs xdotool and returns what it printed.
+		/// </summary>
+		internal static string Xdotool(string arguments)
 		{
-			using (Process process = Process.Start(new ProcessStartInfo("xdotool", arguments) { UseShellExecute = false }))
+			using (Process process = Process.Start(new ProcessStartInfo("xdotool", arguments) { UseShellExecute = false, RedirectStandardOutput = true }))
 			{
+				string output = process.StandardOutput.ReadToEnd();
 				process.WaitForExit();
+				return output;
 			}
 		}
 
