@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.IO.Compression;
 using System.Linq;
 using System.Runtime.InteropServices;
 using System.Threading;
@@ -33,6 +34,8 @@ namespace Tests
 			Assert.Equal(-2, BinaryConversion.ToInt16(new byte[] { 0xFF, 0xFE }, ByteOrder.BigEndian));
 			Assert.Equal(0x0102030405060708UL, BinaryConversion.ToUInt64(BinaryConversion.GetBytes(0x0102030405060708UL, ByteOrder.LittleEndian), ByteOrder.LittleEndian));
 			Assert.Equal((UInt32)0x78563412, BinaryConversion.Convert((UInt32)0x12345678, ByteOrder.BigEndian, ByteOrder.LittleEndian));
+			Assert.Equal(0x12345678, BinaryConversion.ToInt32(BinaryConversion.GetBytes(0x12345678, ByteOrder.Inherit), ByteOrder.Inherit));
+			Assert.Equal(BitConverter.IsLittleEndian ? 0x3412 : 0x1234, BinaryConversion.Convert((Int16)0x1234, ByteOrder.BigEndian, ByteOrder.Inherit));
 
 			MemoryStream stream = new MemoryStream();
 			BinaryConversion.Write(stream, (UInt16)0xABCD, ByteOrder.BigEndian);
@@ -182,6 +185,15 @@ namespace Tests
 			IOException shortRead = Assert.Throws<IOException>(() => StreamUtils.Read(source, new byte[10]));
 			Assert.Contains("10", shortRead.Message);
 			Assert.Equal(39995, source.Position);
+
+			// A stream that cannot seek is read all the same.
+			MemoryStream packed = new MemoryStream();
+			using (GZipStream zip = new GZipStream(packed, CompressionMode.Compress, true))
+				zip.Write(new byte[] { 1, 2, 3 }, 0, 3);
+			packed.Position = 0;
+			byte[] unpacked = new byte[3];
+			StreamUtils.Read(new GZipStream(packed, CompressionMode.Decompress), unpacked, 0, 3);
+			Assert.Equal(new byte[] { 1, 2, 3 }, unpacked);
 		}
 
 		[Fact]
@@ -202,6 +214,39 @@ namespace Tests
 				queue.Abort();
 				Assert.True(consumer.Join(5000));
 				Assert.Throws<SynchronizedQueueAbortedException>(() => queue.Enqueue("d"));
+			}
+		}
+
+		[Fact]
+		public void SynchronizedQueueMovesEachItemOnceBetweenManyThreads()
+		{
+			using (SynchronizedQueue<int> queue = new SynchronizedQueue<int>(2))
+			{
+				Queue<int> items = (Queue<int>)typeof(SynchronizedQueue<int>).GetField("_Queue", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(queue);
+				int largest = 0;
+				List<int> taken = new List<int>();
+				List<Thread> threads = new List<Thread>();
+				for (int t = 0; t < 4; t++)
+				{
+					int first = t * 1000;
+					threads.Add(new Thread(() => { for (int i = first; i < first + 1000; i++) queue.Enqueue(i); }));
+					threads.Add(new Thread(() =>
+					{
+						for (int i = 0; i < 1000; i++)
+						{
+							int item = queue.Dequeue(5000);
+							lock (queue)
+							{
+								largest = Math.Max(largest, items.Count);
+								taken.Add(item);
+							}
+						}
+					}));
+				}
+				threads.ForEach(thread => thread.Start());
+				Assert.All(threads, thread => Assert.True(thread.Join(30000)));
+				Assert.Equal(Enumerable.Range(0, 4000), taken.OrderBy(i => i));
+				Assert.InRange(largest, 0, 2);
 			}
 		}
 	}

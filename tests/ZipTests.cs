@@ -10,11 +10,13 @@ namespace Tests
 {
 	public class ZipTests
 	{
-		private static string Run(string fileName, string arguments, string workingDirectory)
+		private static string Run(string fileName, string arguments, string workingDirectory, string input = "")
 		{
-			ProcessStartInfo info = new ProcessStartInfo(fileName, arguments) { UseShellExecute = false, RedirectStandardOutput = true, WorkingDirectory = workingDirectory };
+			ProcessStartInfo info = new ProcessStartInfo(fileName, arguments) { UseShellExecute = false, RedirectStandardOutput = true, RedirectStandardInput = true, WorkingDirectory = workingDirectory };
 			using (Process process = Process.Start(info))
 			{
+				process.StandardInput.Write(input);
+				process.StandardInput.Close();
 				string output = process.StandardOutput.ReadToEnd();
 				process.WaitForExit();
 				Assert.True(process.ExitCode == 0, fileName + " " + arguments + ": " + output);
@@ -26,6 +28,11 @@ namespace Tests
 		{
 			ZipArchiveEntryTempSource source = new ZipArchiveEntryTempSource(compress);
 			byte[] bytes = Encoding.ASCII.GetBytes(text);
+			// Written twice: the second write stream starts the entry anew.
+			using (Stream stream = source.GetWriteStream())
+			{
+				stream.Write(new byte[20], 0, 20);
+			}
 			using (Stream stream = source.GetWriteStream())
 			{
 				stream.Write(bytes, 0, 3);
@@ -98,9 +105,10 @@ namespace Tests
 			}
 
 			File.WriteAllText(Path.Combine(folder, "a.txt"), text);
-			Run("zip", "-q -z other.zip a.txt", folder);
+			Run("zip", "-q -z other.zip a.txt", folder, "made by zip\n");
 			entries = Decode(Path.Combine(folder, "other.zip"), out comment);
 			Assert.Equal(new[] { "a.txt" }, entries.Keys);
+			Assert.Equal("made by zip", comment);
 			Assert.Equal(sources[0].CRC32, entries["a.txt"].Header.CRC32);
 
 			File.WriteAllText(Path.Combine(folder, "not.zip"), "This is no archive at all.");

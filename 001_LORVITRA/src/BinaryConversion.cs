@@ -114,6 +114,8 @@ namespace LORVITRA
 			// read from its start, so use the offset overload for that.
 			if (value.Length != 4) throw new ArgumentException("value");
 
+			if (byteOrder == ByteOrder.Inherit) byteOrder = _DefaultByteOrder;
+
 			switch (byteOrder)
 			{
 				case ByteOrder.BigEndian:
@@ -139,6 +141,8 @@ namespace LORVITRA
 			// Checks that the offset is non-negative and compares it with the array length before
 			// any byte at offset to offset + 3 is read.
 			if (offset < 0 || offset + 3 >= value.Length) throw new ArgumentOutOfRangeException("offset");
+
+			if (byteOrder == ByteOrder.Inherit) byteOrder = _DefaultByteOrder;
 
 			switch (byteOrder)
 			{
@@ -200,6 +204,8 @@ namespace LORVITRA
 		{
 			if (value == null) throw new ArgumentNullException("value");
 			if (value.Length != 4) throw new ArgumentException("value");
+
+			if (byteOrder == ByteOrder.Inherit) byteOrder = _DefaultByteOrder;
 
 			switch (byteOrder)
 			{
@@ -283,6 +289,8 @@ namespace LORVITRA
 		{
 			if (value == null) throw new ArgumentNullException("value");
 			if (value.Length != 8) throw new ArgumentException("value");
+
+			if (byteOrder == ByteOrder.Inherit) byteOrder = _DefaultByteOrder;
 
 			switch (byteOrder)
 			{
@@ -368,6 +376,8 @@ namespace LORVITRA
 			if (value == null) throw new ArgumentNullException("value");
 			if (value.Length != 8) throw new ArgumentException("value");
 
+			if (byteOrder == ByteOrder.Inherit) byteOrder = _DefaultByteOrder;
+
 			switch (byteOrder)
 			{
 				case ByteOrder.BigEndian:
@@ -431,6 +441,8 @@ namespace LORVITRA
 			if (value == null) throw new ArgumentNullException("value");
 			if (value.Length != 2) throw new ArgumentException("value");
 
+			if (byteOrder == ByteOrder.Inherit) byteOrder = _DefaultByteOrder;
+
 			switch (byteOrder)
 			{
 				case ByteOrder.BigEndian:
@@ -489,6 +501,8 @@ namespace LORVITRA
 		{
 			if (value == null) throw new ArgumentNullException("value");
 			if (value.Length != 2) throw new ArgumentException("value");
+
+			if (byteOrder == ByteOrder.Inherit) byteOrder = _DefaultByteOrder;
 
 			switch (byteOrder)
 			{

@@ -208,6 +208,10 @@ int RegisterHotKey(void *hwnd, int id, int modifiers, int vk)
 		k->keycode = XKeysymToKeycode(dpy, keysym);
 		k->mask = (modifiers & 1 ? Mod1Mask : 0) | (modifiers & 2 ? ControlMask : 0) |
 			(modifiers & 4 ? ShiftMask : 0) | (modifiers & 8 ? Mod4Mask : 0);
+		/* As on Windows, a combination that is already registered is refused. */
+		for (int i = 0; i < hotkey_count; i++)
+			if (hotkeys[i].keycode == k->keycode && hotkeys[i].mask == k->mask)
+				k->keycode = 0;
 		if (k->keycode) {
 			x_error = 0;
 			grab(k->keycode, k->mask, 1);

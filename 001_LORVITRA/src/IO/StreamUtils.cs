@@ -152,7 +152,7 @@ namespace LORVITRA.IO {
             }
 
             if( count > 0 ) {
-                long position = stream.Position;
+                long position = stream.CanSeek ? stream.Position : 0;
 
                 // A single Read call; a stream that returns fewer bytes than it has available
                 // still causes the exception.

@@ -65,7 +65,6 @@ namespace LORVITRA.Threading
     private T InternalDequeue(int millisecondsTimeout)
     {
       bool    gotItem;
-      T       result;
 
       // These checks run again after the wait, because Abort or Dispose may have happened while
       // this thread was blocked.
@@ -103,25 +102,20 @@ namespace LORVITRA.Threading
         {
           if (_Queue.Count > 0)
           {
-            break;
+            try
+            {
+              return _Queue.Dequeue();
+            }
+            finally
+            {
+              // Runs in finally so the events are re-signalled even if Dequeue throws. Otherwise the
+              // next waiter could block forever.
+              UpdateEvents();
+            }
           }
           UpdateEvents();
         }
       }
-      lock (this)
-      {
-        try
-        {
-          result = _Queue.Dequeue();
-        }
-        finally
-        {
-          // Runs in finally so the events are re-signalled even if Dequeue throws. Otherwise the
-          // next waiter could block forever.
-          UpdateEvents();
-        }
-      }
-      return result;
     }
 
     private void InternalEnqueue(T value, int millisecondsTimeout)
@@ -130,31 +124,41 @@ namespace LORVITRA.Threading
 
       CheckNotAborted();
       CheckDisposed();
-      try
+      // As in InternalDequeue, another producer may fill the slot first, so the size is checked
+      // again under the lock and the loop waits again when the queue is full.
+      while (true)
       {
-        if (millisecondsTimeout == -1)
+        try
         {
-          gotSlot = _FullEvent.WaitOne();
+          if (millisecondsTimeout == -1)
+          {
+            gotSlot = _FullEvent.WaitOne();
+          }
+          else
+          {
+            gotSlot = _FullEvent.WaitOne(millisecondsTimeout, true);
+          }
+          if (!gotSlot)
+          {
+            throw new SynchronizedQueueFullException("Synchronized queue is full in call to InternalEnqueue");
+          }
+          CheckNotAborted();
+          CheckDisposed();
         }
-        else
+        catch (ThreadInterruptedException x)
         {
-          gotSlot = _FullEvent.WaitOne(millisecondsTimeout, true);
+          throw new SynchronizedQueueFullException("Synchronized queue is full in call to InternalEnqueue", x);
         }
-        if (!gotSlot)
+        lock (this)
         {
-          throw new SynchronizedQueueFullException("Synchronized queue is full in call to InternalEnqueue");
+          if (_Queue.Count < _QueueSize)
+          {
+            _Queue.Enqueue(value);
+            UpdateEvents();
+            return;
+          }
+          UpdateEvents();
         }
-        CheckNotAborted();
-        CheckDisposed();
-      }
-      catch (ThreadInterruptedException x)
-      {
-        throw new SynchronizedQueueFullException("Synchronized queue is full in call to InternalEnqueue", x);
-      }
-      lock (this)
-      {
-        _Queue.Enqueue(value);
-        UpdateEvents();
       }
     }
 

@@ -26,7 +26,7 @@ namespace LORVITRA.IO.Compression.Zip
       Stream  underlyingStream;
 
       // Returns the stream that is already open on repeated calls. A new call after closing
-      // recreates the file and resets the CRC.
+      // recreates the file and resets the CRC and size.
       if (_Stream == null)
       {
         underlyingStream = new FileStream(_Filename, FileMode.Create, FileAccess.Write);
@@ -43,8 +43,7 @@ namespace LORVITRA.IO.Compression.Zip
         }
         _Stream.AfterClose += new EventWrapperStreamEventHandler(AfterClose);
         _Stream.AfterWrite += new ReadWriteEventHandler(AfterWrite);
-        // _UncompressedSize is not reset here, so writing the entry a second time adds to the
-        // earlier total.
+        _UncompressedSize = 0;
         _CRC32.Reset();
       }
       return(_Stream);
