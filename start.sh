@@ -34,10 +34,12 @@ fi
 if [ -z "$http_proxy" ]; then
   port=$(python3 -c 'import socket; s = socket.socket(); s.bind(("127.0.0.1", 0)); print(s.getsockname()[1])')
   python3 stubs/fogbugz/scoutsubmit.py "$port" >/dev/null 2>&1 &
+  # Stopped when the program ends.
+  trap "kill $!" EXIT
   export http_proxy=http://127.0.0.1:$port
 fi
 
 # Help opens in kchmviewer, through the stand-in for Windows' HTML Help viewer (stubs/hh).
 export MONO_HELP_VIEWER=${MONO_HELP_VIEWER:-$PWD/stubs/hh/hh.sh}
 cd "$out"
-exec mono LayeredWindowsHost.exe "$@"
+mono LayeredWindowsHost.exe "$@"

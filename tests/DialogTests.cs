@@ -46,12 +46,14 @@ namespace Tests
 		[Fact]
 		public void OptionsDialogShowsTheSettingsRefusesDuplicatesAndSaves()
 		{
-			Assert.NotNull(TestHome.Folder);
 			File.Delete(TestHome.SettingsFile);
 			ApplicationSettings.Current = TestHome.Defaults();
+			// A display no longer attached is shown unselected.
+			ApplicationSettings.Current.MirrorScreenIndex = 5;
 			using (ConfigurationDialog dialog = new ConfigurationDialog())
 			{
 				dialog.Show();
+				Assert.Equal(-1, Find<ComboBox>(dialog, "cbMirroredDisplays").SelectedIndex);
 				KeyboardShortCutControl zoom = Find<KeyboardShortCutControl>(dialog, "kscZoomToggle");
 				KeyboardShortCutControl draw = Find<KeyboardShortCutControl>(dialog, "kscDrawMode");
 				Assert.Equal("Ctrl+Alt+D1", zoom.KeyboardShortCut.ToString());

@@ -162,6 +162,7 @@ namespace Tests
 					WindowsTests.Pump(3000, () => Directory.GetFiles(images).Length > 0);
 					string shot = Directory.GetFiles(images).Single();
 					Assert.Contains("Screenshot", shot);
+					Assert.Equal("BM", System.Text.Encoding.ASCII.GetString(File.ReadAllBytes(shot), 0, 2));
 					using (Bitmap saved = new Bitmap(shot))
 					{
 						Assert.Equal(new Size(800, 600), saved.Size);

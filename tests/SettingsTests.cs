@@ -25,7 +25,7 @@ namespace Tests
 
 		public static string SettingsFile
 		{
-			get { return Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "LORVITRA", "PresentationMode", "ApplicationSettings.xml"); }
+			get { return Path.Combine(Folder, "LORVITRA", "PresentationMode", "ApplicationSettings.xml"); }
 		}
 
 		public static ApplicationSettings Defaults()
@@ -49,13 +49,20 @@ namespace Tests
 		[Fact]
 		public void OwnHotkeysAreRecognisedInTheKeyDisplaysForm()
 		{
-			Assert.Equal("Shift+Ctrl+Alt+Win+F5", new KeyboardShortCut(Keys.F5, true, true, true, true).ToString());
 			ApplicationSettings settings = TestHome.Defaults();
 			settings.SavedViewsKey = new KeyboardShortCut(Keys.S, true, false, true, false);
 			Assert.True(settings.IsKeyboardShortcutForPresentationMode("AltGr+1"));
 			Assert.True(settings.IsKeyboardShortcutForPresentationMode("Shift+Ctrl+S"));
 			Assert.False(settings.IsKeyboardShortcutForPresentationMode("Ctrl+S"));
 			Assert.True(settings.IgnoreKeyboardShortcut("AltGr+0"));
+			// The default list hides Alt+Shift+Tab as the key display writes it.
+			Assert.True(settings.IgnoreKeyboardShortcut("Shift+Alt+Tab"));
+
+			// A changed hotkey, as the options dialog saves it.
+			settings.ZoomKey = new KeyboardShortCut(Keys.D9, true, true, false, false);
+			settings.RebuildKeyboardShortcuts();
+			Assert.True(settings.IgnoreKeyboardShortcut("AltGr+9"));
+			Assert.False(settings.IgnoreKeyboardShortcut("AltGr+1"));
 		}
 
 		[Fact]

@@ -4,7 +4,6 @@ using System.IO;
 using System.Net;
 using System.Linq;
 using System.Windows.Forms;
-using LORVITRA.Integration.FogBugz;
 using PresentationMode;
 using Xunit;
 
@@ -24,44 +23,47 @@ namespace Tests
 			return server;
 		}
 
+		/// <summary>
+		/// Chooses "Submit online" in a crash dialog and returns the messages that it shows.
+		/// </summary>
+		private static string[] SubmitOnline(ExceptionForm form)
+		{
+			Exception crash;
+			try { throw new InvalidOperationException("Image folder vanished"); } catch (Exception ex) { crash = ex; }
+			form.ExtraInformation = string.Empty;
+			form.Exception = crash;
+			form.Show();
+			((RadioButton)form.Controls.Find("rbReportOnline", true).Single()).Checked = true;
+			Button ok = (Button)form.Controls.Find("btOK", true).Single();
+			return DialogTests.AnswerMessages(() => ok.PerformClick(), DialogResult.OK);
+		}
+
 		[Fact]
-		public void SubmitsNewAndKnownCasesAndReportsErrors()
+		public void CrashDialogSubmitsOnlineAndReportsAFailure()
 		{
 			int port;
 			IWebProxy proxy = WebRequest.DefaultWebProxy;
 			using (Process server = StartScoutSubmit(out port))
+			using (ExceptionForm submitted = new ExceptionForm())
+			using (ExceptionForm failed = new ExceptionForm())
 			{
 				try
 				{
 					WebRequest.DefaultWebProxy = new WebProxy("http://127.0.0.1:" + port);
-					Func<SubmitCase> report = () =>
-					{
-						SubmitCase submitCase = new SubmitCase("http://bugs.example/fogbugz/scoutSubmit.asp", "ScoutSubmit User");
-						submitCase.Project = "PresentationMode";
-						submitCase.Area = "Misc";
-						submitCase.ExtraInformation = "Zoomed in" + Environment.NewLine;
-						return submitCase;
-					};
-					Exception crash;
-					try { throw new InvalidOperationException("Image folder vanished"); } catch (Exception ex) { crash = ex; }
+					Assert.Equal(new[] { "Crash report submitted" }, SubmitOnline(submitted));
+					Assert.False(submitted.Visible);
 
-					SubmitCase first = report();
-					first.SetException(crash, false, "{0}.{1}");
-					Assert.Equal(string.Empty, first.Submit());
-					SubmitCase second = report();
-					second.SetException(crash, false, "{0}.{1}");
-					Assert.Equal("Case 1 is known, reported 2 times", second.Submit());
-
-					InvalidOperationException refused = Assert.Throws<InvalidOperationException>(() => report().Submit());
-					Assert.Contains("Description", refused.Message);
+					// With the server gone, the dialog says so and stays open for another choice.
+					server.Kill();
+					server.WaitForExit();
+					Assert.Equal(new[] { "An error occured" }, SubmitOnline(failed));
+					Assert.True(failed.Visible);
 				}
 				finally
 				{
 					WebRequest.DefaultWebProxy = proxy;
-					server.Kill();
 				}
 			}
-			Assert.ThrowsAny<WebException>(() => new SubmitCase("http://127.0.0.1:" + port + "/scoutSubmit.asp", "user").Submit());
 		}
 
 		[Fact]

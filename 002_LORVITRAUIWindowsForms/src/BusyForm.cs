@@ -62,7 +62,9 @@ namespace LORVITRA.UI.Windows.Forms
 		} /* CentreAboveForm */
 
 		/// <summary>
-		/// Returns once the form has loaded on its own thread.
+		/// Returns once the form is shown by its own thread. (Under Mono, Load, which sets
+		/// FormCreatedEvent, comes before the window exists, and calls made then would run on the
+		/// caller's thread.)
 		/// </summary>
 		public void Show()
 		{
@@ -71,6 +73,8 @@ namespace LORVITRA.UI.Windows.Forms
 
 			BusyFormForm form = new BusyFormForm();
 			form.FormCreatedEvent = new ManualResetEvent(false);
+			ManualResetEvent shown = new ManualResetEvent(false);
+			form.Shown += delegate { shown.Set(); };
 			_Thread = new Thread(delegate() {
 				_Form = form;
 				ApplyToForm();
@@ -79,7 +83,7 @@ namespace LORVITRA.UI.Windows.Forms
 			_Thread.IsBackground = true;
 			_Thread.SetApartmentState(ApartmentState.STA);
 			_Thread.Start();
-			form.FormCreatedEvent.WaitOne();
+			shown.WaitOne();
 		} /* Show */
 
 		public void Close()

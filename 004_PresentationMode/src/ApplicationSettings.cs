@@ -459,8 +459,8 @@ namespace PresentationMode
 
         public bool IsKeyboardShortcutForPresentationMode(string keyboardShortcut)
         {
-            // This set is built once from the hotkeys as they are at first use.
-            // RebuildKeyboardShortcuts clears only the mapping caches, not this set.
+            // This set is built from the hotkeys as they are at first use, and again after
+            // RebuildKeyboardShortcuts.
             if (_PresentationModeKeyboardShortcuts == null)
             {
                 _PresentationModeKeyboardShortcuts = new Set<string>();
@@ -549,6 +549,7 @@ namespace PresentationMode
         {
             _IgnoreKeyboardShortcutsSet = null;
             _TranslateKeyboardShortcuts = null;
+            _PresentationModeKeyboardShortcuts = null;
         }
 
         /// <summary>
@@ -668,16 +669,15 @@ namespace PresentationMode
                         }
                     }
                 }
-            }
 
-            // Every letter or digit typed with Shift is added to the ignore set, so capital
-            // letters and shifted characters are treated as typing, not shown as shortcuts. This
-            // runs on each call, after the parsing block and outside its null check.
-            for (char ch = (char)0; ch < char.MaxValue; ch++)
-            {
-                if (char.IsLetterOrDigit(ch))
+                // Every letter or digit typed with Shift is added to the ignore set, so capital
+                // letters and shifted characters are treated as typing, not shown as shortcuts.
+                for (char ch = (char)0; ch < char.MaxValue; ch++)
                 {
-                    _IgnoreKeyboardShortcutsSet.Add("Shift+" + ch);
+                    if (char.IsLetterOrDigit(ch))
+                    {
+                        _IgnoreKeyboardShortcutsSet.Add("Shift+" + ch);
+                    }
                 }
             }
         }

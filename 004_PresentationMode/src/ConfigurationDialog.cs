@@ -126,10 +126,10 @@ namespace PresentationMode
                 cbPresenterDisplay.Items.Add(strDesc);
                 cbMirroredDisplays.Items.Add(strDesc);
             }
-            // Stored indexes address Screen.AllScreens. They must be below the number of screens
-            // now attached, or -1 for no selection.
-            cbPresenterDisplay.SelectedIndex = ApplicationSettings.Current.PresenterScreenIndex;
-            cbMirroredDisplays.SelectedIndex = ApplicationSettings.Current.MirrorScreenIndex;
+            // Stored indexes address Screen.AllScreens. One beyond the screens now attached
+            // selects nothing (-1), so the user picks the display again.
+            cbPresenterDisplay.SelectedIndex = ApplicationSettings.Current.PresenterScreenIndex < Screen.AllScreens.Length ? ApplicationSettings.Current.PresenterScreenIndex : -1;
+            cbMirroredDisplays.SelectedIndex = ApplicationSettings.Current.MirrorScreenIndex < Screen.AllScreens.Length ? ApplicationSettings.Current.MirrorScreenIndex : -1;
             ePauseBackgroundImageFileName.Text = ApplicationSettings.Current.PauseBackgroundImageFileName;
 
             // Fix UI state

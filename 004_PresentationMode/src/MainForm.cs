@@ -554,7 +554,6 @@ namespace PresentationMode
 						if (last.Shortcut == l) {
 							last.AddToMultiplier();
 							paintNew = true;
-							break;
 						}
 					}
 					if (!paintNew) {
@@ -1770,7 +1769,7 @@ namespace PresentationMode
 					break;
 				suffix++;
 			}
-			image.Save(fileName);
+			image.Save(fileName, ImageFormat.Bmp);
 		}
 
 		private void LocateMouse()
@@ -2123,6 +2122,7 @@ namespace PresentationMode
 						// registering the new keys does not clash with them.
 						UnRegisterHotKeys();
 						ApplicationSettings.Current = newSettings;
+						ApplicationSettings.Current.SaveDefault();
 						RegisterHotKeys();
 						ShowMessage("Configuration loaded", "Configuration loaded from " + dlgLoadConfiguration.FileName + "\nPlease note that some options will only take effect when you restart PresentationMode.", MessageBoxIcon.Asterisk, false);
 					}
@@ -2212,7 +2212,7 @@ namespace PresentationMode
 				ShowMessage("File not found", "The static image that was attempted loaded is not present.\n", MessageBoxIcon.Error, false);
 				return;
 			} catch (OutOfMemoryException) {
-				ShowMessage("Directory not found", "The static image that was attempted loaded is corrupt or not an image file.\n", MessageBoxIcon.Error, false);
+				ShowMessage("Corrupt image", "The static image that was attempted loaded is corrupt or not an image file.\n", MessageBoxIcon.Error, false);
 				return;
 			}
 			// The image is scaled into a white canvas the size of the mirror area and centred,
@@ -2247,7 +2247,7 @@ namespace PresentationMode
 				ShowMessage("File not found", "The overlay image that was attempted loaded is not present.\n", MessageBoxIcon.Error, false);
 				return;
 			} catch (OutOfMemoryException) {
-				ShowMessage("Directory not found", "The overlay image that was attempted loaded is corrupt or not an image file.\n", MessageBoxIcon.Error, false);
+				ShowMessage("Corrupt image", "The overlay image that was attempted loaded is corrupt or not an image file.\n", MessageBoxIcon.Error, false);
 				return;
 			}
 			// Overlay images keep their original size. Only their position is computed when
