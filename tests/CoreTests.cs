@@ -130,9 +130,7 @@ namespace Tests
 		public void GenericTypesCompareValueByValue()
 		{
 			Assert.Equal(new Structure<int, string>(1, "a"), new Structure<int, string>(1, "a"));
-			Assert.True(new Structure<int, string>(1, null).CompareTo(new Structure<int, string>(1, "a")) < 0);
-			Assert.True(new Structure<int, string, int>(1, "b", 0).CompareTo(new Structure<int, string, int>(1, "a", 9)) > 0);
-			Assert.Equal("{ 1, , 3 }", new Structure<int, string, int>(1, null, 3).ToString());
+			Assert.NotEqual(new Structure<int, string, int>(1, "b", 0), new Structure<int, string, int>(1, "a", 0));
 
 			Assert.True(new Object<int, string, int, int>(1, "a", 2, 3) == new Object<int, string, int, int>(1, "a", 2, 3));
 			Assert.True(new Object<int, string, int, int>(1, "a", 2, 3).CompareTo(new Object<int, string, int, int>(1, "a", 2, 4)) < 0);

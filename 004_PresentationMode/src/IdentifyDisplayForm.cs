@@ -26,7 +26,6 @@ namespace PresentationMode
 
         public string Title
         {
-            get { return _Title; }
             set { _Title = value ?? string.Empty; Invalidate(); }
         }
 

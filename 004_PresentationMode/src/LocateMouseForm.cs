@@ -17,6 +17,10 @@ namespace PresentationMode
 
         private Timer _Timer;
         private int _Step;
+        private int _LeftMargin;
+        private int _RightMargin;
+        private int _TopMargin;
+        private int _BottomMargin;
 
         public LocateMouseForm()
         {
@@ -43,10 +47,29 @@ namespace PresentationMode
             };
         }
 
-        public int LeftMargin { get; set; }
-        public int RightMargin { get; set; }
-        public int TopMargin { get; set; }
-        public int BottomMargin { get; set; }
+        public int LeftMargin
+        {
+            get { return _LeftMargin; }
+            set { _LeftMargin = value; }
+        }
+
+        public int RightMargin
+        {
+            get { return _RightMargin; }
+            set { _RightMargin = value; }
+        }
+
+        public int TopMargin
+        {
+            get { return _TopMargin; }
+            set { _TopMargin = value; }
+        }
+
+        public int BottomMargin
+        {
+            get { return _BottomMargin; }
+            set { _BottomMargin = value; }
+        }
 
         protected override CreateParams CreateParams
         {

@@ -32,7 +32,6 @@ namespace PresentationMode
 
         public string MessageText
         {
-            get { return lblMessage.Text; }
             set
             {
                 lblMessage.Text = (value ?? string.Empty).Replace("\n", Environment.NewLine);
@@ -72,7 +71,6 @@ namespace PresentationMode
         /// </summary>
         public bool YesNoDialog
         {
-            get { return _YesNoDialog; }
             set { _YesNoDialog = value; UpdateButtons(); }
         }
 

@@ -45,13 +45,11 @@ namespace PresentationMode
 
         public string PauseTitle
         {
-            get { return _PauseTitle; }
             set { _PauseTitle = value ?? string.Empty; Invalidate(); }
         }
 
         public string PauseInformation
         {
-            get { return _PauseInformation; }
             set { _PauseInformation = value ?? string.Empty; Invalidate(); }
         }
 

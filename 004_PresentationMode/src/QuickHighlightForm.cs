@@ -7,7 +7,8 @@ namespace PresentationMode
     /// <summary>
     /// Covers the presenter area with a still of it, the current highlight area marked. The user
     /// drags a new area: on release HighlightArea is that rectangle, ReplaceArea is true and the
-    /// form closes. Esc closes it and keeps the old area.
+    /// form closes. Esc closes it with ReplaceArea false: the area stays as it was, and the
+    /// highlight that MainForm switched off before the still stays off.
     /// </summary>
     public class QuickHighlightForm : Form
     {

@@ -16,8 +16,6 @@ namespace LORVITRA.Exceptions
 		/// </summary>
 		public static IEnumerable<String> GetExceptionInformation(Exception exception, Boolean includeInnerExceptions)
 		{
-			if (exception == null) throw new ArgumentNullException("exception");
-
 			List<String> lines = new List<String>();
 			for (Exception current = exception; current != null; current = includeInnerExceptions ? current.InnerException : null)
 			{

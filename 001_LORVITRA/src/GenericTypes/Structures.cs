@@ -54,18 +54,6 @@ namespace LORVITRA.GenericTypes {
             }
             return 0;
         }
-
-        public override string ToString() {
-            return string.Format("{{ {0}, {1} }}", Value1, Value2);
-        }
-
-        public static bool operator ==(Structure<T1, T2> value1, Structure<T1, T2> value2) {
-            return value1.Equals(value2);
-        }
-
-        public static bool operator !=(Structure<T1, T2> value1, Structure<T1, T2> value2) {
-            return !(value1 == value2);
-        }
     }
 
     /// <summary>
@@ -134,18 +122,6 @@ namespace LORVITRA.GenericTypes {
                 }
             }
             return 0;
-        }
-
-        public override string ToString() {
-            return string.Format("{{ {0}, {1}, {2} }}", Value1, Value2, Value3);
-        }
-
-        public static bool operator ==(Structure<T1, T2, T3> value1, Structure<T1, T2, T3> value2) {
-            return value1.Equals(value2);
-        }
-
-        public static bool operator !=(Structure<T1, T2, T3> value1, Structure<T1, T2, T3> value2) {
-            return !(value1 == value2);
         }
     }
 
@@ -229,18 +205,6 @@ namespace LORVITRA.GenericTypes {
                 }
             }
             return 0;
-        }
-
-        public override string ToString() {
-            return string.Format("{{ {0}, {1}, {2}, {3} }}", Value1, Value2, Value3, Value4);
-        }
-
-        public static bool operator ==(Structure<T1, T2, T3, T4> value1, Structure<T1, T2, T3, T4> value2) {
-            return value1.Equals(value2);
-        }
-
-        public static bool operator !=(Structure<T1, T2, T3, T4> value1, Structure<T1, T2, T3, T4> value2) {
-            return !(value1 == value2);
         }
     }
 
@@ -338,18 +302,6 @@ namespace LORVITRA.GenericTypes {
                 }
             }
             return 0;
-        }
-
-        public override string ToString() {
-            return string.Format("{{ {0}, {1}, {2}, {3}, {4} }}", Value1, Value2, Value3, Value4, Value5);
-        }
-
-        public static bool operator ==(Structure<T1, T2, T3, T4, T5> value1, Structure<T1, T2, T3, T4, T5> value2) {
-            return value1.Equals(value2);
-        }
-
-        public static bool operator !=(Structure<T1, T2, T3, T4, T5> value1, Structure<T1, T2, T3, T4, T5> value2) {
-            return !(value1 == value2);
         }
     }
 
@@ -461,18 +413,6 @@ namespace LORVITRA.GenericTypes {
                 }
             }
             return 0;
-        }
-
-        public override string ToString() {
-            return string.Format("{{ {0}, {1}, {2}, {3}, {4}, {5} }}", Value1, Value2, Value3, Value4, Value5, Value6);
-        }
-
-        public static bool operator ==(Structure<T1, T2, T3, T4, T5, T6> value1, Structure<T1, T2, T3, T4, T5, T6> value2) {
-            return value1.Equals(value2);
-        }
-
-        public static bool operator !=(Structure<T1, T2, T3, T4, T5, T6> value1, Structure<T1, T2, T3, T4, T5, T6> value2) {
-            return !(value1 == value2);
         }
     }
 
@@ -598,18 +538,6 @@ namespace LORVITRA.GenericTypes {
                 }
             }
             return 0;
-        }
-
-        public override string ToString() {
-            return string.Format("{{ {0}, {1}, {2}, {3}, {4}, {5}, {6} }}", Value1, Value2, Value3, Value4, Value5, Value6, Value7);
-        }
-
-        public static bool operator ==(Structure<T1, T2, T3, T4, T5, T6, T7> value1, Structure<T1, T2, T3, T4, T5, T6, T7> value2) {
-            return value1.Equals(value2);
-        }
-
-        public static bool operator !=(Structure<T1, T2, T3, T4, T5, T6, T7> value1, Structure<T1, T2, T3, T4, T5, T6, T7> value2) {
-            return !(value1 == value2);
         }
     }
 
@@ -749,18 +677,6 @@ namespace LORVITRA.GenericTypes {
                 }
             }
             return 0;
-        }
-
-        public override string ToString() {
-            return string.Format("{{ {0}, {1}, {2}, {3}, {4}, {5}, {6}, {7} }}", Value1, Value2, Value3, Value4, Value5, Value6, Value7, Value8);
-        }
-
-        public static bool operator ==(Structure<T1, T2, T3, T4, T5, T6, T7, T8> value1, Structure<T1, T2, T3, T4, T5, T6, T7, T8> value2) {
-            return value1.Equals(value2);
-        }
-
-        public static bool operator !=(Structure<T1, T2, T3, T4, T5, T6, T7, T8> value1, Structure<T1, T2, T3, T4, T5, T6, T7, T8> value2) {
-            return !(value1 == value2);
         }
     }
 }

@@ -16,17 +16,6 @@ namespace LORVITRA.IO {
             _Stream = stream;
             _Data = data;
         }
-
-        public Stream Stream {
-            get {
-                return _Stream;
-            }
-        }
-        public object Data {
-            get {
-                return _Data;
-            }
-        }
     }
 
     /// <summary>

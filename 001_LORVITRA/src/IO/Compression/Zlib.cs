@@ -14,9 +14,6 @@ namespace LORVITRA.IO.Compression
 		/// </summary>
 		public static void Decompress(Stream source, Stream destination)
 		{
-			if (source == null) throw new ArgumentNullException("source");
-			if (destination == null) throw new ArgumentNullException("destination");
-
 			using (DeflateStream inflater = new DeflateStream(source, CompressionMode.Decompress, true))
 			{
 				inflater.CopyTo(destination);

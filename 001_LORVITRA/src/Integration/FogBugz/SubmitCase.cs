@@ -19,27 +19,43 @@ namespace LORVITRA.Integration.FogBugz
 		private String _UserName;
 		private String _Description = String.Empty;
 		private String _Details = String.Empty;
+		private String _ExtraInformation = String.Empty;
+		private String _Project = String.Empty;
+		private String _Area = String.Empty;
+		private String _Email = String.Empty;
 
 		public SubmitCase(String url, String userName)
 		{
-			if (url == null) throw new ArgumentNullException("url");
-			if (userName == null) throw new ArgumentNullException("userName");
-
 			_Url = url;
 			_UserName = userName;
-			ExtraInformation = String.Empty;
-			Project = String.Empty;
-			Area = String.Empty;
-			Email = String.Empty;
 		}
 
 		/// <summary>
 		/// Text put before the exception details
 		/// </summary>
-		public String ExtraInformation { get; set; }
-		public String Project { get; set; }
-		public String Area { get; set; }
-		public String Email { get; set; }
+		public String ExtraInformation
+		{
+			get { return _ExtraInformation; }
+			set { _ExtraInformation = value; }
+		}
+
+		public String Project
+		{
+			get { return _Project; }
+			set { _Project = value; }
+		}
+
+		public String Area
+		{
+			get { return _Area; }
+			set { _Area = value; }
+		}
+
+		public String Email
+		{
+			get { return _Email; }
+			set { _Email = value; }
+		}
 
 		/// <summary>
 		/// Describes the case by the exception: the description names the entry assembly's version
@@ -48,11 +64,9 @@ namespace LORVITRA.Integration.FogBugz
 		/// </summary>
 		public void SetException(Exception exception, Boolean includeInnerExceptions, String versionFormat)
 		{
-			if (exception == null) throw new ArgumentNullException("exception");
-
 			Assembly assembly = Assembly.GetEntryAssembly() ?? Assembly.GetExecutingAssembly();
 			Version version = assembly.GetName().Version;
-			String versionText = String.Format(versionFormat ?? "{0}.{1}.{2}.{3}", version.Major, version.Minor, version.Build, version.Revision);
+			String versionText = String.Format(versionFormat, version.Major, version.Minor, version.Build, version.Revision);
 			_Description = String.Format("{0} {1}: {2}: {3}", assembly.GetName().Name, versionText, exception.GetType().FullName, exception.Message);
 			_Details = String.Join(Environment.NewLine, new System.Collections.Generic.List<String>(ExceptionUtils.GetExceptionInformation(exception, includeInnerExceptions)).ToArray());
 		}
@@ -65,11 +79,11 @@ namespace LORVITRA.Integration.FogBugz
 		{
 			NameValueCollection fields = new NameValueCollection();
 			fields["ScoutUserName"] = _UserName;
-			fields["ScoutProject"] = Project;
-			fields["ScoutArea"] = Area;
+			fields["ScoutProject"] = _Project;
+			fields["ScoutArea"] = _Area;
 			fields["Description"] = _Description;
-			fields["Extra"] = ExtraInformation + _Details;
-			fields["Email"] = Email;
+			fields["Extra"] = _ExtraInformation + _Details;
+			fields["Email"] = _Email;
 			fields["ScoutDefaultMessage"] = String.Empty;
 			fields["FriendlyResponse"] = "0";
 

@@ -43,9 +43,6 @@ namespace LORVITRA.Security.Digest
 		/// </summary>
 		public void Process(Byte[] buffer, Int32 offset, Int32 count)
 		{
-			if (buffer == null) throw new ArgumentNullException("buffer");
-			if (offset < 0 || count < 0 || offset + count > buffer.Length) throw new ArgumentOutOfRangeException("count");
-
 			for (int i = offset; i < offset + count; i++)
 			{
 				_Register = _Table[(_Register ^ buffer[i]) & 0xFF] ^ (_Register >> 8);
