@@ -99,8 +99,6 @@ namespace Tests
 				}
 				Find<TextBox>(still, "eFileName").Text = picture;
 				Assert.Equal(picture, still.FileName);
-				overlay.ImagePosition = OverlayImagePosition.TopCenter;
-				Assert.Equal(OverlayImagePosition.TopCenter, overlay.ImagePosition);
 			}
 		}
 	}

@@ -60,8 +60,39 @@ namespace Tests
 		/// </summary>
 		private static Func<string, int> Geometry(string windowName)
 		{
-			string[] lines = WindowsTests.Xdotool("search --name " + windowName + " getwindowgeometry --shell").Split('\n');
+			string[] lines = WindowsTests.Xdotool("search --onlyvisible --name " + windowName + " getwindowgeometry --shell").Split('\n');
 			return name => int.Parse(lines.First(line => line.StartsWith(name + "=")).Substring(name.Length + 1));
+		}
+
+		/// <summary>
+		/// Waits for the window of that title, then clicks a point of it (counted from its right or
+		/// bottom edge when negative).
+		/// </summary>
+		private static void Click(string title, int x, int y)
+		{
+			string name = "\"^" + title + "$\"";
+			Eventually(title, () => WindowsTests.Xdotool("search --onlyvisible --name " + name).Trim().Length > 0);
+			Func<string, int> value = Geometry(name);
+			WindowsTests.Xdotool(string.Format("mousemove {0} {1} click 1", value("X") + (x < 0 ? value("WIDTH") + x : x), value("Y") + (y < 0 ? value("HEIGHT") + y : y)));
+			WindowsTests.Pump(800);
+		}
+
+		/// <summary>
+		/// Chooses an entry of the tray icon's menu by its place (separators left out), and one of
+		/// its submenu, with the keyboard.
+		/// </summary>
+		private static void Menu(int entry, int subEntry = -1)
+		{
+			WindowsTests.Xdotool("search --name ^panel$ mousemove --window %1 13 15 click 3");
+			WindowsTests.Pump(800);
+			string keys = string.Join(" ", Enumerable.Repeat("Down", entry + 1)) + (subEntry < 0 ? string.Empty : " Right " + string.Join(" ", Enumerable.Repeat("Down", subEntry)));
+			WindowsTests.Xdotool("key --delay 150 " + keys + " Return");
+			WindowsTests.Pump(1500);
+		}
+
+		private static void Type(string text)
+		{
+			WindowsTests.Xdotool("type --delay 20 \"" + text + "\"");
 		}
 
 		/// <summary>
@@ -93,16 +124,61 @@ namespace Tests
 			return settings;
 		}
 
-		private static Process StartProgram()
+		/// <summary>
+		/// Shows a presenter form of that colour, starts the program, runs the steps and ends the
+		/// program.
+		/// </summary>
+		private static void RunProgram(Rectangle bounds, Color colour, Action<Form, Process> steps, string home = null)
+		{
+			Assert.Equal(2, System.Windows.Forms.Screen.AllScreens.Length);
+			using (Form presenter = new Form { FormBorderStyle = FormBorderStyle.None, StartPosition = FormStartPosition.Manual, Bounds = bounds, BackColor = colour })
+			using (Process program = StartProgram(home))
+			{
+				try
+				{
+					presenter.Show();
+					steps(presenter, program);
+				}
+				finally
+				{
+					if (!program.HasExited)
+						program.Kill();
+					program.WaitForExit();
+					WindowsTests.Pump(500);
+				}
+			}
+		}
+
+		/// <summary>
+		/// Points at the middle of the presenter form and waits until the mirror shows it there.
+		/// </summary>
+		private static void WaitForMirror(Form presenter)
+		{
+			int x = presenter.Left + presenter.Width / 2;
+			int y = presenter.Top + presenter.Height / 2;
+			WindowsTests.Xdotool(string.Format("mousemove {0} {1}", x, y));
+			WindowsTests.Pump(15000, () => MirrorPixel(x, y).ToArgb() == presenter.BackColor.ToArgb());
+			WindowsTests.Pump(500);
+		}
+
+		private static Process StartProgram(string home = null)
 		{
 			// Nothing left on screen from an earlier program may pass for the mirror.
 			using (Process clear = Process.Start("xsetroot", "-solid black"))
 			{
 				clear.WaitForExit();
 			}
+			// The tray icon needs a system tray, as start.sh gives it.
+			if (WindowsTests.Xdotool("search --name ^panel$").Trim().Length == 0)
+			{
+				Process.Start("trayer", "--edge bottom --align left --widthtype pixel --width 100 --heighttype pixel --height 28");
+				WindowsTests.Pump(10000, () => WindowsTests.Xdotool("search --name ^panel$").Trim().Length > 0);
+			}
 			string folder = Path.GetDirectoryName(typeof(MainFormTests).Assembly.Location);
 			ProcessStartInfo start = new ProcessStartInfo("mono", "LayeredWindowsHost.exe") { WorkingDirectory = folder, UseShellExecute = false, RedirectStandardOutput = true, RedirectStandardError = true };
 			start.EnvironmentVariables["XDG_CONFIG_HOME"] = TestHome.Folder;
+			if (home != null)
+				start.EnvironmentVariables["HOME"] = home;
 			Process program = Process.Start(start);
 			WindowsTests.Pump(20000, () => WindowsTests.Xdotool("search --name ^MainForm$").Trim().Length > 0);
 			return program;
@@ -111,7 +187,6 @@ namespace Tests
 		[Fact]
 		public void MirrorsFreezesZoomsHighlightsTakesScreenshotsAndDraws()
 		{
-			Assert.Equal(2, System.Windows.Forms.Screen.AllScreens.Length);
 			string images = Path.Combine(TestHome.Folder, "images" + Guid.NewGuid().ToString("N"));
 			Directory.CreateDirectory(images);
 			ApplicationSettings settings = Settings(images);
@@ -120,151 +195,124 @@ namespace Tests
 			settings.DrawKey = new KeyboardShortCut(Keys.D8, true, true, false, false);
 			settings.SaveDefault();
 
-			using (Form presenter = new Form { FormBorderStyle = FormBorderStyle.None, StartPosition = FormStartPosition.Manual, Bounds = new Rectangle(100, 100, 200, 150), BackColor = Color.Red })
-			using (Process program = StartProgram())
+			RunProgram(new Rectangle(100, 100, 200, 150), Color.Red, (presenter, program) =>
 			{
-				try
+				WaitForMirror(presenter);
+
+				// Mirroring: the red form shows on the mirror at the same place.
+				Eventually("mirrored", () => MirrorPoints(Color.Red) >= 250 && MirrorPoints(Color.Red) <= 350);
+
+				// Freeze: the mirror keeps showing red while the presenter turns blue.
+				Key("ctrl+alt+0");
+				WindowsTests.Pump(500);
+				presenter.BackColor = Color.Blue;
+				WindowsTests.Pump(1000);
+				Assert.InRange(MirrorPoints(Color.Red), 250, 350);
+				Key("ctrl+alt+0");
+				Eventually("unfrozen", () => MirrorPoints(Color.Red) == 0 && MirrorPoints(Color.Blue) > 0);
+				int unzoomed = MirrorPoints(Color.Blue);
+
+				// Zoom: the area round the pointer fills the mirror at twice the size.
+				Key("ctrl+alt+1");
+				Eventually("zoomed", () => MirrorPoints(Color.Blue) >= unzoomed * 3 && MirrorPoints(Color.Blue) <= unzoomed * 5);
+				Key("ctrl+alt+1");
+				Eventually("zoomed out", () => Math.Abs(MirrorPoints(Color.Blue) - unzoomed) <= 30);
+
+				// Highlight: all but the highlight area (50,50 100x100) fades towards the fade colour.
+				Key("ctrl+alt+7");
+				Eventually("highlighted", () => MirrorPixel(700, 500).ToArgb() == Color.FromArgb(184, 184, 200).ToArgb());
+				Assert.InRange(MirrorPoints(Color.Black), 50, 100);
+				Assert.Equal(Color.Blue.ToArgb(), MirrorPixel(120, 120).ToArgb());
+				Key("ctrl+alt+7");
+				Eventually("highlight gone", () => MirrorPixel(700, 500).ToArgb() == Color.Black.ToArgb());
+
+				// Screenshot: its hotkey saves the presenter's display into the image folder.
+				Key("ctrl+alt+6");
+				WindowsTests.Pump(3000, () => Directory.GetFiles(images).Length > 0);
+				string shot = Directory.GetFiles(images).Single();
+				Assert.Contains("Screenshot", shot);
+				Assert.Equal("BM", System.Text.Encoding.ASCII.GetString(File.ReadAllBytes(shot), 0, 2));
+				using (Bitmap saved = new Bitmap(shot))
 				{
-					presenter.Show();
-					WindowsTests.Xdotool("mousemove 200 175");
-					WindowsTests.Pump(15000, () => MirrorPixel(150, 175).ToArgb() == Color.Red.ToArgb());
-					WindowsTests.Pump(500);
-
-					// Mirroring: the red form shows on the mirror at the same place.
-					Eventually("mirrored", () => MirrorPoints(Color.Red) >= 250 && MirrorPoints(Color.Red) <= 350);
-
-					// Freeze: the mirror keeps showing red while the presenter turns blue.
-					Key("ctrl+alt+0");
-					WindowsTests.Pump(500);
-					presenter.BackColor = Color.Blue;
-					WindowsTests.Pump(1000);
-					Assert.InRange(MirrorPoints(Color.Red), 250, 350);
-					Key("ctrl+alt+0");
-					Eventually("unfrozen", () => MirrorPoints(Color.Red) == 0 && MirrorPoints(Color.Blue) > 0);
-					int unzoomed = MirrorPoints(Color.Blue);
-
-					// Zoom: the area round the pointer fills the mirror at twice the size.
-					Key("ctrl+alt+1");
-					Eventually("zoomed", () => MirrorPoints(Color.Blue) >= unzoomed * 3 && MirrorPoints(Color.Blue) <= unzoomed * 5);
-					Key("ctrl+alt+1");
-					Eventually("zoomed out", () => Math.Abs(MirrorPoints(Color.Blue) - unzoomed) <= 30);
-
-					// Highlight: all but the highlight area (50,50 100x100) fades towards the fade colour.
-					Key("ctrl+alt+7");
-					Eventually("highlighted", () => MirrorPixel(700, 500).ToArgb() == Color.FromArgb(184, 184, 200).ToArgb());
-					Assert.InRange(MirrorPoints(Color.Black), 50, 100);
-					Assert.Equal(Color.Blue.ToArgb(), MirrorPixel(120, 120).ToArgb());
-					Key("ctrl+alt+7");
-					Eventually("highlight gone", () => MirrorPixel(700, 500).ToArgb() == Color.Black.ToArgb());
-
-					// Screenshot: its hotkey saves the presenter's display into the image folder.
-					Key("ctrl+alt+6");
-					WindowsTests.Pump(3000, () => Directory.GetFiles(images).Length > 0);
-					string shot = Directory.GetFiles(images).Single();
-					Assert.Contains("Screenshot", shot);
-					Assert.Equal("BM", System.Text.Encoding.ASCII.GetString(File.ReadAllBytes(shot), 0, 2));
-					using (Bitmap saved = new Bitmap(shot))
-					{
-						Assert.Equal(new Size(800, 600), saved.Size);
-						Assert.Equal(Color.Blue.ToArgb(), saved.GetPixel(200, 175).ToArgb());
-					}
-
-					// Draw: a stroke on the presenter's display is saved into the image folder on Esc.
-					Key("ctrl+alt+8");
-					WindowsTests.Pump(1000);
-					OverlayFormTests.Drag(400, 400, 500, 400);
-					Key("Escape");
-					WindowsTests.Pump(3000, () => Directory.GetFiles(images).Length > 1);
-					using (Bitmap drawing = new Bitmap(Directory.GetFiles(images).Single(f => f.Contains("Drawing"))))
-					{
-						Assert.Equal(Color.Blue.ToArgb(), drawing.GetPixel(200, 175).ToArgb());
-						Assert.Contains(Enumerable.Range(395, 10), y => drawing.GetPixel(450, y).R > 200 && drawing.GetPixel(450, y).B < 80);
-					}
+					Assert.Equal(new Size(800, 600), saved.Size);
+					Assert.Equal(Color.Blue.ToArgb(), saved.GetPixel(200, 175).ToArgb());
 				}
-				finally
+
+				// Draw: a stroke on the presenter's display is saved into the image folder on Esc.
+				Key("ctrl+alt+8");
+				WindowsTests.Pump(1000);
+				OverlayFormTests.Drag(400, 400, 500, 400);
+				Key("Escape");
+				WindowsTests.Pump(3000, () => Directory.GetFiles(images).Length > 1);
+				using (Bitmap drawing = new Bitmap(Directory.GetFiles(images).Single(f => f.Contains("Drawing"))))
 				{
-					program.Kill();
-					program.WaitForExit();
-					WindowsTests.Pump(500);
+					Assert.Equal(Color.Blue.ToArgb(), drawing.GetPixel(200, 175).ToArgb());
+					Assert.Contains(Enumerable.Range(395, 10), y => drawing.GetPixel(450, y).R > 200 && drawing.GetPixel(450, y).B < 80);
 				}
-			}
+			});
 		}
 	
 		[Fact]
 		public void ShowsKeysQuickHighlightsLocatesTheMouseUsesTheRadialMenuAndStartsOnce()
 		{
-			Assert.Equal(2, System.Windows.Forms.Screen.AllScreens.Length);
 			ApplicationSettings settings = Settings(string.Empty);
 			settings.LocateMouseKey = new KeyboardShortCut(Keys.D9, true, true, false, false);
 			settings.SaveDefault();
 			Func<Color, bool> keyDisplay = c => c.R > 150 && c.G > 150 && c.B < 60;
-			using (Form presenter = new Form { FormBorderStyle = FormBorderStyle.None, StartPosition = FormStartPosition.Manual, Bounds = new Rectangle(300, 200, 200, 150), BackColor = Color.Blue })
-			using (Process program = StartProgram())
+			RunProgram(new Rectangle(300, 200, 200, 150), Color.Blue, (presenter, program) =>
 			{
-				try
+				WaitForMirror(presenter);
+
+				// Key display: Ctrl+S shows on the mirror as the mapping list's "Save"; the
+				// program's own hotkeys never show.
+				Key("ctrl+alt+0");
+				Key("ctrl+alt+0");
+				WindowsTests.Pump(500);
+				Assert.Equal(0, MirrorPoints(keyDisplay));
+				Key("ctrl+s");
+				WindowsTests.Pump(800);
+				Assert.NotEqual(0, MirrorPoints(keyDisplay));
+				WindowsTests.Pump(6000, () => MirrorPoints(keyDisplay) == 0);
+
+				// Quick highlight: a rectangle dragged on the still becomes the highlight area.
+				Key("ctrl+alt+3");
+				WindowsTests.Pump(800);
+				OverlayFormTests.Drag(320, 220, 480, 330);
+				Eventually("quick highlight", () => MirrorPixel(100, 100).ToArgb() != Color.Black.ToArgb());
+				Assert.Equal(Color.Blue.ToArgb(), MirrorPixel(400, 275).ToArgb());
+				Assert.NotEqual(Color.Blue.ToArgb(), MirrorPixel(310, 210).ToArgb());
+				Assert.NotEqual(Color.Black.ToArgb(), MirrorPixel(100, 100).ToArgb());
+
+				// Locate mouse: circles round the pointer on both displays.
+				Key("ctrl+alt+9");
+				Func<int> circles = () => { using (Bitmap row = Screen(new Rectangle(800 + 325, 275, 150, 1))) return Enumerable.Range(0, 150).Count(x => row.GetPixel(x, 0).ToArgb() == Color.Red.ToArgb()); };
+				WindowsTests.Pump(1500, () => circles() > 0);
+				Assert.NotEqual(0, circles());
+
+				// Radial menu: its freeze button (middle of the bottom row) freezes the mirror.
+				WindowsTests.Pump(2000);
+				Key("ctrl+alt+4");
+				WindowsTests.Pump(800);
+				// Its buttons lie on a 48 px grid of its 128 px layout, which Mono scales with the font.
+				Func<string, int> value = Geometry("RadialMenuForm");
+				double scale = value("WIDTH") / 128.0;
+				WindowsTests.Xdotool(string.Format("mousemove {0} {1} click 1", value("X") + (int)(64 * scale), value("Y") + (int)(112 * scale)));
+				WindowsTests.Pump(500);
+				presenter.BackColor = Color.Green;
+				WindowsTests.Pump(800);
+				Assert.Equal(0, MirrorPoints(Color.Green));
+				Key("ctrl+alt+0");
+				Eventually("unfrozen", () => MirrorPoints(Color.Green) > 0);
+
+				// A second start leaves the first running and says so.
+				using (Process second = StartProgram())
 				{
-					presenter.Show();
-					WindowsTests.Xdotool("mousemove 400 275");
-					WindowsTests.Pump(15000, () => MirrorPixel(400, 275).ToArgb() == Color.Blue.ToArgb());
-					WindowsTests.Pump(500);
-
-					// Key display: Ctrl+S shows on the mirror as the mapping list's "Save"; the
-					// program's own hotkeys never show.
-					Key("ctrl+alt+0");
-					Key("ctrl+alt+0");
-					WindowsTests.Pump(500);
-					Assert.Equal(0, MirrorPoints(keyDisplay));
-					Key("ctrl+s");
-					WindowsTests.Pump(800);
-					Assert.NotEqual(0, MirrorPoints(keyDisplay));
-					WindowsTests.Pump(6000, () => MirrorPoints(keyDisplay) == 0);
-
-					// Quick highlight: a rectangle dragged on the still becomes the highlight area.
-					Key("ctrl+alt+3");
-					WindowsTests.Pump(800);
-					OverlayFormTests.Drag(320, 220, 480, 330);
-					Eventually("quick highlight", () => MirrorPixel(100, 100).ToArgb() != Color.Black.ToArgb());
-					Assert.Equal(Color.Blue.ToArgb(), MirrorPixel(400, 275).ToArgb());
-					Assert.NotEqual(Color.Blue.ToArgb(), MirrorPixel(310, 210).ToArgb());
-					Assert.NotEqual(Color.Black.ToArgb(), MirrorPixel(100, 100).ToArgb());
-
-					// Locate mouse: circles round the pointer on both displays.
-					Key("ctrl+alt+9");
-					Func<int> circles = () => { using (Bitmap row = Screen(new Rectangle(800 + 325, 275, 150, 1))) return Enumerable.Range(0, 150).Count(x => row.GetPixel(x, 0).ToArgb() == Color.Red.ToArgb()); };
-					WindowsTests.Pump(1500, () => circles() > 0);
-					Assert.NotEqual(0, circles());
-
-					// Radial menu: its freeze button (middle of the bottom row) freezes the mirror.
-					WindowsTests.Pump(2000);
-					Key("ctrl+alt+4");
-					WindowsTests.Pump(800);
-					// Its buttons lie on a 48 px grid of its 128 px layout, which Mono scales with the font.
-					Func<string, int> value = Geometry("RadialMenuForm");
-					double scale = value("WIDTH") / 128.0;
-					WindowsTests.Xdotool(string.Format("mousemove {0} {1} click 1", value("X") + (int)(64 * scale), value("Y") + (int)(112 * scale)));
-					WindowsTests.Pump(500);
-					presenter.BackColor = Color.Green;
-					WindowsTests.Pump(800);
-					Assert.Equal(0, MirrorPoints(Color.Green));
-					Key("ctrl+alt+0");
-					Eventually("unfrozen", () => MirrorPoints(Color.Green) > 0);
-
-					// A second start leaves the first running and says so.
-					using (Process second = StartProgram())
-					{
-						Assert.True(second.WaitForExit(15000));
-					}
-					WindowsTests.Pump(2000);
-					Assert.False(program.HasExited);
-					Assert.NotEmpty(WindowsTests.Xdotool("search --name \"Already running\"").Trim());
+					Assert.True(second.WaitForExit(15000));
 				}
-				finally
-				{
-					program.Kill();
-					program.WaitForExit();
-					WindowsTests.Pump(500);
-				}
-			}
+				WindowsTests.Pump(2000);
+				Assert.False(program.HasExited);
+				Assert.NotEmpty(WindowsTests.Xdotool("search --name \"Already running\"").Trim());
+			});
 		}
 	
 		/// <summary>
@@ -283,14 +331,7 @@ namespace Tests
 		[Fact]
 		public void RestoresSavedViewsWithImagesCalloutsAndPause()
 		{
-			Assert.Equal(2, System.Windows.Forms.Screen.AllScreens.Length);
-			string logo = TestHome.NewFile("logo.png", string.Empty);
-			using (Bitmap bitmap = new Bitmap(80, 40))
-			{
-				using (Graphics graphics = Graphics.FromImage(bitmap))
-					graphics.Clear(Color.Orange);
-				bitmap.Save(logo, System.Drawing.Imaging.ImageFormat.Png);
-			}
+			string logo = Picture(Color.Orange);
 			ApplicationSettings settings = Settings(string.Empty);
 			settings.SavedViewsKey = new KeyboardShortCut(Keys.D5, true, true, false, false);
 			// As the program saves them: every field set.
@@ -298,34 +339,203 @@ namespace Tests
 			images.Callouts.Add(new Callout { X = 100, Y = 300, Text = "Look here" });
 			settings.SavedViews.Add(images);
 			settings.SavedViews.Add(new SavedView { Name = "Break", PresenterAreaSize = new Size(800, 600), PauseTitle = "Coffee break", PauseInformation = string.Empty, PauseActive = true });
+			settings.SavedViews.Add(new SavedView { Name = "Broken", PresenterAreaSize = new Size(800, 600), OverlayImageFileName = TestHome.NewFile("broken.png", "This is no image."), PauseTitle = string.Empty, PauseInformation = string.Empty });
 			settings.SaveDefault();
-			using (Form presenter = new Form { FormBorderStyle = FormBorderStyle.None, StartPosition = FormStartPosition.Manual, Bounds = new Rectangle(600, 400, 100, 100), BackColor = Color.Blue })
-			using (Process program = StartProgram())
+
+			RunProgram(new Rectangle(600, 400, 100, 100), Color.Blue, (presenter, program) =>
 			{
-				try
-				{
-					presenter.Show();
-					WindowsTests.Pump(15000, () => MirrorPixel(650, 450).ToArgb() == Color.Blue.ToArgb());
-					WindowsTests.Pump(1000);
+				WaitForMirror(presenter);
 
-					// A view with an overlay image and a callout: both show on the mirror.
-					RestoreView(0);
-					Assert.Equal(Color.Orange.ToArgb(), MirrorPixel(40, 20).ToArgb());
-					Assert.Equal(Color.LightYellow.ToArgb(), MirrorPixel(150, 340).ToArgb());
+				// A view with an overlay image and a callout: both show on the mirror.
+				RestoreView(0);
+				Assert.Equal(Color.Orange.ToArgb(), MirrorPixel(40, 20).ToArgb());
+				Assert.Equal(Color.LightYellow.ToArgb(), MirrorPixel(150, 340).ToArgb());
 
-					// A view with the pause screen: it covers the mirror, and the callout goes.
-					RestoreView(1);
-					Assert.InRange(MirrorPoints(Color.White), 4000, 4800);
-					Assert.NotEqual(0, MirrorPoints(c => c.GetBrightness() < 0.2));
-					Assert.NotEqual(Color.LightYellow.ToArgb(), Screen(new Rectangle(150, 340, 1, 1)).GetPixel(0, 0).ToArgb());
-				}
-				finally
-				{
-					program.Kill();
-					program.WaitForExit();
-					WindowsTests.Pump(500);
-				}
+				// A view with the pause screen: it covers the mirror, and the callout goes.
+				RestoreView(1);
+				Assert.InRange(MirrorPoints(Color.White), 4000, 4800);
+				Assert.NotEqual(0, MirrorPoints(c => c.GetBrightness() < 0.2));
+				Assert.NotEqual(Color.LightYellow.ToArgb(), Screen(new Rectangle(150, 340, 1, 1)).GetPixel(0, 0).ToArgb());
+
+				// A view whose overlay image is no image says so.
+				RestoreView(2);
+				Click("Corrupt image", -46, -21);
+			});
+		}
+
+		private static string Picture(Color color)
+		{
+			string fileName = TestHome.NewFile(color.Name + ".png", string.Empty);
+			using (Bitmap bitmap = new Bitmap(80, 40))
+			{
+				using (Graphics graphics = Graphics.FromImage(bitmap))
+					graphics.Clear(color);
+				bitmap.Save(fileName, System.Drawing.Imaging.ImageFormat.Png);
 			}
+			return fileName;
+		}
+
+		[Fact]
+		public void ShowsImagesCalloutsAndPauseAndHidesTheMirrorFromTheTrayMenu()
+		{
+			string still = Picture(Color.Lime);
+			string overlay = Picture(Color.Orange);
+			Settings(string.Empty).SaveDefault();
+			RunProgram(new Rectangle(600, 300, 100, 100), Color.Red, (presenter, program) =>
+			{
+				WaitForMirror(presenter);
+
+				// Static image: it replaces the mirror; Clear fades it out; Previous brings it back.
+				Menu(5, 1);
+				Click("Set static image", 100, 22);
+				Type(still);
+				Click("Set static image", 250, 81);
+				Eventually("static image", () => MirrorPixel(400, 300).ToArgb() == Color.Lime.ToArgb() && MirrorPoints(Color.Red) == 0);
+				Menu(5, 0);
+				Eventually("static image cleared", () => MirrorPixel(650, 350).ToArgb() == Color.Red.ToArgb());
+				Menu(5, 2);
+				Eventually("previous static image", () => MirrorPixel(400, 300).ToArgb() == Color.Lime.ToArgb());
+				Menu(5, 0);
+
+				// Overlay image: bottom right by default, over the live mirror.
+				Menu(5, 3);
+				Click("Set overlay image", 248, 38);
+				Type(overlay);
+				Click("Set overlay image", -60, -23);
+				Eventually("overlay image", () => MirrorPixel(780, 590).ToArgb() == Color.Orange.ToArgb() && MirrorPixel(650, 350).ToArgb() == Color.Red.ToArgb());
+				Menu(5, 0);
+				Eventually("overlay cleared", () => MirrorPixel(780, 590).ToArgb() != Color.Orange.ToArgb());
+				Menu(5, 4);
+				Eventually("previous overlay image", () => MirrorPixel(780, 590).ToArgb() == Color.Orange.ToArgb());
+				Menu(5, 0);
+
+				// Callouts: one added at the top left shows on the mirror until all are cleared.
+				Menu(4, 0);
+				Eventually("callout", () => MirrorPixel(100, 90).ToArgb() == Color.LightYellow.ToArgb());
+				Menu(4, 1);
+				Eventually("callouts cleared", () => MirrorPixel(100, 90).ToArgb() != Color.LightYellow.ToArgb());
+
+				// Pause: configured with a title, then toggled on and off.
+				Menu(6, 0);
+				Click("Configure pause", 100, 40);
+				Type("Coffee break");
+				Click("Configure pause", 250, 221);
+				Menu(6, 1);
+				Eventually("paused", () => MirrorPoints(Color.White) > 4000);
+				Menu(6, 1);
+				Eventually("pause over", () => MirrorPixel(650, 350).ToArgb() == Color.Red.ToArgb());
+
+				// Hide mirrored display: the mirror window goes until it is chosen again.
+				Menu(3);
+				Eventually("mirror hidden", () => MirrorPoints(Color.Red) == 0);
+				Menu(3);
+				Eventually("mirror shown", () => MirrorPoints(Color.Red) > 0);
+			});
+		}
+
+		[Fact]
+		public void SavesAViewSavesAndLoadsTheOptionsAndExits()
+		{
+			ApplicationSettings settings = Settings(string.Empty);
+			settings.SavedViewsKey = new KeyboardShortCut(Keys.D5, true, true, false, false);
+			settings.SaveDefault();
+			string options = Path.Combine(TestHome.Folder, "options" + Guid.NewGuid().ToString("N") + ".xml");
+			Func<Color, bool> keyDisplay = c => c.R > 150 && c.G > 150 && c.B < 60;
+			RunProgram(new Rectangle(300, 200, 200, 150), Color.Blue, (presenter, program) =>
+			{
+				WaitForMirror(presenter);
+
+				// Saved views: the current view is added under a name to the settings file.
+				Key("ctrl+alt+5");
+				// (Its caption is drawn by Mono in the window, above the client area.)
+				Click("Saved views", 100, -22);
+				Type("Opening");
+				Click("Saved views", 270, -23);
+				Assert.Contains("name=\"Opening\"", File.ReadAllText(TestHome.SettingsFile));
+				Click("Saved views", 270, -52);
+
+				// Options > Save to file writes the settings, view included, to the chosen file.
+				Menu(0, 1);
+				WindowsTests.Xdotool("mousemove 400 250");
+				Type(options);
+				WindowsTests.Xdotool("key Return");
+				Click("Configuration saved", -46, -21);
+				Assert.Contains("name=\"Opening\"", File.ReadAllText(options));
+
+				// Options > Load from file: a file with zoom on Ctrl+Alt+9 becomes the current
+				// configuration, its hotkeys work and stay off the key display.
+				File.WriteAllText(options, File.ReadAllText(options).Replace("<key_zoom key=\"D1\"", "<key_zoom key=\"D9\""));
+				Menu(0, 2);
+				WindowsTests.Xdotool("mousemove 400 250");
+				Type(options);
+				WindowsTests.Xdotool("key Return");
+				Click("Load configuration\\?", -127, -21);
+				Click("Configuration loaded", -46, -21);
+				Assert.Contains("<key_zoom key=\"D9\"", File.ReadAllText(TestHome.SettingsFile));
+				WindowsTests.Xdotool("mousemove 400 275");
+				Key("ctrl+s");
+				WindowsTests.Pump(800);
+				Assert.NotEqual(0, MirrorPoints(keyDisplay));
+				WindowsTests.Pump(6000, () => MirrorPoints(keyDisplay) == 0);
+				int unzoomed = MirrorPoints(Color.Blue);
+				Key("ctrl+alt+9");
+				Eventually("zoomed", () => MirrorPoints(Color.Blue) >= unzoomed * 3);
+				Assert.Equal(0, MirrorPoints(keyDisplay));
+
+				// Exit ends the program.
+				Menu(10);
+				Assert.True(program.WaitForExit(10000));
+			});
+		}
+
+		[Fact]
+		public void WarnsAtStartZoomsAgainFollowsTheMouseAndHidesKeysWhenTheKeyDisplayIsOff()
+		{
+			// The Windows desktop settings, in Mono's registry of a home of the test's own: window
+			// animation on.
+			string home = Path.Combine(TestHome.Folder, "home" + Guid.NewGuid().ToString("N"));
+			string desktop = Path.Combine(home, ".mono", "registry", "CurrentUser", "control panel", "desktop");
+			Directory.CreateDirectory(Path.Combine(desktop, "windowmetrics"));
+			File.WriteAllText(Path.Combine(desktop, "values.xml"), "<values><value name=\"UserPreferencesMask\" type=\"bytearray\">kBIDgBAAAAA=</value></values>");
+			File.WriteAllText(Path.Combine(desktop, "windowmetrics", "values.xml"), "<values><value name=\"MinAnimate\" type=\"string\">1</value></values>");
+			ApplicationSettings settings = Settings(string.Empty);
+			settings.Warnings = WindowsFXWarning.Everything;
+			settings.ShowKeyboardShortcuts = false;
+			// Taken by freeze already.
+			settings.LocateMouseKey = new KeyboardShortCut(Keys.D0, true, true, false, false);
+			settings.FollowMouseKey = new KeyboardShortCut(Keys.D7, true, true, false, false);
+			settings.SaveDefault();
+
+			RunProgram(new Rectangle(150, 150, 100, 100), Color.Blue, (presenter, program) =>
+			{
+				Click("Error registering hotkey", -46, -21);
+				Click("Potential Problems Detected", 248, -22);
+				WaitForMirror(presenter);
+				int unzoomed = MirrorPoints(Color.Blue);
+
+				// The key display is off: Ctrl+S shows nothing.
+				Key("ctrl+s");
+				WindowsTests.Pump(800);
+				Assert.Equal(0, MirrorPoints(c => c.R > 150 && c.G > 150 && c.B < 60));
+
+				// Re-zoom: zooms into the last zoom area, wherever the pointer is now.
+				Key("ctrl+alt+1");
+				Eventually("zoomed", () => MirrorPoints(Color.Blue) >= unzoomed * 3);
+				Key("ctrl+alt+1");
+				Eventually("zoomed out", () => MirrorPoints(Color.Blue) <= unzoomed + 30);
+				WindowsTests.Xdotool("mousemove 600 450");
+				Key("ctrl+alt+2");
+				Eventually("zoomed again", () => MirrorPoints(Color.Blue) >= unzoomed * 3);
+				Key("ctrl+alt+2");
+				Eventually("zoomed out again", () => MirrorPoints(Color.Blue) <= unzoomed + 30);
+
+				// Follow mouse: the zoom area goes where the pointer goes.
+				Key("ctrl+alt+1");
+				Eventually("zoomed where the pointer is", () => MirrorPoints(Color.Blue) == 0);
+				Key("ctrl+alt+7");
+				WindowsTests.Xdotool("mousemove 200 200");
+				Eventually("followed", () => MirrorPoints(Color.Blue) >= unzoomed * 3);
+			}, home);
 		}
 	}
 }

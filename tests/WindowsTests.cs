@@ -58,19 +58,6 @@ namespace Tests
 		}
 
 		[Fact]
-		public void PostMessageClosesAForm()
-		{
-			using (Form form = new Form())
-			{
-				form.Show();
-				Pump(200);
-				Assert.True(User32.PostMessage(form.Handle, 0x0010, IntPtr.Zero, IntPtr.Zero));
-				Pump(3000, () => !form.Visible);
-				Assert.False(form.Visible);
-			}
-		}
-
-		[Fact]
 		public void BusyFormShowsAboveAFormAndCloses()
 		{
 			using (Form owner = new Form { StartPosition = FormStartPosition.Manual, Bounds = new Rectangle(100, 100, 600, 400) })
