@@ -65,14 +65,24 @@ namespace Tests
 		}
 
 		/// <summary>
+		/// Waits up to ten seconds for the program to show a window of that title.
+		/// </summary>
+		private static void WaitForWindow(string title)
+		{
+			Func<bool> shown = () => WindowsTests.Xdotool("search --onlyvisible --name \"^" + title + "$\"").Trim().Length > 0;
+			WindowsTests.Pump(10000, shown);
+			Assert.True(shown(), title);
+			WindowsTests.Pump(300);
+		}
+
+		/// <summary>
 		/// Waits for the window of that title, then clicks a point of it (counted from its right or
 		/// bottom edge when negative).
 		/// </summary>
 		private static void Click(string title, int x, int y)
 		{
-			string name = "\"^" + title + "$\"";
-			Eventually(title, () => WindowsTests.Xdotool("search --onlyvisible --name " + name).Trim().Length > 0);
-			Func<string, int> value = Geometry(name);
+			WaitForWindow(title);
+			Func<string, int> value = Geometry("\"^" + title + "$\"");
 			WindowsTests.Xdotool(string.Format("mousemove {0} {1} click 1", value("X") + (x < 0 ? value("WIDTH") + x : x), value("Y") + (y < 0 ? value("HEIGHT") + y : y)));
 			WindowsTests.Pump(800);
 		}
@@ -84,7 +94,7 @@ namespace Tests
 		private static void Menu(int entry, int subEntry = -1)
 		{
 			WindowsTests.Xdotool("search --name ^panel$ mousemove --window %1 13 15 click 3");
-			WindowsTests.Pump(800);
+			WindowsTests.Pump(1500);
 			string keys = string.Join(" ", Enumerable.Repeat("Down", entry + 1)) + (subEntry < 0 ? string.Empty : " Right " + string.Join(" ", Enumerable.Repeat("Down", subEntry)));
 			WindowsTests.Xdotool("key --delay 150 " + keys + " Return");
 			WindowsTests.Pump(1500);
@@ -240,7 +250,7 @@ namespace Tests
 
 				// Draw: a stroke on the presenter's display is saved into the image folder on Esc.
 				Key("ctrl+alt+8");
-				WindowsTests.Pump(1000);
+				WaitForWindow("DrawForm");
 				OverlayFormTests.Drag(400, 400, 500, 400);
 				Key("Escape");
 				WindowsTests.Pump(3000, () => Directory.GetFiles(images).Length > 1);
@@ -270,13 +280,12 @@ namespace Tests
 				WindowsTests.Pump(500);
 				Assert.Equal(0, MirrorPoints(keyDisplay));
 				Key("ctrl+s");
-				WindowsTests.Pump(800);
-				Assert.NotEqual(0, MirrorPoints(keyDisplay));
+				Eventually("key shown", () => MirrorPoints(keyDisplay) > 0);
 				WindowsTests.Pump(6000, () => MirrorPoints(keyDisplay) == 0);
 
 				// Quick highlight: a rectangle dragged on the still becomes the highlight area.
 				Key("ctrl+alt+3");
-				WindowsTests.Pump(800);
+				WindowsTests.Pump(1500);
 				OverlayFormTests.Drag(320, 220, 480, 330);
 				Eventually("quick highlight", () => MirrorPixel(100, 100).ToArgb() != Color.Black.ToArgb());
 				Assert.Equal(Color.Blue.ToArgb(), MirrorPixel(400, 275).ToArgb());
@@ -292,7 +301,7 @@ namespace Tests
 				// Radial menu: its freeze button (middle of the bottom row) freezes the mirror.
 				WindowsTests.Pump(2000);
 				Key("ctrl+alt+4");
-				WindowsTests.Pump(800);
+				WaitForWindow("RadialMenuForm");
 				// Its buttons lie on a 48 px grid of its 128 px layout, which Mono scales with the font.
 				Func<string, int> value = Geometry("RadialMenuForm");
 				double scale = value("WIDTH") / 128.0;
@@ -474,8 +483,7 @@ namespace Tests
 				Assert.Contains("<key_zoom key=\"D9\"", File.ReadAllText(TestHome.SettingsFile));
 				WindowsTests.Xdotool("mousemove 400 275");
 				Key("ctrl+s");
-				WindowsTests.Pump(800);
-				Assert.NotEqual(0, MirrorPoints(keyDisplay));
+				Eventually("key shown", () => MirrorPoints(keyDisplay) > 0);
 				WindowsTests.Pump(6000, () => MirrorPoints(keyDisplay) == 0);
 				int unzoomed = MirrorPoints(Color.Blue);
 				Key("ctrl+alt+9");

@@ -62,6 +62,8 @@ namespace Tests
 				finally
 				{
 					WebRequest.DefaultWebProxy = proxy;
+					if (!server.HasExited)
+						server.Kill();
 				}
 			}
 		}
