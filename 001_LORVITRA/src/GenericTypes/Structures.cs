@@ -2,6 +2,26 @@ namespace LORVITRA.GenericTypes {
     using System;
 
     /// <summary>
+    /// The field rules of the nine-field Structure, shared by the shorter ones: a null field sorts
+    /// before a non-null one, and a field that is not IComparable<T> is not compared.
+    /// </summary>
+    internal static class StructureField {
+        internal static int Compare<T>(T value, T other) {
+            if( object.ReferenceEquals(value, null) != object.ReferenceEquals(other, null) ) {
+                return (!object.ReferenceEquals(value, null) ? 1 : -1);
+            }
+            if( !object.ReferenceEquals(value, null) && (value is IComparable<T>) ) {
+                return ((IComparable<T>)value).CompareTo(other);
+            }
+            return 0;
+        }
+
+        internal static int HashCode<T>(T value) {
+            return object.ReferenceEquals(value, null) ? 0 : value.GetHashCode();
+        }
+    }
+
+    /// <summary>
     /// 2-field value record with the same equality and ordering rules as the nine-field Structure.
     /// </summary>
     public struct Structure<T1, T2> : IComparable<Structure<T1, T2>> {
@@ -22,37 +42,15 @@ namespace LORVITRA.GenericTypes {
         }
 
         public override int GetHashCode() {
-            int result = 0;
-            if( !object.ReferenceEquals(Value1, null) ) {
-                result ^= Value1.GetHashCode();
-            }
-            if( !object.ReferenceEquals(Value2, null) ) {
-                result ^= Value2.GetHashCode();
-            }
-            return result;
+            return StructureField.HashCode(Value1) ^ StructureField.HashCode(Value2);
         }
 
         public int CompareTo(Structure<T1, T2> other) {
-            int result;
-            if( object.ReferenceEquals(Value1, null) != object.ReferenceEquals(other.Value1, null) ) {
-                return (!object.ReferenceEquals(Value1, null) ? 1 : -1);
+            int result = StructureField.Compare(Value1, other.Value1);
+            if( 0 == result ) {
+                result = StructureField.Compare(Value2, other.Value2);
             }
-            if( !object.ReferenceEquals(Value1, null) && (Value1 is IComparable<T1>) ) {
-                result = ((IComparable<T1>)Value1).CompareTo(other.Value1);
-                if( 0 != result ) {
-                    return result;
-                }
-            }
-            if( object.ReferenceEquals(Value2, null) != object.ReferenceEquals(other.Value2, null) ) {
-                return (!object.ReferenceEquals(Value2, null) ? 1 : -1);
-            }
-            if( !object.ReferenceEquals(Value2, null) && (Value2 is IComparable<T2>) ) {
-                result = ((IComparable<T2>)Value2).CompareTo(other.Value2);
-                if( 0 != result ) {
-                    return result;
-                }
-            }
-            return 0;
+            return result;
         }
     }
 
@@ -79,49 +77,20 @@ namespace LORVITRA.GenericTypes {
         }
 
         public override int GetHashCode() {
-            int result = 0;
-            if( !object.ReferenceEquals(Value1, null) ) {
-                result ^= Value1.GetHashCode();
-            }
-            if( !object.ReferenceEquals(Value2, null) ) {
-                result ^= Value2.GetHashCode();
-            }
-            if( !object.ReferenceEquals(Value3, null) ) {
-                result ^= Value3.GetHashCode();
-            }
-            return result;
+            return StructureField.HashCode(Value1)
+                ^ StructureField.HashCode(Value2)
+                ^ StructureField.HashCode(Value3);
         }
 
         public int CompareTo(Structure<T1, T2, T3> other) {
-            int result;
-            if( object.ReferenceEquals(Value1, null) != object.ReferenceEquals(other.Value1, null) ) {
-                return (!object.ReferenceEquals(Value1, null) ? 1 : -1);
+            int result = StructureField.Compare(Value1, other.Value1);
+            if( 0 == result ) {
+                result = StructureField.Compare(Value2, other.Value2);
             }
-            if( !object.ReferenceEquals(Value1, null) && (Value1 is IComparable<T1>) ) {
-                result = ((IComparable<T1>)Value1).CompareTo(other.Value1);
-                if( 0 != result ) {
-                    return result;
-                }
+            if( 0 == result ) {
+                result = StructureField.Compare(Value3, other.Value3);
             }
-            if( object.ReferenceEquals(Value2, null) != object.ReferenceEquals(other.Value2, null) ) {
-                return (!object.ReferenceEquals(Value2, null) ? 1 : -1);
-            }
-            if( !object.ReferenceEquals(Value2, null) && (Value2 is IComparable<T2>) ) {
-                result = ((IComparable<T2>)Value2).CompareTo(other.Value2);
-                if( 0 != result ) {
-                    return result;
-                }
-            }
-            if( object.ReferenceEquals(Value3, null) != object.ReferenceEquals(other.Value3, null) ) {
-                return (!object.ReferenceEquals(Value3, null) ? 1 : -1);
-            }
-            if( !object.ReferenceEquals(Value3, null) && (Value3 is IComparable<T3>) ) {
-                result = ((IComparable<T3>)Value3).CompareTo(other.Value3);
-                if( 0 != result ) {
-                    return result;
-                }
-            }
-            return 0;
+            return result;
         }
     }
 
@@ -150,61 +119,24 @@ namespace LORVITRA.GenericTypes {
         }
 
         public override int GetHashCode() {
-            int result = 0;
-            if( !object.ReferenceEquals(Value1, null) ) {
-                result ^= Value1.GetHashCode();
-            }
-            if( !object.ReferenceEquals(Value2, null) ) {
-                result ^= Value2.GetHashCode();
-            }
-            if( !object.ReferenceEquals(Value3, null) ) {
-                result ^= Value3.GetHashCode();
-            }
-            if( !object.ReferenceEquals(Value4, null) ) {
-                result ^= Value4.GetHashCode();
-            }
-            return result;
+            return StructureField.HashCode(Value1)
+                ^ StructureField.HashCode(Value2)
+                ^ StructureField.HashCode(Value3)
+                ^ StructureField.HashCode(Value4);
         }
 
         public int CompareTo(Structure<T1, T2, T3, T4> other) {
-            int result;
-            if( object.ReferenceEquals(Value1, null) != object.ReferenceEquals(other.Value1, null) ) {
-                return (!object.ReferenceEquals(Value1, null) ? 1 : -1);
+            int result = StructureField.Compare(Value1, other.Value1);
+            if( 0 == result ) {
+                result = StructureField.Compare(Value2, other.Value2);
             }
-            if( !object.ReferenceEquals(Value1, null) && (Value1 is IComparable<T1>) ) {
-                result = ((IComparable<T1>)Value1).CompareTo(other.Value1);
-                if( 0 != result ) {
-                    return result;
-                }
+            if( 0 == result ) {
+                result = StructureField.Compare(Value3, other.Value3);
             }
-            if( object.ReferenceEquals(Value2, null) != object.ReferenceEquals(other.Value2, null) ) {
-                return (!object.ReferenceEquals(Value2, null) ? 1 : -1);
+            if( 0 == result ) {
+                result = StructureField.Compare(Value4, other.Value4);
             }
-            if( !object.ReferenceEquals(Value2, null) && (Value2 is IComparable<T2>) ) {
-                result = ((IComparable<T2>)Value2).CompareTo(other.Value2);
-                if( 0 != result ) {
-                    return result;
-                }
-            }
-            if( object.ReferenceEquals(Value3, null) != object.ReferenceEquals(other.Value3, null) ) {
-                return (!object.ReferenceEquals(Value3, null) ? 1 : -1);
-            }
-            if( !object.ReferenceEquals(Value3, null) && (Value3 is IComparable<T3>) ) {
-                result = ((IComparable<T3>)Value3).CompareTo(other.Value3);
-                if( 0 != result ) {
-                    return result;
-                }
-            }
-            if( object.ReferenceEquals(Value4, null) != object.ReferenceEquals(other.Value4, null) ) {
-                return (!object.ReferenceEquals(Value4, null) ? 1 : -1);
-            }
-            if( !object.ReferenceEquals(Value4, null) && (Value4 is IComparable<T4>) ) {
-                result = ((IComparable<T4>)Value4).CompareTo(other.Value4);
-                if( 0 != result ) {
-                    return result;
-                }
-            }
-            return 0;
+            return result;
         }
     }
 
@@ -235,73 +167,28 @@ namespace LORVITRA.GenericTypes {
         }
 
         public override int GetHashCode() {
-            int result = 0;
-            if( !object.ReferenceEquals(Value1, null) ) {
-                result ^= Value1.GetHashCode();
-            }
-            if( !object.ReferenceEquals(Value2, null) ) {
-                result ^= Value2.GetHashCode();
-            }
-            if( !object.ReferenceEquals(Value3, null) ) {
-                result ^= Value3.GetHashCode();
-            }
-            if( !object.ReferenceEquals(Value4, null) ) {
-                result ^= Value4.GetHashCode();
-            }
-            if( !object.ReferenceEquals(Value5, null) ) {
-                result ^= Value5.GetHashCode();
-            }
-            return result;
+            return StructureField.HashCode(Value1)
+                ^ StructureField.HashCode(Value2)
+                ^ StructureField.HashCode(Value3)
+                ^ StructureField.HashCode(Value4)
+                ^ StructureField.HashCode(Value5);
         }
 
         public int CompareTo(Structure<T1, T2, T3, T4, T5> other) {
-            int result;
-            if( object.ReferenceEquals(Value1, null) != object.ReferenceEquals(other.Value1, null) ) {
-                return (!object.ReferenceEquals(Value1, null) ? 1 : -1);
+            int result = StructureField.Compare(Value1, other.Value1);
+            if( 0 == result ) {
+                result = StructureField.Compare(Value2, other.Value2);
             }
-            if( !object.ReferenceEquals(Value1, null) && (Value1 is IComparable<T1>) ) {
-                result = ((IComparable<T1>)Value1).CompareTo(other.Value1);
-                if( 0 != result ) {
-                    return result;
-                }
+            if( 0 == result ) {
+                result = StructureField.Compare(Value3, other.Value3);
             }
-            if( object.ReferenceEquals(Value2, null) != object.ReferenceEquals(other.Value2, null) ) {
-                return (!object.ReferenceEquals(Value2, null) ? 1 : -1);
+            if( 0 == result ) {
+                result = StructureField.Compare(Value4, other.Value4);
             }
-            if( !object.ReferenceEquals(Value2, null) && (Value2 is IComparable<T2>) ) {
-                result = ((IComparable<T2>)Value2).CompareTo(other.Value2);
-                if( 0 != result ) {
-                    return result;
-                }
+            if( 0 == result ) {
+                result = StructureField.Compare(Value5, other.Value5);
             }
-            if( object.ReferenceEquals(Value3, null) != object.ReferenceEquals(other.Value3, null) ) {
-                return (!object.ReferenceEquals(Value3, null) ? 1 : -1);
-            }
-            if( !object.ReferenceEquals(Value3, null) && (Value3 is IComparable<T3>) ) {
-                result = ((IComparable<T3>)Value3).CompareTo(other.Value3);
-                if( 0 != result ) {
-                    return result;
-                }
-            }
-            if( object.ReferenceEquals(Value4, null) != object.ReferenceEquals(other.Value4, null) ) {
-                return (!object.ReferenceEquals(Value4, null) ? 1 : -1);
-            }
-            if( !object.ReferenceEquals(Value4, null) && (Value4 is IComparable<T4>) ) {
-                result = ((IComparable<T4>)Value4).CompareTo(other.Value4);
-                if( 0 != result ) {
-                    return result;
-                }
-            }
-            if( object.ReferenceEquals(Value5, null) != object.ReferenceEquals(other.Value5, null) ) {
-                return (!object.ReferenceEquals(Value5, null) ? 1 : -1);
-            }
-            if( !object.ReferenceEquals(Value5, null) && (Value5 is IComparable<T5>) ) {
-                result = ((IComparable<T5>)Value5).CompareTo(other.Value5);
-                if( 0 != result ) {
-                    return result;
-                }
-            }
-            return 0;
+            return result;
         }
     }
 
@@ -334,85 +221,32 @@ namespace LORVITRA.GenericTypes {
         }
 
         public override int GetHashCode() {
-            int result = 0;
-            if( !object.ReferenceEquals(Value1, null) ) {
-                result ^= Value1.GetHashCode();
-            }
-            if( !object.ReferenceEquals(Value2, null) ) {
-                result ^= Value2.GetHashCode();
-            }
-            if( !object.ReferenceEquals(Value3, null) ) {
-                result ^= Value3.GetHashCode();
-            }
-            if( !object.ReferenceEquals(Value4, null) ) {
-                result ^= Value4.GetHashCode();
-            }
-            if( !object.ReferenceEquals(Value5, null) ) {
-                result ^= Value5.GetHashCode();
-            }
-            if( !object.ReferenceEquals(Value6, null) ) {
-                result ^= Value6.GetHashCode();
-            }
-            return result;
+            return StructureField.HashCode(Value1)
+                ^ StructureField.HashCode(Value2)
+                ^ StructureField.HashCode(Value3)
+                ^ StructureField.HashCode(Value4)
+                ^ StructureField.HashCode(Value5)
+                ^ StructureField.HashCode(Value6);
         }
 
         public int CompareTo(Structure<T1, T2, T3, T4, T5, T6> other) {
-            int result;
-            if( object.ReferenceEquals(Value1, null) != object.ReferenceEquals(other.Value1, null) ) {
-                return (!object.ReferenceEquals(Value1, null) ? 1 : -1);
+            int result = StructureField.Compare(Value1, other.Value1);
+            if( 0 == result ) {
+                result = StructureField.Compare(Value2, other.Value2);
             }
-            if( !object.ReferenceEquals(Value1, null) && (Value1 is IComparable<T1>) ) {
-                result = ((IComparable<T1>)Value1).CompareTo(other.Value1);
-                if( 0 != result ) {
-                    return result;
-                }
+            if( 0 == result ) {
+                result = StructureField.Compare(Value3, other.Value3);
             }
-            if( object.ReferenceEquals(Value2, null) != object.ReferenceEquals(other.Value2, null) ) {
-                return (!object.ReferenceEquals(Value2, null) ? 1 : -1);
+            if( 0 == result ) {
+                result = StructureField.Compare(Value4, other.Value4);
             }
-            if( !object.ReferenceEquals(Value2, null) && (Value2 is IComparable<T2>) ) {
-                result = ((IComparable<T2>)Value2).CompareTo(other.Value2);
-                if( 0 != result ) {
-                    return result;
-                }
+            if( 0 == result ) {
+                result = StructureField.Compare(Value5, other.Value5);
             }
-            if( object.ReferenceEquals(Value3, null) != object.ReferenceEquals(other.Value3, null) ) {
-                return (!object.ReferenceEquals(Value3, null) ? 1 : -1);
+            if( 0 == result ) {
+                result = StructureField.Compare(Value6, other.Value6);
             }
-            if( !object.ReferenceEquals(Value3, null) && (Value3 is IComparable<T3>) ) {
-                result = ((IComparable<T3>)Value3).CompareTo(other.Value3);
-                if( 0 != result ) {
-                    return result;
-                }
-            }
-            if( object.ReferenceEquals(Value4, null) != object.ReferenceEquals(other.Value4, null) ) {
-                return (!object.ReferenceEquals(Value4, null) ? 1 : -1);
-            }
-            if( !object.ReferenceEquals(Value4, null) && (Value4 is IComparable<T4>) ) {
-                result = ((IComparable<T4>)Value4).CompareTo(other.Value4);
-                if( 0 != result ) {
-                    return result;
-                }
-            }
-            if( object.ReferenceEquals(Value5, null) != object.ReferenceEquals(other.Value5, null) ) {
-                return (!object.ReferenceEquals(Value5, null) ? 1 : -1);
-            }
-            if( !object.ReferenceEquals(Value5, null) && (Value5 is IComparable<T5>) ) {
-                result = ((IComparable<T5>)Value5).CompareTo(other.Value5);
-                if( 0 != result ) {
-                    return result;
-                }
-            }
-            if( object.ReferenceEquals(Value6, null) != object.ReferenceEquals(other.Value6, null) ) {
-                return (!object.ReferenceEquals(Value6, null) ? 1 : -1);
-            }
-            if( !object.ReferenceEquals(Value6, null) && (Value6 is IComparable<T6>) ) {
-                result = ((IComparable<T6>)Value6).CompareTo(other.Value6);
-                if( 0 != result ) {
-                    return result;
-                }
-            }
-            return 0;
+            return result;
         }
     }
 
@@ -447,97 +281,36 @@ namespace LORVITRA.GenericTypes {
         }
 
         public override int GetHashCode() {
-            int result = 0;
-            if( !object.ReferenceEquals(Value1, null) ) {
-                result ^= Value1.GetHashCode();
-            }
-            if( !object.ReferenceEquals(Value2, null) ) {
-                result ^= Value2.GetHashCode();
-            }
-            if( !object.ReferenceEquals(Value3, null) ) {
-                result ^= Value3.GetHashCode();
-            }
-            if( !object.ReferenceEquals(Value4, null) ) {
-                result ^= Value4.GetHashCode();
-            }
-            if( !object.ReferenceEquals(Value5, null) ) {
-                result ^= Value5.GetHashCode();
-            }
-            if( !object.ReferenceEquals(Value6, null) ) {
-                result ^= Value6.GetHashCode();
-            }
-            if( !object.ReferenceEquals(Value7, null) ) {
-                result ^= Value7.GetHashCode();
-            }
-            return result;
+            return StructureField.HashCode(Value1)
+                ^ StructureField.HashCode(Value2)
+                ^ StructureField.HashCode(Value3)
+                ^ StructureField.HashCode(Value4)
+                ^ StructureField.HashCode(Value5)
+                ^ StructureField.HashCode(Value6)
+                ^ StructureField.HashCode(Value7);
         }
 
         public int CompareTo(Structure<T1, T2, T3, T4, T5, T6, T7> other) {
-            int result;
-            if( object.ReferenceEquals(Value1, null) != object.ReferenceEquals(other.Value1, null) ) {
-                return (!object.ReferenceEquals(Value1, null) ? 1 : -1);
+            int result = StructureField.Compare(Value1, other.Value1);
+            if( 0 == result ) {
+                result = StructureField.Compare(Value2, other.Value2);
             }
-            if( !object.ReferenceEquals(Value1, null) && (Value1 is IComparable<T1>) ) {
-                result = ((IComparable<T1>)Value1).CompareTo(other.Value1);
-                if( 0 != result ) {
-                    return result;
-                }
+            if( 0 == result ) {
+                result = StructureField.Compare(Value3, other.Value3);
             }
-            if( object.ReferenceEquals(Value2, null) != object.ReferenceEquals(other.Value2, null) ) {
-                return (!object.ReferenceEquals(Value2, null) ? 1 : -1);
+            if( 0 == result ) {
+                result = StructureField.Compare(Value4, other.Value4);
             }
-            if( !object.ReferenceEquals(Value2, null) && (Value2 is IComparable<T2>) ) {
-                result = ((IComparable<T2>)Value2).CompareTo(other.Value2);
-                if( 0 != result ) {
-                    return result;
-                }
+            if( 0 == result ) {
+                result = StructureField.Compare(Value5, other.Value5);
             }
-            if( object.ReferenceEquals(Value3, null) != object.ReferenceEquals(other.Value3, null) ) {
-                return (!object.ReferenceEquals(Value3, null) ? 1 : -1);
+            if( 0 == result ) {
+                result = StructureField.Compare(Value6, other.Value6);
             }
-            if( !object.ReferenceEquals(Value3, null) && (Value3 is IComparable<T3>) ) {
-                result = ((IComparable<T3>)Value3).CompareTo(other.Value3);
-                if( 0 != result ) {
-                    return result;
-                }
+            if( 0 == result ) {
+                result = StructureField.Compare(Value7, other.Value7);
             }
-            if( object.ReferenceEquals(Value4, null) != object.ReferenceEquals(other.Value4, null) ) {
-                return (!object.ReferenceEquals(Value4, null) ? 1 : -1);
-            }
-            if( !object.ReferenceEquals(Value4, null) && (Value4 is IComparable<T4>) ) {
-                result = ((IComparable<T4>)Value4).CompareTo(other.Value4);
-                if( 0 != result ) {
-                    return result;
-                }
-            }
-            if( object.ReferenceEquals(Value5, null) != object.ReferenceEquals(other.Value5, null) ) {
-                return (!object.ReferenceEquals(Value5, null) ? 1 : -1);
-            }
-            if( !object.ReferenceEquals(Value5, null) && (Value5 is IComparable<T5>) ) {
-                result = ((IComparable<T5>)Value5).CompareTo(other.Value5);
-                if( 0 != result ) {
-                    return result;
-                }
-            }
-            if( object.ReferenceEquals(Value6, null) != object.ReferenceEquals(other.Value6, null) ) {
-                return (!object.ReferenceEquals(Value6, null) ? 1 : -1);
-            }
-            if( !object.ReferenceEquals(Value6, null) && (Value6 is IComparable<T6>) ) {
-                result = ((IComparable<T6>)Value6).CompareTo(other.Value6);
-                if( 0 != result ) {
-                    return result;
-                }
-            }
-            if( object.ReferenceEquals(Value7, null) != object.ReferenceEquals(other.Value7, null) ) {
-                return (!object.ReferenceEquals(Value7, null) ? 1 : -1);
-            }
-            if( !object.ReferenceEquals(Value7, null) && (Value7 is IComparable<T7>) ) {
-                result = ((IComparable<T7>)Value7).CompareTo(other.Value7);
-                if( 0 != result ) {
-                    return result;
-                }
-            }
-            return 0;
+            return result;
         }
     }
 
@@ -574,109 +347,40 @@ namespace LORVITRA.GenericTypes {
         }
 
         public override int GetHashCode() {
-            int result = 0;
-            if( !object.ReferenceEquals(Value1, null) ) {
-                result ^= Value1.GetHashCode();
-            }
-            if( !object.ReferenceEquals(Value2, null) ) {
-                result ^= Value2.GetHashCode();
-            }
-            if( !object.ReferenceEquals(Value3, null) ) {
-                result ^= Value3.GetHashCode();
-            }
-            if( !object.ReferenceEquals(Value4, null) ) {
-                result ^= Value4.GetHashCode();
-            }
-            if( !object.ReferenceEquals(Value5, null) ) {
-                result ^= Value5.GetHashCode();
-            }
-            if( !object.ReferenceEquals(Value6, null) ) {
-                result ^= Value6.GetHashCode();
-            }
-            if( !object.ReferenceEquals(Value7, null) ) {
-                result ^= Value7.GetHashCode();
-            }
-            if( !object.ReferenceEquals(Value8, null) ) {
-                result ^= Value8.GetHashCode();
-            }
-            return result;
+            return StructureField.HashCode(Value1)
+                ^ StructureField.HashCode(Value2)
+                ^ StructureField.HashCode(Value3)
+                ^ StructureField.HashCode(Value4)
+                ^ StructureField.HashCode(Value5)
+                ^ StructureField.HashCode(Value6)
+                ^ StructureField.HashCode(Value7)
+                ^ StructureField.HashCode(Value8);
         }
 
         public int CompareTo(Structure<T1, T2, T3, T4, T5, T6, T7, T8> other) {
-            int result;
-            if( object.ReferenceEquals(Value1, null) != object.ReferenceEquals(other.Value1, null) ) {
-                return (!object.ReferenceEquals(Value1, null) ? 1 : -1);
+            int result = StructureField.Compare(Value1, other.Value1);
+            if( 0 == result ) {
+                result = StructureField.Compare(Value2, other.Value2);
             }
-            if( !object.ReferenceEquals(Value1, null) && (Value1 is IComparable<T1>) ) {
-                result = ((IComparable<T1>)Value1).CompareTo(other.Value1);
-                if( 0 != result ) {
-                    return result;
-                }
+            if( 0 == result ) {
+                result = StructureField.Compare(Value3, other.Value3);
             }
-            if( object.ReferenceEquals(Value2, null) != object.ReferenceEquals(other.Value2, null) ) {
-                return (!object.ReferenceEquals(Value2, null) ? 1 : -1);
+            if( 0 == result ) {
+                result = StructureField.Compare(Value4, other.Value4);
             }
-            if( !object.ReferenceEquals(Value2, null) && (Value2 is IComparable<T2>) ) {
-                result = ((IComparable<T2>)Value2).CompareTo(other.Value2);
-                if( 0 != result ) {
-                    return result;
-                }
+            if( 0 == result ) {
+                result = StructureField.Compare(Value5, other.Value5);
             }
-            if( object.ReferenceEquals(Value3, null) != object.ReferenceEquals(other.Value3, null) ) {
-                return (!object.ReferenceEquals(Value3, null) ? 1 : -1);
+            if( 0 == result ) {
+                result = StructureField.Compare(Value6, other.Value6);
             }
-            if( !object.ReferenceEquals(Value3, null) && (Value3 is IComparable<T3>) ) {
-                result = ((IComparable<T3>)Value3).CompareTo(other.Value3);
-                if( 0 != result ) {
-                    return result;
-                }
+            if( 0 == result ) {
+                result = StructureField.Compare(Value7, other.Value7);
             }
-            if( object.ReferenceEquals(Value4, null) != object.ReferenceEquals(other.Value4, null) ) {
-                return (!object.ReferenceEquals(Value4, null) ? 1 : -1);
+            if( 0 == result ) {
+                result = StructureField.Compare(Value8, other.Value8);
             }
-            if( !object.ReferenceEquals(Value4, null) && (Value4 is IComparable<T4>) ) {
-                result = ((IComparable<T4>)Value4).CompareTo(other.Value4);
-                if( 0 != result ) {
-                    return result;
-                }
-            }
-            if( object.ReferenceEquals(Value5, null) != object.ReferenceEquals(other.Value5, null) ) {
-                return (!object.ReferenceEquals(Value5, null) ? 1 : -1);
-            }
-            if( !object.ReferenceEquals(Value5, null) && (Value5 is IComparable<T5>) ) {
-                result = ((IComparable<T5>)Value5).CompareTo(other.Value5);
-                if( 0 != result ) {
-                    return result;
-                }
-            }
-            if( object.ReferenceEquals(Value6, null) != object.ReferenceEquals(other.Value6, null) ) {
-                return (!object.ReferenceEquals(Value6, null) ? 1 : -1);
-            }
-            if( !object.ReferenceEquals(Value6, null) && (Value6 is IComparable<T6>) ) {
-                result = ((IComparable<T6>)Value6).CompareTo(other.Value6);
-                if( 0 != result ) {
-                    return result;
-                }
-            }
-            if( object.ReferenceEquals(Value7, null) != object.ReferenceEquals(other.Value7, null) ) {
-                return (!object.ReferenceEquals(Value7, null) ? 1 : -1);
-            }
-            if( !object.ReferenceEquals(Value7, null) && (Value7 is IComparable<T7>) ) {
-                result = ((IComparable<T7>)Value7).CompareTo(other.Value7);
-                if( 0 != result ) {
-                    return result;
-                }
-            }
-            if( object.ReferenceEquals(Value8, null) != object.ReferenceEquals(other.Value8, null) ) {
-                return (!object.ReferenceEquals(Value8, null) ? 1 : -1);
-            }
-            if( !object.ReferenceEquals(Value8, null) && (Value8 is IComparable<T8>) ) {
-                result = ((IComparable<T8>)Value8).CompareTo(other.Value8);
-                if( 0 != result ) {
-                    return result;
-                }
-            }
-            return 0;
+            return result;
         }
     }
 }
