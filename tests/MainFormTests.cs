@@ -283,6 +283,14 @@ namespace Tests
 				Eventually("key shown", () => MirrorPoints(keyDisplay) > 0);
 				WindowsTests.Pump(6000, () => MirrorPoints(keyDisplay) == 0);
 
+				// Keys that arrive together behind a repeat all show: Ctrl+Y ("Redo"), then Ctrl+Y and
+				// Ctrl+P at once, which the hook reports within one poll; "Print" gets a row of its own.
+				Key("ctrl+y");
+				Eventually("key shown", () => MirrorPoints(keyDisplay) > 0);
+				WindowsTests.Xdotool("keydown ctrl sleep 0.05 keydown --delay 0 y p sleep 0.1 keyup --delay 0 p y sleep 0.05 keyup ctrl");
+				Eventually("second row", () => keyDisplay(MirrorPixel(790, 105)));
+				WindowsTests.Pump(6000, () => MirrorPoints(keyDisplay) == 0);
+
 				// Quick highlight: a rectangle dragged on the still becomes the highlight area.
 				Key("ctrl+alt+3");
 				WindowsTests.Pump(1500);
