@@ -47,6 +47,11 @@ namespace Tests
 			}
 		}
 
+		/// <summary>
+		/// The key display's yellow.
+		/// </summary>
+		private static readonly Func<Color, bool> KeyDisplay = c => c.R > 150 && c.G > 150 && c.B < 60;
+
 		private static Color MirrorPixel(int x, int y)
 		{
 			using (Bitmap pixel = Screen(new Rectangle(800 + x, y, 1, 1)))
@@ -69,9 +74,7 @@ namespace Tests
 		/// </summary>
 		private static void WaitForWindow(string title)
 		{
-			Func<bool> shown = () => WindowsTests.Xdotool("search --onlyvisible --name \"^" + title + "$\"").Trim().Length > 0;
-			WindowsTests.Pump(10000, shown);
-			Assert.True(shown(), title);
+			Eventually(title, () => WindowsTests.Xdotool("search --onlyvisible --name \"^" + title + "$\"").Trim().Length > 0, 10000);
 			WindowsTests.Pump(300);
 		}
 
@@ -106,11 +109,12 @@ namespace Tests
 		}
 
 		/// <summary>
-		/// Waits up to five seconds for the program to show what the condition looks for.
+		/// Waits (five seconds unless told otherwise) for the program to show what the condition
+		/// looks for.
 		/// </summary>
-		private static void Eventually(string what, Func<bool> condition)
+		private static void Eventually(string what, Func<bool> condition, int milliseconds = 5000)
 		{
-			WindowsTests.Pump(5000, condition);
+			WindowsTests.Pump(milliseconds, condition);
 			Assert.True(condition(), what);
 		}
 
@@ -268,7 +272,6 @@ namespace Tests
 			ApplicationSettings settings = Settings(string.Empty);
 			settings.LocateMouseKey = new KeyboardShortCut(Keys.D9, true, true, false, false);
 			settings.SaveDefault();
-			Func<Color, bool> keyDisplay = c => c.R > 150 && c.G > 150 && c.B < 60;
 			RunProgram(new Rectangle(300, 200, 200, 150), Color.Blue, (presenter, program) =>
 			{
 				WaitForMirror(presenter);
@@ -278,18 +281,18 @@ namespace Tests
 				Key("ctrl+alt+0");
 				Key("ctrl+alt+0");
 				WindowsTests.Pump(500);
-				Assert.Equal(0, MirrorPoints(keyDisplay));
+				Assert.Equal(0, MirrorPoints(KeyDisplay));
 				Key("ctrl+s");
-				Eventually("key shown", () => MirrorPoints(keyDisplay) > 0);
-				WindowsTests.Pump(6000, () => MirrorPoints(keyDisplay) == 0);
+				Eventually("key shown", () => MirrorPoints(KeyDisplay) > 0);
+				WindowsTests.Pump(6000, () => MirrorPoints(KeyDisplay) == 0);
 
 				// Keys that arrive together behind a repeat all show: Ctrl+Y ("Redo"), then Ctrl+Y and
 				// Ctrl+P at once, which the hook reports within one poll; "Print" gets a row of its own.
 				Key("ctrl+y");
-				Eventually("key shown", () => MirrorPoints(keyDisplay) > 0);
+				Eventually("key shown", () => MirrorPoints(KeyDisplay) > 0);
 				WindowsTests.Xdotool("keydown ctrl sleep 0.05 keydown --delay 0 y p sleep 0.1 keyup --delay 0 p y sleep 0.05 keyup ctrl");
-				Eventually("second row", () => keyDisplay(MirrorPixel(790, 105)));
-				WindowsTests.Pump(6000, () => MirrorPoints(keyDisplay) == 0);
+				Eventually("second row", () => KeyDisplay(MirrorPixel(790, 105)));
+				WindowsTests.Pump(6000, () => MirrorPoints(KeyDisplay) == 0);
 
 				// Quick highlight: a rectangle dragged on the still becomes the highlight area.
 				Key("ctrl+alt+3");
@@ -457,7 +460,6 @@ namespace Tests
 			settings.SavedViewsKey = new KeyboardShortCut(Keys.D5, true, true, false, false);
 			settings.SaveDefault();
 			string options = Path.Combine(TestHome.Folder, "options" + Guid.NewGuid().ToString("N") + ".xml");
-			Func<Color, bool> keyDisplay = c => c.R > 150 && c.G > 150 && c.B < 60;
 			RunProgram(new Rectangle(300, 200, 200, 150), Color.Blue, (presenter, program) =>
 			{
 				WaitForMirror(presenter);
@@ -491,12 +493,12 @@ namespace Tests
 				Assert.Contains("<key_zoom key=\"D9\"", File.ReadAllText(TestHome.SettingsFile));
 				WindowsTests.Xdotool("mousemove 400 275");
 				Key("ctrl+s");
-				Eventually("key shown", () => MirrorPoints(keyDisplay) > 0);
-				WindowsTests.Pump(6000, () => MirrorPoints(keyDisplay) == 0);
+				Eventually("key shown", () => MirrorPoints(KeyDisplay) > 0);
+				WindowsTests.Pump(6000, () => MirrorPoints(KeyDisplay) == 0);
 				int unzoomed = MirrorPoints(Color.Blue);
 				Key("ctrl+alt+9");
 				Eventually("zoomed", () => MirrorPoints(Color.Blue) >= unzoomed * 3);
-				Assert.Equal(0, MirrorPoints(keyDisplay));
+				Assert.Equal(0, MirrorPoints(KeyDisplay));
 
 				// Exit ends the program.
 				Menu(10);
@@ -532,7 +534,7 @@ namespace Tests
 				// The key display is off: Ctrl+S shows nothing.
 				Key("ctrl+s");
 				WindowsTests.Pump(800);
-				Assert.Equal(0, MirrorPoints(c => c.R > 150 && c.G > 150 && c.B < 60));
+				Assert.Equal(0, MirrorPoints(KeyDisplay));
 
 				// Re-zoom: zooms into the last zoom area, wherever the pointer is now.
 				Key("ctrl+alt+1");

@@ -85,8 +85,7 @@ namespace PresentationMode
                     {
                         g.Clear(Color.Transparent);
                         DrawBubble(g);
-                        using (StringFormat format = new StringFormat())
-                            g.DrawString(eText.Text, eText.Font, Brushes.Black, eText.Bounds, format);
+                        g.DrawString(eText.Text, eText.Font, Brushes.Black, eText.Bounds);
                     }
                 }
                 return _Snapshot;
