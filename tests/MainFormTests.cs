@@ -253,6 +253,8 @@ namespace Tests
 				}
 
 				// Draw: a stroke on the presenter's display is saved into the image folder on Esc.
+				// Mono's balloon takes the keyboard when it opens, so the drawing form opens after it.
+				WaitForWindow("Screenshot taken and saved");
 				Key("ctrl+alt+8");
 				WaitForWindow("DrawForm");
 				OverlayFormTests.Drag(400, 400, 500, 400);
