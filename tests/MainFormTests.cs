@@ -3,6 +3,8 @@ using System.Diagnostics;
 using System.Drawing;
 using System.IO;
 using System.Linq;
+using System.Net;
+using System.Net.Sockets;
 using System.Windows.Forms;
 using PresentationMode;
 using Xunit;
@@ -88,6 +90,17 @@ namespace Tests
 			Func<string, int> value = Geometry("\"^" + title + "$\"");
 			WindowsTests.Xdotool(string.Format("mousemove {0} {1} click 1", value("X") + (x < 0 ? value("WIDTH") + x : x), value("Y") + (y < 0 ? value("HEIGHT") + y : y)));
 			WindowsTests.Pump(800);
+		}
+
+		/// <summary>
+		/// Clicks a point of the topmost window without a title: an open submenu, or a message
+		/// without one.
+		/// </summary>
+		private static void ClickUntitled(int x, int y)
+		{
+			string window = WindowsTests.Xdotool("search --onlyvisible --maxdepth 1 --name \"\"").Trim().Split('\n').Last();
+			WindowsTests.Xdotool(string.Format("mousemove --window {0} {1} {2} click 1", window, x, y));
+			WindowsTests.Pump(1500);
 		}
 
 		/// <summary>
@@ -191,6 +204,11 @@ namespace Tests
 			string folder = Path.GetDirectoryName(typeof(MainFormTests).Assembly.Location);
 			ProcessStartInfo start = new ProcessStartInfo("mono", "LayeredWindowsHost.exe") { WorkingDirectory = folder, UseShellExecute = false, RedirectStandardOutput = true, RedirectStandardError = true };
 			start.EnvironmentVariables["XDG_CONFIG_HOME"] = TestHome.Folder;
+			// Crash reports go through a port of this machine where nothing listens.
+			TcpListener closed = new TcpListener(IPAddress.Loopback, 0);
+			closed.Start();
+			start.EnvironmentVariables["http_proxy"] = "http://127.0.0.1:" + ((IPEndPoint)closed.LocalEndpoint).Port;
+			closed.Stop();
 			if (home != null)
 				start.EnvironmentVariables["HOME"] = home;
 			Process program = Process.Start(start);
@@ -501,6 +519,31 @@ namespace Tests
 				Key("ctrl+alt+9");
 				Eventually("zoomed", () => MirrorPoints(Color.Blue) >= unzoomed * 3);
 				Assert.Equal(0, MirrorPoints(KeyDisplay));
+
+				// A file cut off in the middle, then "open Windows Explorer" (Yes in the untitled
+				// dialog in the middle of the presenter's display), crash the load. It is chosen with
+				// the mouse: under Mono a crash in an entry chosen with the keyboard ends the program.
+				File.WriteAllText(options, "<?xml version=\"1.0\"?>\n<ApplicationSettings><key_zoom key=\"D7\"");
+				Menu(0);
+				ClickUntitled(50, 58);
+				WindowsTests.Xdotool("mousemove 400 250");
+				Type(options);
+				WindowsTests.Xdotool("key Return");
+				Click("Load configuration\\?", -127, -21);
+				WindowsTests.Pump(1000);
+				ClickUntitled(299, 114);
+				// "Submit online" fails while the crash dialog has the focus, as a window manager gives
+				// it (the FogBugz server is out of reach): the error is shown, then "Do nothing", and
+				// the program goes on.
+				WaitForWindow("An error has occured in PresentationMode");
+				WindowsTests.Xdotool("search --onlyvisible --name \"^An error has occured in PresentationMode$\" windowfocus --sync");
+				Click("An error has occured in PresentationMode", 34, 375);
+				Click("An error has occured in PresentationMode", 72, 486);
+				Click("An error occured", -46, -21);
+				Click("An error has occured in PresentationMode", 34, 278);
+				Click("An error has occured in PresentationMode", 72, 486);
+				presenter.BackColor = Color.Red;
+				Eventually("mirroring again", () => MirrorPoints(Color.Red) > 0);
 
 				// Exit ends the program.
 				Menu(10);

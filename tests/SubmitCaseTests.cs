@@ -23,47 +23,30 @@ namespace Tests
 			return server;
 		}
 
-		/// <summary>
-		/// Chooses "Submit online" in a crash dialog and returns the messages that it shows.
-		/// </summary>
-		private static string[] SubmitOnline(ExceptionForm form)
-		{
-			Exception crash;
-			try { throw new InvalidOperationException("Image folder vanished"); } catch (Exception ex) { crash = ex; }
-			form.ExtraInformation = string.Empty;
-			form.Exception = crash;
-			form.Show();
-			((RadioButton)form.Controls.Find("rbReportOnline", true).Single()).Checked = true;
-			Button ok = (Button)form.Controls.Find("btOK", true).Single();
-			return DialogTests.AnswerMessages(() => ok.PerformClick(), DialogResult.OK);
-		}
-
 		[Fact]
-		public void CrashDialogSubmitsOnlineAndReportsAFailure()
+		public void CrashDialogSubmitsOnline()
 		{
 			int port;
 			IWebProxy proxy = WebRequest.DefaultWebProxy;
 			using (Process server = StartScoutSubmit(out port))
-			using (ExceptionForm submitted = new ExceptionForm())
-			using (ExceptionForm failed = new ExceptionForm())
+			using (ExceptionForm form = new ExceptionForm())
 			{
 				try
 				{
 					WebRequest.DefaultWebProxy = new WebProxy("http://127.0.0.1:" + port);
-					Assert.Equal(new[] { "Crash report submitted" }, SubmitOnline(submitted));
-					Assert.False(submitted.Visible);
-
-					// With the server gone, the dialog says so and stays open for another choice.
-					server.Kill();
-					server.WaitForExit();
-					Assert.Equal(new[] { "An error occured" }, SubmitOnline(failed));
-					Assert.True(failed.Visible);
+					Exception crash;
+					try { throw new InvalidOperationException("Image folder vanished"); } catch (Exception ex) { crash = ex; }
+					form.Exception = crash;
+					form.Show();
+					((RadioButton)form.Controls.Find("rbReportOnline", true).Single()).Checked = true;
+					Button ok = (Button)form.Controls.Find("btOK", true).Single();
+					Assert.Equal(new[] { "Crash report submitted" }, DialogTests.AnswerMessages(() => ok.PerformClick(), DialogResult.OK));
+					Assert.False(form.Visible);
 				}
 				finally
 				{
 					WebRequest.DefaultWebProxy = proxy;
-					if (!server.HasExited)
-						server.Kill();
+					server.Kill();
 				}
 			}
 		}

@@ -94,6 +94,9 @@ namespace LORVITRA.UI.Windows.Forms
 				form.Invoke((MethodInvoker)delegate() {
 					form.CanClose = true;
 					form.Close();
+					// Mono keeps the form open while a modal form of another thread is active; ending
+					// this thread's message loop ends the form all the same.
+					Application.ExitThread();
 				});
 				_Thread.Join();
 			}
