@@ -26,6 +26,15 @@ namespace Tests
 			public Byte Flag;
 		}
 
+		/// <summary>
+		/// Hands out one byte per Read, as a network stream may.
+		/// </summary>
+		private class Trickle : MemoryStream
+		{
+			public Trickle(byte[] bytes) : base(bytes) { }
+			public override int Read(byte[] buffer, int offset, int count) { return base.Read(buffer, offset, Math.Min(count, 1)); }
+		}
+
 		[Fact]
 		public void BinaryConversionRoundTripsInBothByteOrders()
 		{
@@ -44,6 +53,7 @@ namespace Tests
 			Assert.Equal(0xABCD, BinaryConversion.ReadUInt16(stream, ByteOrder.BigEndian));
 			Assert.Equal(-5L, BinaryConversion.ReadInt64(stream, ByteOrder.LittleEndian));
 			Assert.Throws<IOException>(() => BinaryConversion.ReadInt32(stream, ByteOrder.BigEndian));
+			Assert.Equal(0x01020304, BinaryConversion.ReadInt32(new Trickle(new byte[] { 1, 2, 3, 4 }), ByteOrder.BigEndian));
 
 			Header header = new Header { Kind = 7, Size = 0x01020304, Flag = 9 };
 			byte[] bytes = BinaryConversion.GetBytes((object)header);
@@ -61,6 +71,10 @@ namespace Tests
 			Assert.Equal(new[] { 1 }, (a - b).GetValues());
 			Assert.Equal(new[] { 1, 4 }, (a ^ b).GetValues().OrderBy(x => x));
 			Assert.Equal("{ 1, 2, 3 }", new Set<int>(1, 2, 3).ToString());
+			Set<string> lower = new Set<string>(StringComparer.OrdinalIgnoreCase, "a");
+			Set<string> upper = new Set<string>(StringComparer.OrdinalIgnoreCase, "A");
+			Assert.True(lower.Equals(upper));
+			Assert.Equal(lower.GetHashCode(), upper.GetHashCode());
 
 			Set<int> notA = !a;
 			Assert.True(notA.IsComplement);
@@ -103,6 +117,7 @@ namespace Tests
 			Assert.False(DelegateUtils.And(even, positive)(-4));
 			Assert.True(DelegateUtils.Or(even, positive)(-4));
 			Assert.False(DelegateUtils.Or<int>()(1));
+			Assert.True(DelegateUtils.And<int>()(1));
 			Assert.True(DelegateUtils.Invert(DelegateUtils.ToComparer<int>((x, y) => x - y)).Compare(1, 2) > 0);
 
 			int calls = 0;
@@ -134,6 +149,12 @@ namespace Tests
 
 			Assert.True(new Object<int, string, int, int>(1, "a", 2, 3) == new Object<int, string, int, int>(1, "a", 2, 3));
 			Assert.True(new Object<int, string, int, int>(1, "a", 2, 3).CompareTo(new Object<int, string, int, int>(1, "a", 2, 4)) < 0);
+			Assert.False(new Object<int, string, int, int>(1, "a", 2, 3).Equals(null));
+
+			// Values that are not IComparable of their type are not compared, so they do not count
+			// in the hash either.
+			Assert.Contains(new Object<int, string, int, int[]>(1, "a", 2, new[] { 2 }), new HashSet<Object<int, string, int, int[]>> { new Object<int, string, int, int[]>(1, "a", 2, new[] { 1 }) });
+			Assert.Contains(new Structure<int, int[]>(1, new[] { 2 }), new HashSet<Structure<int, int[]>> { new Structure<int, int[]>(1, new[] { 1 }) });
 		}
 
 		[Fact]
@@ -192,6 +213,8 @@ namespace Tests
 			byte[] unpacked = new byte[3];
 			StreamUtils.Read(new GZipStream(packed, CompressionMode.Decompress), unpacked, 0, 3);
 			Assert.Equal(new byte[] { 1, 2, 3 }, unpacked);
+			StreamUtils.Read(new Trickle(new byte[] { 4, 5, 6 }), unpacked);
+			Assert.Equal(new byte[] { 4, 5, 6 }, unpacked);
 		}
 
 		[Fact]

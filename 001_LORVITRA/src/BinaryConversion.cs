@@ -662,10 +662,10 @@ namespace LORVITRA
 			if (stream == null) throw new ArgumentNullException("stream");
 
 			Byte[] b = new Byte[2];
-			// Only one Read call is made. A stream that returns fewer than two bytes, whether at
-			// its end or because it delivers data in pieces, causes an IOException, and the bytes
-			// already consumed are not put back.
-			if (stream.Read(b, 0, 2) == 2) return ToUInt16(b, byteOrder);
+			// Reads until two bytes have come, so a stream that delivers data in pieces is read
+			// whole. A stream that ends first causes an IOException, and the bytes already
+			// consumed are not put back.
+			if (ReadAll(stream, b) == 2) return ToUInt16(b, byteOrder);
 
 			throw new System.IO.IOException("Unable to complete reading of UInt16 value from stream");
 		}
@@ -678,7 +678,7 @@ namespace LORVITRA
 			if (stream == null) throw new ArgumentNullException("stream");
 
 			Byte[] b = new Byte[2];
-			if (stream.Read(b, 0, 2) == 2) return ToInt16(b, byteOrder);
+			if (ReadAll(stream, b) == 2) return ToInt16(b, byteOrder);
 
 			throw new System.IO.IOException("Unable to complete reading of Int16 value from stream");
 		}
@@ -691,9 +691,8 @@ namespace LORVITRA
 			if (stream == null) throw new ArgumentNullException("stream");
 
 			Byte[] b = new Byte[4];
-			// The same single-read rule applies: fewer than four bytes returned by one Read call
-			// throws.
-			if (stream.Read(b, 0, 4) == 4) return ToUInt32(b, byteOrder);
+			// The same rule applies: a stream that ends before four bytes throws.
+			if (ReadAll(stream, b) == 4) return ToUInt32(b, byteOrder);
 
 			throw new System.IO.IOException("Unable to complete reading of UInt32 value from stream");
 		}
@@ -706,7 +705,7 @@ namespace LORVITRA
 			if (stream == null) throw new ArgumentNullException("stream");
 
 			Byte[] b = new Byte[4];
-			if (stream.Read(b, 0, 4) == 4) return ToInt32(b, byteOrder);
+			if (ReadAll(stream, b) == 4) return ToInt32(b, byteOrder);
 
 			throw new System.IO.IOException("Unable to complete reading of Int32 value from stream");
 		}
@@ -719,9 +718,8 @@ namespace LORVITRA
 			if (stream == null) throw new ArgumentNullException("stream");
 
 			Byte[] b = new Byte[8];
-			// The same single-read rule applies: fewer than eight bytes returned by one Read call
-			// throws.
-			if (stream.Read(b, 0, 8) == 8) return ToUInt64(b, byteOrder);
+			// The same rule applies: a stream that ends before eight bytes throws.
+			if (ReadAll(stream, b) == 8) return ToUInt64(b, byteOrder);
 
 			throw new System.IO.IOException("Unable to complete reading of UInt64 value from stream");
 		}
@@ -734,7 +732,7 @@ namespace LORVITRA
 			if (stream == null) throw new ArgumentNullException("stream");
 
 			Byte[] b = new Byte[8];
-			if (stream.Read(b, 0, 8) == 8) return ToInt64(b, byteOrder);
+			if (ReadAll(stream, b) == 8) return ToInt64(b, byteOrder);
 
 			throw new System.IO.IOException("Unable to complete reading of Int64 value from stream");
 		}
@@ -805,6 +803,17 @@ namespace LORVITRA
 
 			Byte[] b = GetBytes(value, byteOrder);
 			stream.Write(b, 0, b.Length);
+		}
+
+		/// <summary>
+		/// Fills the buffer from the stream, calling Read until the buffer is full or the stream ends,
+		/// and returns the number of bytes read
+		/// </summary>
+		private static int ReadAll(System.IO.Stream stream, Byte[] buffer)
+		{
+			int count = 0, read;
+			while (count < buffer.Length && (read = stream.Read(buffer, count, buffer.Length - count)) > 0) count += read;
+			return count;
 		}
 
 		#endregion

@@ -479,13 +479,12 @@ namespace LORVITRA.Collections
 		public override int GetHashCode()
 		{
 			// Combines values with XOR so that the enumeration order of the dictionary does not
-			// change the hash.
+			// change the hash. Values are hashed by the comparer, and the comparer itself is left
+			// out, as Equals compares membership only.
 			int hash = _IsComplement.GetHashCode();
-			if (_Comparer != null)
-				hash ^= _Comparer.GetHashCode();
 			foreach (KeyValuePair<T, T> pair in _Values)
 			{
-				hash ^= pair.Key.GetHashCode();
+				hash ^= _Comparer.GetHashCode(pair.Key);
 			}
 			return hash;
 		}

@@ -218,12 +218,12 @@ namespace LORVITRA.Delegates
 		}
 
 		/// <summary>
-		/// Empty input yields a predicate that always returns false, and a single predicate is
-		/// returned as the same instance, not wrapped.
+		/// Empty input yields a predicate that always returns true, as no condition fails, and a
+		/// single predicate is returned as the same instance, not wrapped.
 		/// </summary>
 		public static Predicate<T> And<T> (params Predicate<T>[] predicates)
 		{
-			Predicate<T> alwaysFalsePredicate = null;
+			Predicate<T> alwaysTruePredicate = null;
 			Predicate<T> combinedPredicate = null;
 
 			if (predicates == null)
@@ -232,11 +232,11 @@ namespace LORVITRA.Delegates
 			}
 			if (predicates.Length == 0)
 			{
-				if (alwaysFalsePredicate == null)
+				if (alwaysTruePredicate == null)
 				{
-					alwaysFalsePredicate = (T x) => false;
+					alwaysTruePredicate = (T x) => true;
 				}
-				return alwaysFalsePredicate;
+				return alwaysTruePredicate;
 			}
 			else if (predicates.Length == 1)
 			{

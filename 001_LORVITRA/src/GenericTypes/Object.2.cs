@@ -23,6 +23,8 @@ namespace LORVITRA.GenericTypes
 
 		public bool Equals(Object<T1, T2, T3, T4> other)
 		{
+			if (ReferenceEquals(other, null))
+				return false;
 			// Both sides must be null or both non-null before the values themselves are compared.
 			if (ReferenceEquals(Value1, null) != ReferenceEquals(other.Value1, null))
 				return false;
@@ -60,20 +62,21 @@ namespace LORVITRA.GenericTypes
 
 		public override int GetHashCode()
 		{
-			// The hash is the XOR of the non-null values' hashes, and nulls add nothing. For
-			// example, hashes 5 and 3 with two nulls give 6.
+			// The hash is the XOR of the hashes of the values Equals compares; nulls and values
+			// that are not IComparable of their type add nothing. For example, hashes 5 and 3 with
+			// two nulls give 6.
 			int hash = 0;
 
-			if (!ReferenceEquals(Value1, null))
+			if (Value1 is IComparable<T1>)
 				hash ^= Value1.GetHashCode();
 
-			if (!ReferenceEquals(Value2, null))
+			if (Value2 is IComparable<T2>)
 				hash ^= Value2.GetHashCode();
 
-			if (!ReferenceEquals(Value3, null))
+			if (Value3 is IComparable<T3>)
 				hash ^= Value3.GetHashCode();
 
-			if (!ReferenceEquals(Value4, null))
+			if (Value4 is IComparable<T4>)
 				hash ^= Value4.GetHashCode();
 
 			return hash;

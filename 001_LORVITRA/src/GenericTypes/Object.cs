@@ -8,6 +8,8 @@ namespace LORVITRA.GenericTypes
 
         public bool Equals(Object<T1, T2, T3, T4, T5, T6, T7, T8, T9, T10> other)
         {
+            if (ReferenceEquals(other, null))
+                return false;
             // A slot that is null on one side only makes the two containers unequal; null on both
             // sides counts as a match for that slot.
             if (!ReferenceEquals(Value1, null) != !ReferenceEquals(other.Value1, null))
@@ -99,29 +101,30 @@ namespace LORVITRA.GenericTypes
 
         public override int GetHashCode()
         {
-            // Null slots add nothing to the hash. Because XOR is used, two slots with the same
-            // hash cancel out: Int32 values 5 and 5 give 5 ^ 5 = 0, the same hash as an all-null
-            // container. Swapping values between slots leaves the hash unchanged.
+            // Null slots, and values that Equals does not compare because they are not
+            // IComparable of their type, add nothing to the hash. Because XOR is used, two slots
+            // with the same hash cancel out: Int32 values 5 and 5 give 5 ^ 5 = 0, the same hash as
+            // an all-null container. Swapping values between slots leaves the hash unchanged.
             int hashCode = 0;
-            if (!ReferenceEquals(Value1, null))
+            if (Value1 is IComparable<T1>)
                 hashCode = hashCode ^ Value1.GetHashCode();
-            if (!ReferenceEquals(Value2, null))
+            if (Value2 is IComparable<T2>)
                 hashCode = hashCode ^ Value2.GetHashCode();
-            if (!ReferenceEquals(Value3, null))
+            if (Value3 is IComparable<T3>)
                 hashCode = hashCode ^ Value3.GetHashCode();
-            if (!ReferenceEquals(Value4, null))
+            if (Value4 is IComparable<T4>)
                 hashCode = hashCode ^ Value4.GetHashCode();
-            if (!ReferenceEquals(Value5, null))
+            if (Value5 is IComparable<T5>)
                 hashCode = hashCode ^ Value5.GetHashCode();
-            if (!ReferenceEquals(Value6, null))
+            if (Value6 is IComparable<T6>)
                 hashCode = hashCode ^ Value6.GetHashCode();
-            if (!ReferenceEquals(Value7, null))
+            if (Value7 is IComparable<T7>)
                 hashCode = hashCode ^ Value7.GetHashCode();
-            if (!ReferenceEquals(Value8, null))
+            if (Value8 is IComparable<T8>)
                 hashCode = hashCode ^ Value8.GetHashCode();
-            if (!ReferenceEquals(Value9, null))
+            if (Value9 is IComparable<T9>)
                 hashCode = hashCode ^ Value9.GetHashCode();
-            if (!ReferenceEquals(Value10, null))
+            if (Value10 is IComparable<T10>)
                 hashCode = hashCode ^ Value10.GetHashCode();
             return hashCode;
         }

@@ -139,33 +139,33 @@ namespace LORVITRA.GenericTypes {
         public override int GetHashCode() {
             int result = 0;
 
-            // Equality uses CompareTo but hashing uses GetHashCode, so the two agree only where
-            // the field type keeps them consistent.
-            if( !object.ReferenceEquals(Value1, null) ) {
+            // Only fields that Equals compares, the IComparable<T> ones, are hashed, so two equal
+            // structures hash alike.
+            if( Value1 is IComparable<T1> ) {
                 result ^= Value1.GetHashCode();
             }
-            if( !object.ReferenceEquals(Value2, null) ) {
+            if( Value2 is IComparable<T2> ) {
                 result ^= Value2.GetHashCode();
             }
-            if( !object.ReferenceEquals(Value3, null) ) {
+            if( Value3 is IComparable<T3> ) {
                 result ^= Value3.GetHashCode();
             }
-            if( !object.ReferenceEquals(Value4, null) ) {
+            if( Value4 is IComparable<T4> ) {
                 result ^= Value4.GetHashCode();
             }
-            if( !object.ReferenceEquals(Value5, null) ) {
+            if( Value5 is IComparable<T5> ) {
                 result ^= Value5.GetHashCode();
             }
-            if( !object.ReferenceEquals(Value6, null) ) {
+            if( Value6 is IComparable<T6> ) {
                 result ^= Value6.GetHashCode();
             }
-            if( !object.ReferenceEquals(Value7, null) ) {
+            if( Value7 is IComparable<T7> ) {
                 result ^= Value7.GetHashCode();
             }
-            if( !object.ReferenceEquals(Value8, null) ) {
+            if( Value8 is IComparable<T8> ) {
                 result ^= Value8.GetHashCode();
             }
-            if( !object.ReferenceEquals(Value9, null) ) {
+            if( Value9 is IComparable<T9> ) {
                 result ^= Value9.GetHashCode();
             }
 

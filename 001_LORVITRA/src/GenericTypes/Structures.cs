@@ -3,7 +3,7 @@ namespace LORVITRA.GenericTypes {
 
     /// <summary>
     /// The field rules of the nine-field Structure, shared by the shorter ones: a null field sorts
-    /// before a non-null one, and a field that is not IComparable<T> is not compared.
+    /// before a non-null one, and a field that is not IComparable<T> is not compared or hashed.
     /// </summary>
     internal static class StructureField {
         internal static int Compare<T>(T value, T other) {
@@ -17,7 +17,7 @@ namespace LORVITRA.GenericTypes {
         }
 
         internal static int HashCode<T>(T value) {
-            return object.ReferenceEquals(value, null) ? 0 : value.GetHashCode();
+            return (value is IComparable<T>) ? value.GetHashCode() : 0;
         }
     }
 

@@ -154,9 +154,12 @@ namespace LORVITRA.IO {
             if( count > 0 ) {
                 long position = stream.CanSeek ? stream.Position : 0;
 
-                // A single Read call; a stream that returns fewer bytes than it has available
-                // still causes the exception.
-                int readCount = stream.Read(buffer, offset, count);
+                // Read is called until count bytes have come, so a stream that delivers them in
+                // pieces is read whole; only a stream that ends first causes the exception.
+                int readCount = 0, read;
+                while( (readCount < count) && ((read = stream.Read(buffer, offset + readCount, count - readCount)) > 0) ) {
+                    readCount += read;
+                }
                 if( readCount < count ) {
                     // On a short read the position is restored where possible, so the caller can
                     // retry from the same point.

@@ -245,7 +245,7 @@ namespace LORVITRA.Threading
 
     /// <summary>
     /// The finalizer path does nothing, because the items and events may already have been
-    /// finalized. The queue is only drained on an explicit Dispose.
+    /// finalized. The queue is only drained, and the events closed, on an explicit Dispose.
     /// </summary>
     private void Dispose(bool disposing)
     {
@@ -275,6 +275,8 @@ namespace LORVITRA.Threading
           finally
           {
             _Disposed = true;
+            _FullEvent.Close();
+            _EmptyEvent.Close();
           }
         }
       }

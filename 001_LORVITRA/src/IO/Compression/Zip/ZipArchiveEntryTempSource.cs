@@ -207,10 +207,15 @@ namespace LORVITRA.IO.Compression.Zip
     }
 
     /// <summary>
-    /// The file is deleted before the base class runs its own clean-up.
+    /// A write stream still open is closed, then the file is deleted before the base class runs
+    /// its own clean-up.
     /// </summary>
     public override void Dispose()
     {
+      if (_Stream != null)
+      {
+        _Stream.Close();
+      }
       File.Delete(_Filename);
       base.Dispose();
     }

@@ -246,17 +246,17 @@ namespace LORVITRA.IO.Compression.Zip
         /// <summary>
         /// Finds the offset of the end-of-central-directory record, or -1 if there is none. The
         /// record is 22 bytes and its comment can be at most 65535 bytes, so it must start within
-        /// the last 65557 bytes. A window of 65600 bytes before the current position covers that.
+        /// the last 65557 bytes. A window of the last 65600 bytes of the stream covers that.
         /// </summary>
         private long LocateCentralDirectory(Stream stream)
         {
-            if (stream.Position < 65600)
+            if (stream.Length < 65600)
             {
                 stream.Position = 0;
             }
             else
             {
-                stream.Position = stream.Position - 65600;
+                stream.Position = stream.Length - 65600;
             }
 
             long offset = stream.Position;
@@ -442,7 +442,7 @@ namespace LORVITRA.IO.Compression.Zip
             localFileHeader.LastModFileDate = (ushort)date.Date;
             localFileHeader.LastModFileTime = (ushort)date.Time;
             localFileHeader.Signature = 0x04034b50;
-            localFileHeader.VersionNeeded = 0x100;
+            localFileHeader.VersionNeeded = 0x10;
 
             localFileHeader.CompressionMethod = (ushort)entry.CompressionMethod;
 
