@@ -32,5 +32,28 @@ namespace Tests
 				Assert.Equal(form.Area, reported);
 			}
 		}
+
+		[Fact]
+		public void DrawFormPreviewsACtrlDragUnderThePointerOnTheRightDisplay()
+		{
+			using (DrawForm form = new DrawForm { Bounds = new Rectangle(800, 0, 400, 300), BackColor = Color.White, Image = new Bitmap(400, 300) })
+			using (Bitmap shot = new Bitmap(400, 300))
+			{
+				form.Show();
+				WindowsTests.Pump(300);
+				WindowsTests.Xdotool("mousemove 900 100 keydown ctrl mousedown 1");
+				WindowsTests.Pump(150);
+				WindowsTests.Xdotool("mousemove 1000 200");
+				WindowsTests.Pump(300);
+				using (Graphics graphics = Graphics.FromImage(shot))
+				{
+					graphics.CopyFromScreen(new Point(800, 0), Point.Empty, shot.Size);
+				}
+				WindowsTests.Xdotool("mouseup 1 keyup ctrl");
+				// The XOR frame runs round the dragged rectangle, 100,100 to 200,200 on the form.
+				Assert.NotEqual(Color.White.ToArgb(), shot.GetPixel(150, 100).ToArgb());
+				Assert.Equal(Color.White.ToArgb(), shot.GetPixel(150, 150).ToArgb());
+			}
+		}
 	}
 }

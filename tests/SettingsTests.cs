@@ -149,6 +149,7 @@ namespace Tests
 			char s = Path.DirectorySeparatorChar;
 			Assert.Equal(".." + s + "c" + s + "f.txt", Utilities.GetRelativePath(s + "a" + s + "c" + s + "f.txt", s + "a" + s + "b"));
 			Assert.Equal("f.txt", Utilities.GetRelativePath(s + "a" + s + "f.txt", s + "a"));
+			Assert.Equal(".." + s + "f.txt", Utilities.GetRelativePath(s + "a" + s + "f.txt", s + "a" + s + "b" + s));
 			Assert.Throws<ArgumentNullException>(() => Utilities.GetRelativePath(" ", s + "a"));
 		}
 	}

@@ -359,6 +359,7 @@ namespace PresentationMode
             chkFXMenuShadow.Enabled = chkFXWarningsEnabled.Checked;
             chkFXComboBoxAnimation.Enabled = chkFXWarningsEnabled.Checked;
             chkFXScrolling.Enabled = chkFXWarningsEnabled.Checked;
+            chkFX3rdParty.Enabled = chkFXWarningsEnabled.Checked;
         }
 
         private void chkFXWarningsEnabled_CheckedChanged(object sender, EventArgs e)

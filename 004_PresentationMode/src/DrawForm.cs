@@ -132,8 +132,8 @@ namespace PresentationMode
 
                 // The frame is XOR-drawn on the screen, not into _Image, so drawing it again with
                 // the same points erases it. MouseMove and MouseUp depend on this to remove the
-                // previous preview.
-                ControlPaint.DrawReversibleFrame(r, Color.Black, FrameStyle.Thick);
+                // previous preview. The screen takes screen coordinates, the points are the form's.
+                ControlPaint.DrawReversibleFrame(RectangleToScreen(r), Color.Black, FrameStyle.Thick);
             }
 
             _PrevDestination = destination;
@@ -143,7 +143,7 @@ namespace PresentationMode
         {
             using (Graphics g = Graphics.FromImage(_Image))
             {
-                ControlPaint.DrawReversibleLine(_Current, destination, Color.Black);
+                ControlPaint.DrawReversibleLine(PointToScreen(_Current), PointToScreen(destination), Color.Black);
             }
 
             _PrevDestination = destination;

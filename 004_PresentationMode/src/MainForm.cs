@@ -433,7 +433,13 @@ namespace PresentationMode
 					return string.Empty;
 				}
 			}
-			return Path.GetFileNameWithoutExtension(_LastProcess.MainModule.FileName).ToUpper();
+			try {
+				return Path.GetFileNameWithoutExtension(_LastProcess.MainModule.FileName).ToUpper();
+			} catch (Win32Exception) {
+				// An elevated or protected process does not let its main module be read; its keys
+				// are shown without an application.
+				return string.Empty;
+			}
 		}
 		private void PopupKeyboardShortcut(string keyboardShortcut)
 		{
@@ -912,6 +918,7 @@ namespace PresentationMode
 				leftMargin = MathEx.Clip(0, Convert.ToInt32(5 * (1 - amount)), _OverlayImage.Width);
 				topMargin = MathEx.Clip(0, Convert.ToInt32(5 * (1 - amount)), _OverlayImage.Height);
 			}
+			using (attributes)
 			using (Graphics proxy = Graphics.FromImage(_MirroredDisplay)) {
 				int left = 0;
 				int top = 0;
@@ -991,6 +998,7 @@ namespace PresentationMode
 						new float[]{0, 0, 0, 0, 1}};
 			ColorMatrix colorMatrix = new ColorMatrix(ptsArray);
 			attributes.SetColorMatrix(colorMatrix);
+			using (attributes)
 			using (Graphics proxy = Graphics.FromImage(_MirroredDisplay)) {
 				proxy.DrawImage(_StaticImage, new Rectangle(0, 0, _MirrorArea.Width, _MirrorArea.Height), 0, 0, _StaticImage.Width, _StaticImage.Height, GraphicsUnit.Pixel, attributes);
 			}
@@ -1027,6 +1035,7 @@ namespace PresentationMode
 			int x = (Width - image.Width) / 2;
 			int y = (Height - image.Height) / 2;
 			graphics.DrawImage(image, new Rectangle(x + left, y, image.Width, image.Height), 0, 0, image.Width, image.Height, GraphicsUnit.Pixel, attributes); 
+			attributes.Dispose();
 		}
 
 		private void DrawShortcuts(Graphics g)
@@ -2218,6 +2227,7 @@ namespace PresentationMode
 			// The image is scaled into a white canvas the size of the mirror area and centred,
 			// leaving equal bars on both sides of the short axis.
 			_StaticImage = new Bitmap(_MirrorArea.Width, _MirrorArea.Height);
+			using (image)
 			using (Graphics graphics = Graphics.FromImage(_StaticImage)) {
 				graphics.FillRectangle(Brushes.White, new Rectangle(0, 0, _StaticImage.Width, _StaticImage.Height));
 				Size imageSize = Utilities.ShrinkSize(image.Size, _StaticImage.Size);

@@ -148,7 +148,7 @@ namespace PresentationMode
          var graphics = Graphics.FromImage(_Example);
          try
          {
-            graphics.FillRectangle(Brushes.Transparent, new Rectangle(0, 0, _Example.Width, _Example.Height));
+            graphics.Clear(Color.Transparent);
             var left = (_Example.Width - innerSize.Width) / 2;
             var top = (_Example.Height - innerSize.Height) / 2;
             graphics.FillRectangle(Brushes.White, new Rectangle(left, top, innerSize.Width, innerSize.Height));

@@ -71,8 +71,9 @@ namespace PresentationMode
 
             // Only the target's directory is split; the file name is appended at the end on its
             // own.
-            string[] baseDirs = Path.GetDirectoryName(targetPath).Split(Path.DirectorySeparatorChar); 
-            string[] refDirs = sourcePath.Split(Path.DirectorySeparatorChar); 
+            // A trailing separator, as a drive root has, would give an empty last segment.
+            string[] baseDirs = Path.GetDirectoryName(targetPath).TrimEnd(Path.DirectorySeparatorChar).Split(Path.DirectorySeparatorChar); 
+            string[] refDirs = sourcePath.TrimEnd(Path.DirectorySeparatorChar).Split(Path.DirectorySeparatorChar); 
             
             //if we are on different drives, no relative path exists
             if (string.Compare(baseDirs[0], refDirs[0], true, CultureInfo.InvariantCulture) != 0)
