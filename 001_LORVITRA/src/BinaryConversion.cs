@@ -665,7 +665,7 @@ namespace LORVITRA
 			// Reads until two bytes have come, so a stream that delivers data in pieces is read
 			// whole. A stream that ends first causes an IOException, and the bytes already
 			// consumed are not put back.
-			if (ReadAll(stream, b) == 2) return ToUInt16(b, byteOrder);
+			if (LORVITRA.IO.StreamUtils.InternalReadAll(stream, b, 0, 2) == 2) return ToUInt16(b, byteOrder);
 
 			throw new System.IO.IOException("Unable to complete reading of UInt16 value from stream");
 		}
@@ -678,7 +678,7 @@ namespace LORVITRA
 			if (stream == null) throw new ArgumentNullException("stream");
 
 			Byte[] b = new Byte[2];
-			if (ReadAll(stream, b) == 2) return ToInt16(b, byteOrder);
+			if (LORVITRA.IO.StreamUtils.InternalReadAll(stream, b, 0, 2) == 2) return ToInt16(b, byteOrder);
 
 			throw new System.IO.IOException("Unable to complete reading of Int16 value from stream");
 		}
@@ -692,7 +692,7 @@ namespace LORVITRA
 
 			Byte[] b = new Byte[4];
 			// The same rule applies: a stream that ends before four bytes throws.
-			if (ReadAll(stream, b) == 4) return ToUInt32(b, byteOrder);
+			if (LORVITRA.IO.StreamUtils.InternalReadAll(stream, b, 0, 4) == 4) return ToUInt32(b, byteOrder);
 
 			throw new System.IO.IOException("Unable to complete reading of UInt32 value from stream");
 		}
@@ -705,7 +705,7 @@ namespace LORVITRA
 			if (stream == null) throw new ArgumentNullException("stream");
 
 			Byte[] b = new Byte[4];
-			if (ReadAll(stream, b) == 4) return ToInt32(b, byteOrder);
+			if (LORVITRA.IO.StreamUtils.InternalReadAll(stream, b, 0, 4) == 4) return ToInt32(b, byteOrder);
 
 			throw new System.IO.IOException("Unable to complete reading of Int32 value from stream");
 		}
@@ -719,7 +719,7 @@ namespace LORVITRA
 
 			Byte[] b = new Byte[8];
 			// The same rule applies: a stream that ends before eight bytes throws.
-			if (ReadAll(stream, b) == 8) return ToUInt64(b, byteOrder);
+			if (LORVITRA.IO.StreamUtils.InternalReadAll(stream, b, 0, 8) == 8) return ToUInt64(b, byteOrder);
 
 			throw new System.IO.IOException("Unable to complete reading of UInt64 value from stream");
 		}
@@ -732,7 +732,7 @@ namespace LORVITRA
 			if (stream == null) throw new ArgumentNullException("stream");
 
 			Byte[] b = new Byte[8];
-			if (ReadAll(stream, b) == 8) return ToInt64(b, byteOrder);
+			if (LORVITRA.IO.StreamUtils.InternalReadAll(stream, b, 0, 8) == 8) return ToInt64(b, byteOrder);
 
 			throw new System.IO.IOException("Unable to complete reading of Int64 value from stream");
 		}
@@ -803,17 +803,6 @@ namespace LORVITRA
 
 			Byte[] b = GetBytes(value, byteOrder);
 			stream.Write(b, 0, b.Length);
-		}
-
-		/// <summary>
-		/// Fills the buffer from the stream, calling Read until the buffer is full or the stream ends,
-		/// and returns the number of bytes read
-		/// </summary>
-		private static int ReadAll(System.IO.Stream stream, Byte[] buffer)
-		{
-			int count = 0, read;
-			while (count < buffer.Length && (read = stream.Read(buffer, count, buffer.Length - count)) > 0) count += read;
-			return count;
 		}
 
 		#endregion

@@ -36,6 +36,18 @@ namespace LORVITRA.IO {
         }
 
         /// <summary>
+        /// Calls Read until count bytes have come or the stream ends, so a stream that delivers
+        /// them in pieces is read whole, and returns the number of bytes read.
+        /// </summary>
+        internal static int InternalReadAll(Stream stream, byte[] buffer, int offset, int count) {
+            int readCount = 0, read;
+            while( (readCount < count) && ((read = stream.Read(buffer, offset + readCount, count - readCount)) > 0) ) {
+                readCount += read;
+            }
+            return readCount;
+        }
+
+        /// <summary>
         /// Requires each Read to fill the requested chunk; a short read throws, even where the
         /// stream could return the rest later.
         /// </summary>
@@ -154,12 +166,8 @@ namespace LORVITRA.IO {
             if( count > 0 ) {
                 long position = stream.CanSeek ? stream.Position : 0;
 
-                // Read is called until count bytes have come, so a stream that delivers them in
-                // pieces is read whole; only a stream that ends first causes the exception.
-                int readCount = 0, read;
-                while( (readCount < count) && ((read = stream.Read(buffer, offset + readCount, count - readCount)) > 0) ) {
-                    readCount += read;
-                }
+                // Only a stream that ends before count bytes causes the exception.
+                int readCount = InternalReadAll(stream, buffer, offset, count);
                 if( readCount < count ) {
                     // On a short read the position is restored where possible, so the caller can
                     // retry from the same point.
