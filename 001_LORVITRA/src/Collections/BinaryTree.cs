@@ -268,38 +268,16 @@ namespace LORVITRA.Collections {
             /// </summary>
             public IEnumerator<T> GetEnumerator() {
                 if( _LeftChild != null ) {
-                    IEnumerator childEnumerator = _LeftChild.GetEnumerator();
-                    try {
-                        while( childEnumerator.MoveNext() ) {
-                            T item = (T)childEnumerator.Current;
-
-                            yield return item;
-                        }
-                    }
-                    finally {
-                        // Disposing the child iterator runs its own finally blocks when
-                        // enumeration stops early.
-                        if( childEnumerator is IDisposable ) {
-                            ((IDisposable)childEnumerator).Dispose();
-                        }
+                    foreach( T item in _LeftChild ) {
+                        yield return item;
                     }
                 }
 
                 yield return _Value;
 
                 if( _RightChild != null ) {
-                    IEnumerator childEnumerator = _RightChild.GetEnumerator();
-                    try {
-                        while( childEnumerator.MoveNext() ) {
-                            T item = (T)childEnumerator.Current;
-
-                            yield return item;
-                        }
-                    }
-                    finally {
-                        if( childEnumerator is IDisposable ) {
-                            ((IDisposable)childEnumerator).Dispose();
-                        }
+                    foreach( T item in _RightChild ) {
+                        yield return item;
                     }
                 }
             }

@@ -223,43 +223,32 @@ namespace LORVITRA.Delegates
 		/// </summary>
 		public static Predicate<T> And<T> (params Predicate<T>[] predicates)
 		{
-			Predicate<T> alwaysTruePredicate = null;
-			Predicate<T> combinedPredicate = null;
-
 			if (predicates == null)
 			{
 				throw new ArgumentNullException ("predicates");
 			}
 			if (predicates.Length == 0)
 			{
-				if (alwaysTruePredicate == null)
-				{
-					alwaysTruePredicate = (T x) => true;
-				}
-				return alwaysTruePredicate;
+				return (T x) => true;
 			}
 			else if (predicates.Length == 1)
 			{
 				return predicates [0];
 			}
-			if (combinedPredicate == null)
-			{
-				// The closure holds the caller's array, not a copy. Replacing an element
-				// afterwards changes what the combined predicate tests.
-				combinedPredicate = delegate(T value) {
-					foreach (Predicate<T> predicate in predicates)
+			// The closure holds the caller's array, not a copy. Replacing an element
+			// afterwards changes what the combined predicate tests.
+			return delegate(T value) {
+				foreach (Predicate<T> predicate in predicates)
+				{
+					// Stops at the first predicate that returns false, so later predicates are
+					// not called for that value.
+					if (! predicate (value))
 					{
-						// Stops at the first predicate that returns false, so later predicates are
-						// not called for that value.
-						if (! predicate (value))
-						{
-							return false;
-						}
+						return false;
 					}
-					return true;
-				};
-			}
-			return combinedPredicate;
+				}
+				return true;
+			};
 		}
 
 		/// <summary>
@@ -268,41 +257,30 @@ namespace LORVITRA.Delegates
 		/// </summary>
 		public static Predicate<T> Or<T> (params Predicate<T>[] predicates)
 		{
-			Predicate<T> alwaysFalsePredicate = null;
-			Predicate<T> combinedPredicate = null;
-
 			if (predicates == null)
 			{
 				throw new ArgumentNullException ("predicates");
 			}
 			if (predicates.Length == 0)
 			{
-				if (alwaysFalsePredicate == null)
-				{
-					alwaysFalsePredicate = (T x) => false;
-				}
-				return alwaysFalsePredicate;
+				return (T x) => false;
 			}
 			else if (predicates.Length == 1)
 			{
 				return predicates [0];
 			}
-			if (combinedPredicate == null)
-			{
-				combinedPredicate = delegate(T value) {
-					foreach (Predicate<T> predicate in predicates)
+			return delegate(T value) {
+				foreach (Predicate<T> predicate in predicates)
+				{
+					// Stops at the first predicate that returns true, so later predicates are
+					// not called for that value.
+					if (predicate (value))
 					{
-						// Stops at the first predicate that returns true, so later predicates are
-						// not called for that value.
-						if (predicate (value))
-						{
-							return true;
-						}
+						return true;
 					}
-					return false;
-				};
-			}
-			return combinedPredicate;
+				}
+				return false;
+			};
 		}
 
 		public static Function<TReturn> Memoize<TReturn> (Function<TReturn> function)

@@ -67,8 +67,7 @@ namespace LORVITRA.IO
 			{
 				// Positions are relative to the window. For example, with a start of 100, an inner
 				// position of 130 is reported as 30.
-				Int64 Position = InnerStream.Position;
-				return Position - _StartPosition;
+				return InnerStream.Position - _StartPosition;
 			}
 			set
 			{

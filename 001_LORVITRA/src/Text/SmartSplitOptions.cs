@@ -1,5 +1,3 @@
-using LORVITRA.Text;
-
 namespace LORVITRA.Text
 {
 	/// <summary>
@@ -12,10 +10,7 @@ namespace LORVITRA.Text
 		TrimStart = 1,
 		TrimEnd = 2,
 		Unquote = 4,
-		/// <summary>
-		/// Trim is TrimStart | TrimEnd (1 | 2), and Default is Trim | Unquote (3 | 4 = 7).
-		/// </summary>
-		Trim = 3,
-		Default = 7
+		Trim = TrimStart | TrimEnd,
+		Default = Trim | Unquote
 	}
 }

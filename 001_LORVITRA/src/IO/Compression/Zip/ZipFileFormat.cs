@@ -225,7 +225,7 @@ namespace LORVITRA.IO.Compression.Zip
                     CentralDirectoryStartDisk = 0,
                     CommentLength = (ushort)comment.Comment.Length,
                     DiskNumber = 0,
-                    Signature = 0x06054b50,
+                    Signature = ZipFileFormatStructs.EndOfCentralDirectoryRecord.StandardSignature,
                 });
 
             StreamUtils.Write(stream, bytes);
@@ -297,7 +297,7 @@ namespace LORVITRA.IO.Compression.Zip
 
             ZipFileFormatStructs.EndOfCentralDirectoryRecord eofCentralDirRecord =
                 (ZipFileFormatStructs.EndOfCentralDirectoryRecord)BinaryConversion.ToStruct(
-                    StreamUtils.Read(stream, 22),
+                    StreamUtils.Read(stream, ZipFileFormatStructs.EndOfCentralDirectoryRecord.Size),
                     typeof(ZipFileFormatStructs.EndOfCentralDirectoryRecord));
 
             // Only single-disk archives are read. Any disk number above 0 is rejected.
@@ -332,10 +332,10 @@ namespace LORVITRA.IO.Compression.Zip
                 // and comment follow it, in that order.
                 ZipFileFormatStructs.CentralDirectoryStructureFileHeader entryStruct =
                     (ZipFileFormatStructs.CentralDirectoryStructureFileHeader)BinaryConversion.ToStruct(
-                    StreamUtils.Read(stream, 46),
+                    StreamUtils.Read(stream, ZipFileFormatStructs.CentralDirectoryStructureFileHeader.Size),
                     typeof(ZipFileFormatStructs.CentralDirectoryStructureFileHeader));
 
-                if (entryStruct.Signature != 0x02014b50)
+                if (entryStruct.Signature != ZipFileFormatStructs.CentralDirectoryStructureFileHeader.StandardSignature)
                 {
                     throw new ZipFileFormatException("Invalid zip file format");
                 }
@@ -383,10 +383,10 @@ namespace LORVITRA.IO.Compression.Zip
                 // The fixed part of a local header is 30 bytes.
                 ZipFileFormatStructs.LocalFileHeader localFileHeader =
                     (ZipFileFormatStructs.LocalFileHeader)BinaryConversion.ToStruct(
-                    StreamUtils.Read(stream, 30),
+                    StreamUtils.Read(stream, ZipFileFormatStructs.LocalFileHeader.Size),
                     typeof(ZipFileFormatStructs.LocalFileHeader));
 
-                if (localFileHeader.Signature != 0x04034b50)
+                if (localFileHeader.Signature != ZipFileFormatStructs.LocalFileHeader.StandardSignature)
                 {
                     throw new ZipFileFormatException("Invalid zip file format");
                 }
@@ -439,9 +439,9 @@ namespace LORVITRA.IO.Compression.Zip
             }
 
             DosDateTime date = new DosDateTime(entry.LastModified);
-            localFileHeader.LastModFileDate = (ushort)date.Date;
-            localFileHeader.LastModFileTime = (ushort)date.Time;
-            localFileHeader.Signature = 0x04034b50;
+            localFileHeader.LastModFileDate = date.Date;
+            localFileHeader.LastModFileTime = date.Time;
+            localFileHeader.Signature = ZipFileFormatStructs.LocalFileHeader.StandardSignature;
             localFileHeader.VersionNeeded = 0x10;
 
             localFileHeader.CompressionMethod = (ushort)entry.CompressionMethod;
@@ -510,12 +510,12 @@ namespace LORVITRA.IO.Compression.Zip
             entryStruct.InternalFileAttributes = 0;
 
             DosDateTime date = new DosDateTime(e.LastModified);
-            entryStruct.LastModfileDate = (ushort)date.Date;
-            entryStruct.LastModFileTime = (ushort)date.Time;
+            entryStruct.LastModFileDate = date.Date;
+            entryStruct.LastModFileTime = date.Time;
             entryStruct.OperatingSystemNeeded = 0x0a;
             // The offset is truncated to 32 bits, matching the field width.
             entryStruct.RelativeOffsetOfLocalHeader = (uint)position;
-            entryStruct.Signature = 0x02014b50;
+            entryStruct.Signature = ZipFileFormatStructs.CentralDirectoryStructureFileHeader.StandardSignature;
             entryStruct.UncompressedSize = e.UncompressedSize;
             entryStruct.VersionMadeBy = 0x10;
             entryStruct.VersionNeeded = 0x10;

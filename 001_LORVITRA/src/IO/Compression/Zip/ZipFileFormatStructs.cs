@@ -102,7 +102,7 @@ namespace LORVITRA.IO.Compression.Zip
 			public ushort BitFlag;
 			public ushort CompressionMethod;
 			public ushort LastModFileTime;
-			public ushort LastModfileDate;
+			public ushort LastModFileDate;
 			public uint CRC32;
 			public uint CompressedSize;
 			public uint UncompressedSize;
