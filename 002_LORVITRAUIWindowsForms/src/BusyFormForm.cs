@@ -31,7 +31,7 @@ namespace LORVITRA.UI.Windows.Forms
 
 		public void UpdateTime()
 		{
-			System.TimeSpan NowSpan = System.DateTime.Now - _StartTime;
+			TimeSpan NowSpan = DateTime.Now - _StartTime;
 			long Ticks;
 
 			// A full bar shows zero. At the minimum there is no rate yet, which also avoids
@@ -44,18 +44,18 @@ namespace LORVITRA.UI.Windows.Forms
 				return;
 			}
 			else
-				Ticks = Convert.ToInt64(NowSpan.Ticks / (pbProgress.Value - pbProgress.Minimum) * (pbProgress.Maximum - pbProgress.Value));
+				Ticks = NowSpan.Ticks / (pbProgress.Value - pbProgress.Minimum) * (pbProgress.Maximum - pbProgress.Value);
 
 			// Estimate is time per step times steps left: 30 s at 25 of 0..100 gives 90 s. This
 			// drops fractions of a second.
-			Ticks -= (Ticks % 10000000);
+			Ticks -= (Ticks % TimeSpan.TicksPerSecond);
 
-			lblTimeLeft.Text = (new System.TimeSpan(Ticks)).ToString();
+			lblTimeLeft.Text = (new TimeSpan(Ticks)).ToString();
 		} /* UpdateTime */
 
 		public void ResetStartTime()
 		{
-			_StartTime = System.DateTime.Now;
+			_StartTime = DateTime.Now;
 		} /* ResetStartTime */
 
 		public void EnableAnimation(Image image)
