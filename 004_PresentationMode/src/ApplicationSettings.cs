@@ -36,7 +36,7 @@ namespace PresentationMode
             }
         }
 
-        #region --- SalvagedFields ---
+        #region --- Splash Screen and Image Folder ---
 
         private bool _ShowSplashScreen;
 
@@ -60,7 +60,7 @@ namespace PresentationMode
 
         #endregion
 
-        #region --- Schedule Of Xml Elements ---
+        #region --- Xml Elements ---
 
         private KeyboardShortCut _FreezeKey;
         private KeyboardShortCut _ZoomKey;

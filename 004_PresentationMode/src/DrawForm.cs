@@ -122,29 +122,23 @@ namespace PresentationMode
 
         private void InvertRectangle(Point destination)
         {
-            using (Graphics g = Graphics.FromImage(_Image))
-            {
-                var r = new Rectangle(
-                    Math.Min(_Current.X, destination.X),
-                    Math.Min(_Current.Y, destination.Y),
-                    Math.Abs(_Current.X - destination.X),
-                    Math.Abs(_Current.Y - destination.Y));
+            var r = new Rectangle(
+                Math.Min(_Current.X, destination.X),
+                Math.Min(_Current.Y, destination.Y),
+                Math.Abs(_Current.X - destination.X),
+                Math.Abs(_Current.Y - destination.Y));
 
-                // The frame is XOR-drawn on the screen, not into _Image, so drawing it again with
-                // the same points erases it. MouseMove and MouseUp depend on this to remove the
-                // previous preview. The screen takes screen coordinates, the points are the form's.
-                ControlPaint.DrawReversibleFrame(RectangleToScreen(r), Color.Black, FrameStyle.Thick);
-            }
+            // The frame is XOR-drawn on the screen, not into _Image, so drawing it again with
+            // the same points erases it. MouseMove and MouseUp depend on this to remove the
+            // previous preview. The screen takes screen coordinates, the points are the form's.
+            ControlPaint.DrawReversibleFrame(RectangleToScreen(r), Color.Black, FrameStyle.Thick);
 
             _PrevDestination = destination;
         }
 
         private void InvertLine(Point destination)
         {
-            using (Graphics g = Graphics.FromImage(_Image))
-            {
-                ControlPaint.DrawReversibleLine(PointToScreen(_Current), PointToScreen(destination), Color.Black);
-            }
+            ControlPaint.DrawReversibleLine(PointToScreen(_Current), PointToScreen(destination), Color.Black);
 
             _PrevDestination = destination;
         }
@@ -310,7 +304,7 @@ namespace PresentationMode
 
         public void DrawForm_KeyPress(object sender, KeyPressEventArgs e)
         {
-            LORVITRA.Delegates.Procedure<Pen> action = pen =>
+            LORVITRA.Delegates.Procedure<Pen> replacePen = pen =>
             {
                 // The old pen is disposed as soon as it is replaced, so no reference to it may be
                 // kept.
@@ -322,27 +316,27 @@ namespace PresentationMode
             {
                 case 'R':
                 case 'r':
-                    action(new Pen(Color.Red, _Thickness));
+                    replacePen(new Pen(Color.Red, _Thickness));
                     break;
                 case 'G':
                 case 'g':
-                    action(new Pen(Color.Green, _Thickness));
+                    replacePen(new Pen(Color.Green, _Thickness));
                     break;
                 case 'B':
                 case 'b':
-                    action(new Pen(Color.Blue, _Thickness));
+                    replacePen(new Pen(Color.Blue, _Thickness));
                     break;
                 case 'Y':
                 case 'y':
-                    action(new Pen(Color.Yellow, _Thickness));
+                    replacePen(new Pen(Color.Yellow, _Thickness));
                     break;
                 case 'W':
                 case 'w':
-                    action(new Pen(Color.White, _Thickness));
+                    replacePen(new Pen(Color.White, _Thickness));
                     break;
                 case 'A':
                 case 'a':
-                    action(new Pen(Color.Black, _Thickness));
+                    replacePen(new Pen(Color.Black, _Thickness));
                     break;
                 case '1':
                 case '2':
@@ -356,7 +350,7 @@ namespace PresentationMode
                     // This maps the key to 1..9. For example, '5' (53) minus '0' (48) gives 5. The
                     // current colour is kept.
                     _Thickness = Convert.ToInt32(e.KeyChar) - Convert.ToInt32('0');
-                    action(new Pen(_Pen.Color, _Thickness));
+                    replacePen(new Pen(_Pen.Color, _Thickness));
                     break;
                 // Ctrl+Z arrives as control character 26 in KeyPress.
                 case '\u001A': // Ctrl+Z

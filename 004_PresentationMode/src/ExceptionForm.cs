@@ -91,8 +91,8 @@ namespace PresentationMode
 								// Centres the dialog on the presenter area; e.g. an area at (0,0)
 								// sized 1280x1024 and a 600x500 dialog give (340, 262).
 								ptLocation = new Point(
-									presenterArea.Left + ((mainForm.PresenterArea.Width - excForm.Width) / 2),
-									mainForm.PresenterArea.Top + ((mainForm.PresenterArea.Height - excForm.Height) / 2)
+									presenterArea.Left + ((presenterArea.Width - excForm.Width) / 2),
+									presenterArea.Top + ((presenterArea.Height - excForm.Height) / 2)
 									);
 
 								// A negative coordinate means the presenter area is smaller than
@@ -102,8 +102,8 @@ namespace PresentationMode
 								{
 									Rectangle bounds = Screen.PrimaryScreen.Bounds;
 									ptLocation = new Point(
-										bounds.Left + ((Screen.PrimaryScreen.Bounds.Width - excForm.Width) / 2),
-										Screen.PrimaryScreen.Bounds.Top + ((Screen.PrimaryScreen.Bounds.Height - excForm.Height) / 2)
+										bounds.Left + ((bounds.Width - excForm.Width) / 2),
+										bounds.Top + ((bounds.Height - excForm.Height) / 2)
 									);
 								}
 

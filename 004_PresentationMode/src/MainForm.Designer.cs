@@ -57,7 +57,7 @@ namespace PresentationMode
 			this.miTrayIconZoomStop = new System.Windows.Forms.ToolStripMenuItem();
 			this.miTrayIconZoomToggle = new System.Windows.Forms.ToolStripMenuItem();
 			this.mnuTrayIconHighlight = new System.Windows.Forms.ToolStripMenuItem();
-			this.miTrayIconHighlighQuick = new System.Windows.Forms.ToolStripMenuItem();
+			this.miTrayIconHighlightQuick = new System.Windows.Forms.ToolStripMenuItem();
 			this.miTrayIconHighlightToggle = new System.Windows.Forms.ToolStripMenuItem();
 			this.miTrayIconSavedViews = new System.Windows.Forms.ToolStripMenuItem();
 			this.toolStripMenuItem1 = new System.Windows.Forms.ToolStripSeparator();
@@ -286,18 +286,18 @@ namespace PresentationMode
 			// mnuTrayIconHighlight
 			// 
 			this.mnuTrayIconHighlight.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
-            this.miTrayIconHighlighQuick,
+            this.miTrayIconHighlightQuick,
             this.miTrayIconHighlightToggle});
 			this.mnuTrayIconHighlight.Name = "mnuTrayIconHighlight";
 			this.mnuTrayIconHighlight.Size = new System.Drawing.Size(204, 22);
 			this.mnuTrayIconHighlight.Text = "Highlight";
 			// 
-			// miTrayIconHighlighQuick
+			// miTrayIconHighlightQuick
 			// 
-			this.miTrayIconHighlighQuick.Name = "miTrayIconHighlighQuick";
-			this.miTrayIconHighlighQuick.Size = new System.Drawing.Size(160, 22);
-			this.miTrayIconHighlighQuick.Text = "Quick highlight";
-			this.miTrayIconHighlighQuick.Click += new System.EventHandler(this.miTrayIconHighlighQuick_Click);
+			this.miTrayIconHighlightQuick.Name = "miTrayIconHighlightQuick";
+			this.miTrayIconHighlightQuick.Size = new System.Drawing.Size(160, 22);
+			this.miTrayIconHighlightQuick.Text = "Quick highlight";
+			this.miTrayIconHighlightQuick.Click += new System.EventHandler(this.miTrayIconHighlightQuick_Click);
 			// 
 			// miTrayIconHighlightToggle
 			// 
@@ -396,7 +396,7 @@ namespace PresentationMode
 		private System.Windows.Forms.ToolStripMenuItem miTrayIconZoomStop;
 		private System.Windows.Forms.ToolStripMenuItem miTrayIconZoomToggle;
 		private System.Windows.Forms.ToolStripMenuItem mnuTrayIconHighlight;
-		private System.Windows.Forms.ToolStripMenuItem miTrayIconHighlighQuick;
+		private System.Windows.Forms.ToolStripMenuItem miTrayIconHighlightQuick;
 		private System.Windows.Forms.ToolStripMenuItem miTrayIconHighlightToggle;
 		private System.Windows.Forms.ToolStripSeparator toolStripMenuItem1;
 		private System.Windows.Forms.Timer timerRecalculateHighlightImage;

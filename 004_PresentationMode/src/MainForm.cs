@@ -86,8 +86,8 @@ namespace PresentationMode
 		private int _MovePosition = 0;
 		private bool _IsMovingZoomArea = false;
 
-		private LocateMouseForm _LocateMouseForm1 = null;
-		private LocateMouseForm _LocateMouseForm2 = null;
+		private LocateMouseForm _PresenterLocateMouseForm = null;
+		private LocateMouseForm _MirrorLocateMouseForm = null;
 
 		private PauseForm _PauseForm = null;
 		private bool _PauseConfigured = false;
@@ -659,9 +659,9 @@ namespace PresentationMode
 				AdjustHighlightInSingleDisplayMode();
 			} else {
 				using (Graphics gZoomable = Graphics.FromImage(_ZoomBitmap)) {
-					Rectangle a1 = actualArea;
-					a1.Offset(_PresenterArea.Location);
-					CopyFromScreen(gZoomable, a1);
+					Rectangle screenArea = actualArea;
+					screenArea.Offset(_PresenterArea.Location);
+					CopyFromScreen(gZoomable, screenArea);
 					Highlight(gZoomable, -actualArea.Left, -actualArea.Top);
 				}
 
@@ -730,7 +730,7 @@ namespace PresentationMode
 		private void Highlight(Graphics gSurface, int dx, int dy)
 		{
 			if (ReferenceEquals(null, gSurface))
-				throw new ArgumentNullException("sourceGraphics");
+				throw new ArgumentNullException("gSurface");
 
 			// Animates a highlight move toward _MoveHighlightAreaTo over ZOOM_STEPS calls,
 			// rebuilding the mask each step.
@@ -791,7 +791,7 @@ namespace PresentationMode
 						new float[]{1, 0, 0, 0, 0},
 						new float[]{0, 1, 0, 0, 0},
 						new float[]{0, 0, 1, 0, 0},
-						new float[]{0, 0, 0, Convert.ToSingle(_HighlightPosition)/Convert.ToSingle(ZOOM_STEPS)/(float)1.25, 0},
+						new float[]{0, 0, 0, Convert.ToSingle(position)/Convert.ToSingle(ZOOM_STEPS)/1.25f, 0},
 						new float[]{0, 0, 0, 0, 1}};
 			ColorMatrix colorMatrix = new ColorMatrix(ptsArray);
 			result.SetColorMatrix(colorMatrix);
@@ -1080,10 +1080,9 @@ namespace PresentationMode
 			using (Cursor cursor = GetCurrentCursor()) {
 				if (cursor != null) {
 					Rectangle area = new Rectangle(cursorPos.X, cursorPos.Y, cursor.Size.Width, cursor.Size.Height);
-					Point hotspot = cursor.HotSpot;
 					// Shifting by the hotspot puts the cursor's active point on the mouse
 					// position.
-					area.Offset(-hotspot.X, -cursor.HotSpot.Y);
+					area.Offset(-cursor.HotSpot.X, -cursor.HotSpot.Y);
 					// Cursor equality compares handles, so the current system I-beam and cross
 					// match these. Those two are drawn through the negating colour matrix.
 					if (cursor == Cursors.IBeam || cursor == Cursors.Cross) {
@@ -1134,8 +1133,7 @@ namespace PresentationMode
 		}
 		private Cursor GetCurrentCursor()
 		{
-			CURSORINFO pci;
-			pci = new CURSORINFO();
+			CURSORINFO pci = new CURSORINFO();
 			// cbSize must be set before GetCursorInfo. Returns null when no cursor is showing.
 			pci.cbSize = Marshal.SizeOf(pci);
 			if (User32.GetCursorInfo(out pci)) {
@@ -1195,13 +1193,13 @@ namespace PresentationMode
 				_ZoomBitmap.Dispose();
 				_ZoomBitmap = null;
 			}
-			if (_LocateMouseForm1 != null) {
-				_LocateMouseForm1.Dispose();
-				_LocateMouseForm1 = null;
+			if (_PresenterLocateMouseForm != null) {
+				_PresenterLocateMouseForm.Dispose();
+				_PresenterLocateMouseForm = null;
 			}
-			if (_LocateMouseForm2 != null) {
-				_LocateMouseForm2.Dispose();
-				_LocateMouseForm2 = null;
+			if (_MirrorLocateMouseForm != null) {
+				_MirrorLocateMouseForm.Dispose();
+				_MirrorLocateMouseForm = null;
 			}
 		}
 
@@ -1783,27 +1781,27 @@ namespace PresentationMode
 
 		private void LocateMouse()
 		{
-			if (_LocateMouseForm1 != null)
+			if (_PresenterLocateMouseForm != null)
 				return;
 			if (!_PresenterArea.Contains(Cursor.Position))
 				return;
 			// Create the drawing surface
 			Function<LocateMouseForm, int, int, Rectangle> createSurface = delegate(int x, int y, Rectangle bounds) {
-				LocateMouseForm lmf = new LocateMouseForm();
+				LocateMouseForm locateMouseForm = new LocateMouseForm();
 				// The surface is placed 75 px up and left of the point. The margins record how far
 				// it reaches past the given bounds.
-				lmf.Location = new Point(x - 75, y - 75);
-				lmf.LeftMargin = bounds.Left - lmf.Left;
-				lmf.RightMargin = lmf.Right - bounds.Right;
-				lmf.TopMargin = bounds.Top - lmf.Top;
-				lmf.BottomMargin = lmf.Bottom - bounds.Bottom;
-				lmf.Show();
-				return lmf;
+				locateMouseForm.Location = new Point(x - 75, y - 75);
+				locateMouseForm.LeftMargin = bounds.Left - locateMouseForm.Left;
+				locateMouseForm.RightMargin = locateMouseForm.Right - bounds.Right;
+				locateMouseForm.TopMargin = bounds.Top - locateMouseForm.Top;
+				locateMouseForm.BottomMargin = locateMouseForm.Bottom - bounds.Bottom;
+				locateMouseForm.Show();
+				return locateMouseForm;
 			};
-			_LocateMouseForm1 = createSurface(Cursor.Position.X, Cursor.Position.Y, _PresenterArea);
-			_LocateMouseForm1.FormClosed += delegate(object sender, FormClosedEventArgs e) {
-				_LocateMouseForm1.Dispose();
-				_LocateMouseForm1 = null;
+			_PresenterLocateMouseForm = createSurface(Cursor.Position.X, Cursor.Position.Y, _PresenterArea);
+			_PresenterLocateMouseForm.FormClosed += delegate(object sender, FormClosedEventArgs e) {
+				_PresenterLocateMouseForm.Dispose();
+				_PresenterLocateMouseForm = null;
 			};
 			// If we're in zoomed mode, we need to display it where its shown in the mirrored display as well
 			Point location = new Point(Cursor.Position.X - _PresenterArea.Left + _MirrorArea.Left, Cursor.Position.Y - _PresenterArea.Top + _MirrorArea.Top);
@@ -1813,10 +1811,10 @@ namespace PresentationMode
 				double factor = Convert.ToDouble(ClientRectangle.Width) / Convert.ToDouble(_ZoomArea.Width);
 				location = new Point(Convert.ToInt32((Cursor.Position.X - _PresenterArea.Left - _ZoomArea.Left) * factor) + _MirrorArea.Left, Convert.ToInt32((Cursor.Position.Y - _PresenterArea.Top - _ZoomArea.Top) * factor) + _MirrorArea.Top);
 			}
-			_LocateMouseForm2 = createSurface(location.X, location.Y, _MirrorArea);
-			_LocateMouseForm2.FormClosed += delegate(object sender, FormClosedEventArgs e) {
-				_LocateMouseForm2.Dispose();
-				_LocateMouseForm2 = null;
+			_MirrorLocateMouseForm = createSurface(location.X, location.Y, _MirrorArea);
+			_MirrorLocateMouseForm.FormClosed += delegate(object sender, FormClosedEventArgs e) {
+				_MirrorLocateMouseForm.Dispose();
+				_MirrorLocateMouseForm = null;
 			};
 		}
 
@@ -2064,7 +2062,7 @@ namespace PresentationMode
 			ToggleHighlight();
 		}
 
-		private void miTrayIconHighlighQuick_Click(object sender, EventArgs e)
+		private void miTrayIconHighlightQuick_Click(object sender, EventArgs e)
 		{
 			QuickHighlight();
 		}

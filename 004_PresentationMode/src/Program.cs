@@ -1,8 +1,6 @@
 using LORVITRA;
 using Microsoft.Win32;
 using System;
-using System.IO;
-using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
 
@@ -14,13 +12,11 @@ namespace PresentationMode
         [STAThread]
         static void Main()
         {
-            var sicFile = Path.ChangeExtension( Assembly.GetEntryAssembly().Location, ".sic" );
-
             bool isFirstInstance;
 
             // The mutex is held until Application.Run returns, so any copy started meanwhile gets
             // isFirstInstance false and exits after the warning.
-            using ( var mutex = new System.Threading.Mutex( true, "PresentationMode.SingleInstance.Mutex", out isFirstInstance ) )
+            using ( var mutex = new Mutex( true, "PresentationMode.SingleInstance.Mutex", out isFirstInstance ) )
             {
                 if ( !isFirstInstance )
                 {

@@ -112,7 +112,7 @@ namespace PresentationMode
     /// </summary>
     private void UpdateGUI()
     {
-      Procedure<Panel, PictureBox, bool> h = (pa, pb, enabled) => {
+      Procedure<Panel, PictureBox, bool> showToggleState = (pa, pb, enabled) => {
         if (enabled)
         {
           pa.BorderStyle = BorderStyle.Fixed3D;
@@ -127,12 +127,12 @@ namespace PresentationMode
         }
       };
 
-      h(this.paFreezeToggle, this.pbFreezeToggle, this._IsFrozen);
-      h(this.paZoomToggle, this.pbZoomToggle, this._IsZoomed);
-      h(this.paDrawToggle, this.pbDrawToggle, this._IsDrawMode);
-      h(this.paHighlightToggle, this.pbHighlightToggle, this._IsHighlightMode);
-      h(this.paFollowMouse, this.pbFollowMouse, this._FollowMouseMode);
-      h(this.paShowKeyboardShortcuts, this.pbShowKeyboardShortcuts, this._ShowKeyboardShortcuts);
+      showToggleState(this.paFreezeToggle, this.pbFreezeToggle, this._IsFrozen);
+      showToggleState(this.paZoomToggle, this.pbZoomToggle, this._IsZoomed);
+      showToggleState(this.paDrawToggle, this.pbDrawToggle, this._IsDrawMode);
+      showToggleState(this.paHighlightToggle, this.pbHighlightToggle, this._IsHighlightMode);
+      showToggleState(this.paFollowMouse, this.pbFollowMouse, this._FollowMouseMode);
+      showToggleState(this.paShowKeyboardShortcuts, this.pbShowKeyboardShortcuts, this._ShowKeyboardShortcuts);
 
       // The follow-pointer button is only offered while zoomed.
       this.paFollowMouse.Visible = this._IsZoomed;
@@ -144,23 +144,23 @@ namespace PresentationMode
     /// </summary>
     private void timerFade_Tick(object sender, EventArgs e)
     {
-      var mp = Cursor.Position;
+      var mousePosition = Cursor.Position;
       // The client area is 128x128, so +64 on each axis is its centre.
-      var p = new Point(this.Left + 64, this.Top + 64);
-      double d = Math.Sqrt(Math.Pow(mp.X - p.X, 2) + Math.Pow(mp.Y - p.Y, 2));
+      var centre = new Point(this.Left + 64, this.Top + 64);
+      double distance = Math.Sqrt(Math.Pow(mousePosition.X - centre.X, 2) + Math.Pow(mousePosition.Y - centre.Y, 2));
 
-      if (d <= DISTANCE_CLOSEST) {
+      if (distance <= DISTANCE_CLOSEST) {
         Opacity = OPACITY_CLOSEST;
       } else {
-        if (d <= DISTANCE_FARTHEST) {
-          // Within the fade band, d is rescaled to a 0..1 fraction. For example, d = 175 gives
-          // (175 - 100) / 150 = 0.5.
-          d -= DISTANCE_CLOSEST;
-          Opacity = MathEx.Interpolate(OPACITY_CLOSEST, OPACITY_FARTHEST, (d / (DISTANCE_FARTHEST - DISTANCE_CLOSEST)));
+        if (distance <= DISTANCE_FARTHEST) {
+          // Within the fade band, the distance is rescaled to a 0..1 fraction. For example, 175
+          // gives (175 - 100) / 150 = 0.5.
+          distance -= DISTANCE_CLOSEST;
+          Opacity = MathEx.Interpolate(OPACITY_CLOSEST, OPACITY_FARTHEST, (distance / (DISTANCE_FARTHEST - DISTANCE_CLOSEST)));
         } else {
           // Between 250 and 450 the menu stays at its faintest rather than closing, so the pointer
           // can drift back.
-          if (d < DISTANCE_CLOSE) {
+          if (distance < DISTANCE_CLOSE) {
             Opacity = OPACITY_FARTHEST;
           } else {
             Close();

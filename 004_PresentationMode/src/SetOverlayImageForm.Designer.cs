@@ -175,7 +175,7 @@ namespace PresentationMode
          this.rbTopLeft.Size = new System.Drawing.Size(14, 13);
          this.rbTopLeft.TabIndex = 19;
          this.rbTopLeft.UseVisualStyleBackColor = true;
-         this.rbTopLeft.CheckedChanged += new System.EventHandler(this.rbBottomRight_CheckedChanged);
+         this.rbTopLeft.CheckedChanged += new System.EventHandler(this.rbPosition_CheckedChanged);
          // 
          // rbTopCenter
          // 
@@ -185,7 +185,7 @@ namespace PresentationMode
          this.rbTopCenter.Size = new System.Drawing.Size(14, 13);
          this.rbTopCenter.TabIndex = 19;
          this.rbTopCenter.UseVisualStyleBackColor = true;
-         this.rbTopCenter.CheckedChanged += new System.EventHandler(this.rbBottomRight_CheckedChanged);
+         this.rbTopCenter.CheckedChanged += new System.EventHandler(this.rbPosition_CheckedChanged);
          // 
          // rbTopRight
          // 
@@ -195,7 +195,7 @@ namespace PresentationMode
          this.rbTopRight.Size = new System.Drawing.Size(14, 13);
          this.rbTopRight.TabIndex = 19;
          this.rbTopRight.UseVisualStyleBackColor = true;
-         this.rbTopRight.CheckedChanged += new System.EventHandler(this.rbBottomRight_CheckedChanged);
+         this.rbTopRight.CheckedChanged += new System.EventHandler(this.rbPosition_CheckedChanged);
          // 
          // rbCenterLeft
          // 
@@ -205,7 +205,7 @@ namespace PresentationMode
          this.rbCenterLeft.Size = new System.Drawing.Size(14, 13);
          this.rbCenterLeft.TabIndex = 19;
          this.rbCenterLeft.UseVisualStyleBackColor = true;
-         this.rbCenterLeft.CheckedChanged += new System.EventHandler(this.rbBottomRight_CheckedChanged);
+         this.rbCenterLeft.CheckedChanged += new System.EventHandler(this.rbPosition_CheckedChanged);
          // 
          // rbCenter
          // 
@@ -215,7 +215,7 @@ namespace PresentationMode
          this.rbCenter.Size = new System.Drawing.Size(14, 13);
          this.rbCenter.TabIndex = 19;
          this.rbCenter.UseVisualStyleBackColor = true;
-         this.rbCenter.CheckedChanged += new System.EventHandler(this.rbBottomRight_CheckedChanged);
+         this.rbCenter.CheckedChanged += new System.EventHandler(this.rbPosition_CheckedChanged);
          // 
          // rbCenterRight
          // 
@@ -225,7 +225,7 @@ namespace PresentationMode
          this.rbCenterRight.Size = new System.Drawing.Size(14, 13);
          this.rbCenterRight.TabIndex = 19;
          this.rbCenterRight.UseVisualStyleBackColor = true;
-         this.rbCenterRight.CheckedChanged += new System.EventHandler(this.rbBottomRight_CheckedChanged);
+         this.rbCenterRight.CheckedChanged += new System.EventHandler(this.rbPosition_CheckedChanged);
          // 
          // rbBottomLeft
          // 
@@ -235,7 +235,7 @@ namespace PresentationMode
          this.rbBottomLeft.Size = new System.Drawing.Size(14, 13);
          this.rbBottomLeft.TabIndex = 19;
          this.rbBottomLeft.UseVisualStyleBackColor = true;
-         this.rbBottomLeft.CheckedChanged += new System.EventHandler(this.rbBottomRight_CheckedChanged);
+         this.rbBottomLeft.CheckedChanged += new System.EventHandler(this.rbPosition_CheckedChanged);
          // 
          // rbBottomCenter
          // 
@@ -245,7 +245,7 @@ namespace PresentationMode
          this.rbBottomCenter.Size = new System.Drawing.Size(14, 13);
          this.rbBottomCenter.TabIndex = 19;
          this.rbBottomCenter.UseVisualStyleBackColor = true;
-         this.rbBottomCenter.CheckedChanged += new System.EventHandler(this.rbBottomRight_CheckedChanged);
+         this.rbBottomCenter.CheckedChanged += new System.EventHandler(this.rbPosition_CheckedChanged);
          // 
          // rbBottomRight
          // 
@@ -257,7 +257,7 @@ namespace PresentationMode
          this.rbBottomRight.TabIndex = 19;
          this.rbBottomRight.TabStop = true;
          this.rbBottomRight.UseVisualStyleBackColor = true;
-         this.rbBottomRight.CheckedChanged += new System.EventHandler(this.rbBottomRight_CheckedChanged);
+         this.rbBottomRight.CheckedChanged += new System.EventHandler(this.rbPosition_CheckedChanged);
          // 
          // timerAdjustExample
          // 

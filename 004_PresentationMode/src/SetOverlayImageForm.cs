@@ -64,7 +64,7 @@ namespace PresentationMode
       /// All nine buttons share this handler. It fires for both the unchecked and the checked
       /// button.
       /// </summary>
-      private void rbBottomRight_CheckedChanged(object sender, EventArgs e)
+      private void rbPosition_CheckedChanged(object sender, EventArgs e)
       {
          AdjustExample();
       }
@@ -145,8 +145,7 @@ namespace PresentationMode
 
          var innerSize = Utilities.ShrinkSize(screenSize, _Example.Size);
 
-         var graphics = Graphics.FromImage(_Example);
-         try
+         using (var graphics = Graphics.FromImage(_Example))
          {
             graphics.Clear(Color.Transparent);
             var left = (_Example.Width - innerSize.Width) / 2;
@@ -220,11 +219,6 @@ namespace PresentationMode
 
                graphics.DrawImage(_Image, left, top, imageWidth, imageHeight);
             }
-         }
-         finally
-         {
-            if (graphics != null)
-               ((IDisposable)graphics).Dispose();
          }
 
          pbExample.Invalidate();
