@@ -122,11 +122,11 @@ namespace LORVITRA
 					// Each byte is widened to Int32 before shifting. A first byte of 0x80 or more
 					// lands in the sign bit and gives a negative result, which is the intended
 					// two's complement reading.
-					return (Int32)((((Int32)value[0] << 24) | ((Int32)value[1] << 16) |
-						((Int32)value[2] << 8) | (Int32)value[3]));
+					return ((Int32)value[0] << 24) | ((Int32)value[1] << 16) |
+						((Int32)value[2] << 8) | (Int32)value[3];
 				case ByteOrder.LittleEndian:
-					return (Int32)((((Int32)value[0]) | ((Int32)value[1] << 8) |
-						((Int32)value[2] << 16) | ((Int32)value[3] << 24)));
+					return ((Int32)value[0]) | ((Int32)value[1] << 8) |
+						((Int32)value[2] << 16) | ((Int32)value[3] << 24);
 				default:
 					throw new InternalException("ToInt32(Byte[],ByteOrder) does not know how to handle ByteOrder." + byteOrder.ToString());
 			}
@@ -149,11 +149,11 @@ namespace LORVITRA
 				case ByteOrder.BigEndian:
 					// Same layout as the four-byte overload, shifted by the offset. For example,
 					// offset 2 on {0, 0, 0x12, 0x34, 0x56, 0x78} read big-endian gives 0x12345678.
-					return (Int32)((((Int32)value[offset] << 24) | ((Int32)value[offset + 1] << 16) | 
-						((Int32)value[offset + 2] << 8) | (Int32)value[offset + 3]));
+					return ((Int32)value[offset] << 24) | ((Int32)value[offset + 1] << 16) | 
+						((Int32)value[offset + 2] << 8) | (Int32)value[offset + 3];
 				case ByteOrder.LittleEndian:
-					return (Int32)((((Int32)value[offset]) | ((Int32)value[offset + 1] << 8) |
-						((Int32)value[offset + 2] << 16) | ((Int32)value[offset + 3] << 24)));
+					return ((Int32)value[offset]) | ((Int32)value[offset + 1] << 8) |
+						((Int32)value[offset + 2] << 16) | ((Int32)value[offset + 3] << 24);
 				default:
 					throw new InternalException("ToInt32(Byte[],ByteOrder) does not know how to handle ByteOrder." + byteOrder.ToString());
 			}
@@ -212,11 +212,11 @@ namespace LORVITRA
 				case ByteOrder.BigEndian:
 					// Widening to UInt32 before the shift keeps 0xFF << 24 from becoming negative,
 					// so the result covers the full unsigned range.
-					return (UInt32)((((UInt32)value[0] << 24) | ((UInt32)value[1] << 16) |
-						((UInt32)value[2] << 8) | (UInt32)value[3]));
+					return ((UInt32)value[0] << 24) | ((UInt32)value[1] << 16) |
+						((UInt32)value[2] << 8) | (UInt32)value[3];
 				case ByteOrder.LittleEndian:
-					return (UInt32)((((UInt32)value[0]) | ((UInt32)value[1] << 8) |
-						((UInt32)value[2] << 16) | ((UInt32)value[3] << 24)));
+					return ((UInt32)value[0]) | ((UInt32)value[1] << 8) |
+						((UInt32)value[2] << 16) | ((UInt32)value[3] << 24);
 				default:
 					throw new InternalException("ToUInt32(Byte[],ByteOrder) does not know how to handle ByteOrder." + byteOrder.ToString());
 			}
@@ -298,13 +298,13 @@ namespace LORVITRA
 					// Every byte is cast to Int64 before shifting. Without the cast, shifts of 32
 					// or more on an Int32 would wrap, because C# masks the shift count to five
 					// bits.
-					return (Int64)((((Int64)value[0] << 56) | ((Int64)value[1] << 48) | 
+					return ((Int64)value[0] << 56) | ((Int64)value[1] << 48) | 
 						((Int64)value[2] << 40) | ((Int64)value[3] << 32) |
-						((Int64)value[4] << 24) | ((Int64)value[5] << 16) | ((Int64)value[6] << 8) | (Int64)value[7]));
+						((Int64)value[4] << 24) | ((Int64)value[5] << 16) | ((Int64)value[6] << 8) | (Int64)value[7];
 				case ByteOrder.LittleEndian:
-					return (Int64)((((Int64)value[0]) | ((Int64)value[1] << 8) | 
+					return ((Int64)value[0]) | ((Int64)value[1] << 8) | 
 						((Int64)value[2] << 16) | ((Int64)value[3] << 24) |
-						((Int64)value[4] << 32) | ((Int64)value[5] << 40) | ((Int64)value[6] << 48) | ((Int64)value[7] << 56)));
+						((Int64)value[4] << 32) | ((Int64)value[5] << 40) | ((Int64)value[6] << 48) | ((Int64)value[7] << 56);
 				default:
 					throw new InternalException("ToInt64(Byte[],ByteOrder) does not know how to handle ByteOrder." + byteOrder.ToString());
 			}
@@ -383,13 +383,13 @@ namespace LORVITRA
 				case ByteOrder.BigEndian:
 					// The cast to UInt64 before each shift is required for the same reason: an
 					// Int32 shift by 32 or more wraps around.
-					return (UInt64)((((UInt64)value[0] << 56) | ((UInt64)value[1] << 48) |
+					return ((UInt64)value[0] << 56) | ((UInt64)value[1] << 48) |
 						((UInt64)value[2] << 40) | ((UInt64)value[3] << 32) |
-						((UInt64)value[4] << 24) | ((UInt64)value[5] << 16) | ((UInt64)value[6] << 8) | (UInt64)value[7]));
+						((UInt64)value[4] << 24) | ((UInt64)value[5] << 16) | ((UInt64)value[6] << 8) | (UInt64)value[7];
 				case ByteOrder.LittleEndian:
-					return (UInt64)((((UInt64)value[0]) | ((UInt64)value[1] << 8) |
+					return ((UInt64)value[0]) | ((UInt64)value[1] << 8) |
 						((UInt64)value[2] << 16) | ((UInt64)value[3] << 24) |
-						((UInt64)value[4] << 32) | ((UInt64)value[5] << 40) | ((UInt64)value[6] << 48) | ((UInt64)value[7] << 56)));
+						((UInt64)value[4] << 32) | ((UInt64)value[5] << 40) | ((UInt64)value[6] << 48) | ((UInt64)value[7] << 56);
 				default:
 					throw new InternalException("ToUInt64(Byte[],ByteOrder) does not know how to handle ByteOrder." + byteOrder.ToString());
 			}

@@ -12,7 +12,7 @@ namespace LORVITRA.GenericTypes
                 return false;
             // A slot that is null on one side only makes the two containers unequal; null on both
             // sides counts as a match for that slot.
-            if (!ReferenceEquals(Value1, null) != !ReferenceEquals(other.Value1, null))
+            if (ReferenceEquals(Value1, null) != ReferenceEquals(other.Value1, null))
                 return false;
             // A slot is compared only when its value implements IComparable of its own type, and a
             // CompareTo result of zero counts as equal. Any other value passes this check without
@@ -22,63 +22,63 @@ namespace LORVITRA.GenericTypes
                     if (((IComparable<T1>)Value1).CompareTo(other.Value1) != 0)
                         return false;
 
-            if (!ReferenceEquals(Value2, null) != !ReferenceEquals(other.Value2, null))
+            if (ReferenceEquals(Value2, null) != ReferenceEquals(other.Value2, null))
                 return false;
             if (!ReferenceEquals(Value2, null))
                 if (Value2 is IComparable<T2>)
                     if (((IComparable<T2>)Value2).CompareTo(other.Value2) != 0)
                         return false;
 
-            if (!ReferenceEquals(Value3, null) != !ReferenceEquals(other.Value3, null))
+            if (ReferenceEquals(Value3, null) != ReferenceEquals(other.Value3, null))
                 return false;
             if (!ReferenceEquals(Value3, null))
                 if (Value3 is IComparable<T3>)
                     if (((IComparable<T3>)Value3).CompareTo(other.Value3) != 0)
                         return false;
 
-            if (!ReferenceEquals(Value4, null) != !ReferenceEquals(other.Value4, null))
+            if (ReferenceEquals(Value4, null) != ReferenceEquals(other.Value4, null))
                 return false;
             if (!ReferenceEquals(Value4, null))
                 if (Value4 is IComparable<T4>)
                     if (((IComparable<T4>)Value4).CompareTo(other.Value4) != 0)
                         return false;
 
-            if (!ReferenceEquals(Value5, null) != !ReferenceEquals(other.Value5, null))
+            if (ReferenceEquals(Value5, null) != ReferenceEquals(other.Value5, null))
                 return false;
             if (!ReferenceEquals(Value5, null))
                 if (Value5 is IComparable<T5>)
                     if (((IComparable<T5>)Value5).CompareTo(other.Value5) != 0)
                         return false;
 
-            if (!ReferenceEquals(Value6, null) != !ReferenceEquals(other.Value6, null))
+            if (ReferenceEquals(Value6, null) != ReferenceEquals(other.Value6, null))
                 return false;
             if (!ReferenceEquals(Value6, null))
                 if (Value6 is IComparable<T6>)
                     if (((IComparable<T6>)Value6).CompareTo(other.Value6) != 0)
                         return false;
 
-            if (!ReferenceEquals(Value7, null) != !ReferenceEquals(other.Value7, null))
+            if (ReferenceEquals(Value7, null) != ReferenceEquals(other.Value7, null))
                 return false;
             if (!ReferenceEquals(Value7, null))
                 if (Value7 is IComparable<T7>)
                     if (((IComparable<T7>)Value7).CompareTo(other.Value7) != 0)
                         return false;
 
-            if (!ReferenceEquals(Value8, null) != !ReferenceEquals(other.Value8, null))
+            if (ReferenceEquals(Value8, null) != ReferenceEquals(other.Value8, null))
                 return false;
             if (!ReferenceEquals(Value8, null))
                 if (Value8 is IComparable<T8>)
                     if (((IComparable<T8>)Value8).CompareTo(other.Value8) != 0)
                         return false;
 
-            if (!ReferenceEquals(Value9, null) != !ReferenceEquals(other.Value9, null))
+            if (ReferenceEquals(Value9, null) != ReferenceEquals(other.Value9, null))
                 return false;
             if (!ReferenceEquals(Value9, null))
                 if (Value9 is IComparable<T9>)
                     if (((IComparable<T9>)Value9).CompareTo(other.Value9) != 0)
                         return false;
 
-            if (!ReferenceEquals(Value10, null) != !ReferenceEquals(other.Value10, null))
+            if (ReferenceEquals(Value10, null) != ReferenceEquals(other.Value10, null))
                 return false;
             if (!ReferenceEquals(Value10, null))
                 if (Value10 is IComparable<T10>)
@@ -137,7 +137,7 @@ namespace LORVITRA.GenericTypes
         {
             // A null slot sorts before a non-null one. For example, a null Value1 against a
             // non-null one returns -1 before any later slot is looked at.
-            if (!ReferenceEquals(Value1, null) != !ReferenceEquals(other.Value1, null))
+            if (ReferenceEquals(Value1, null) != ReferenceEquals(other.Value1, null))
                 return ReferenceEquals(Value1, null) ? -1 : 1;
             // When both slots are null, or the value does not implement IComparable of its type,
             // the slot counts as a tie and the comparison moves on to the next slot.
@@ -150,7 +150,7 @@ namespace LORVITRA.GenericTypes
                     return compareValue;
             }
 
-            if (!ReferenceEquals(Value2, null) != !ReferenceEquals(other.Value2, null))
+            if (ReferenceEquals(Value2, null) != ReferenceEquals(other.Value2, null))
                 return ReferenceEquals(Value2, null) ? -1 : 1;
             if (!ReferenceEquals(Value2, null) && Value2 is IComparable<T2>)
             {
@@ -159,7 +159,7 @@ namespace LORVITRA.GenericTypes
                     return compareValue;
             }
 
-            if (!ReferenceEquals(Value3, null) != !ReferenceEquals(other.Value3, null))
+            if (ReferenceEquals(Value3, null) != ReferenceEquals(other.Value3, null))
                 return ReferenceEquals(Value3, null) ? -1 : 1;
             if (!ReferenceEquals(Value3, null) && Value3 is IComparable<T3>)
             {
@@ -168,7 +168,7 @@ namespace LORVITRA.GenericTypes
                     return compareValue;
             }
 
-            if (!ReferenceEquals(Value4, null) != !ReferenceEquals(other.Value4, null))
+            if (ReferenceEquals(Value4, null) != ReferenceEquals(other.Value4, null))
                 return ReferenceEquals(Value4, null) ? -1 : 1;
             if (!ReferenceEquals(Value4, null) && Value4 is IComparable<T4>)
             {
@@ -177,7 +177,7 @@ namespace LORVITRA.GenericTypes
                     return compareValue;
             }
 
-            if (!ReferenceEquals(Value5, null) != !ReferenceEquals(other.Value5, null))
+            if (ReferenceEquals(Value5, null) != ReferenceEquals(other.Value5, null))
                 return ReferenceEquals(Value5, null) ? -1 : 1;
             if (!ReferenceEquals(Value5, null) && Value5 is IComparable<T5>)
             {
@@ -186,7 +186,7 @@ namespace LORVITRA.GenericTypes
                     return compareValue;
             }
 
-            if (!ReferenceEquals(Value6, null) != !ReferenceEquals(other.Value6, null))
+            if (ReferenceEquals(Value6, null) != ReferenceEquals(other.Value6, null))
                 return ReferenceEquals(Value6, null) ? -1 : 1;
             if (!ReferenceEquals(Value6, null) && Value6 is IComparable<T6>)
             {
@@ -195,7 +195,7 @@ namespace LORVITRA.GenericTypes
                     return compareValue;
             }
 
-            if (!ReferenceEquals(Value7, null) != !ReferenceEquals(other.Value7, null))
+            if (ReferenceEquals(Value7, null) != ReferenceEquals(other.Value7, null))
                 return ReferenceEquals(Value7, null) ? -1 : 1;
             if (!ReferenceEquals(Value7, null) && Value7 is IComparable<T7>)
             {
@@ -204,7 +204,7 @@ namespace LORVITRA.GenericTypes
                     return compareValue;
             }
 
-            if (!ReferenceEquals(Value8, null) != !ReferenceEquals(other.Value8, null))
+            if (ReferenceEquals(Value8, null) != ReferenceEquals(other.Value8, null))
                 return ReferenceEquals(Value8, null) ? -1 : 1;
             if (!ReferenceEquals(Value8, null) && Value8 is IComparable<T8>)
             {
@@ -213,7 +213,7 @@ namespace LORVITRA.GenericTypes
                     return compareValue;
             }
 
-            if (!ReferenceEquals(Value9, null) != !ReferenceEquals(other.Value9, null))
+            if (ReferenceEquals(Value9, null) != ReferenceEquals(other.Value9, null))
                 return ReferenceEquals(Value9, null) ? -1 : 1;
             if (!ReferenceEquals(Value9, null) && Value9 is IComparable<T9>)
             {
@@ -222,7 +222,7 @@ namespace LORVITRA.GenericTypes
                     return compareValue;
             }
 
-            if (!ReferenceEquals(Value10, null) != !ReferenceEquals(other.Value10, null))
+            if (ReferenceEquals(Value10, null) != ReferenceEquals(other.Value10, null))
                 return ReferenceEquals(Value10, null) ? -1 : 1;
             if (!ReferenceEquals(Value10, null) && Value10 is IComparable<T10>)
             {
