@@ -1,11 +1,11 @@
 namespace PresentationMode
 {
-	partial class ExceptionForm : global::System.Windows.Forms.Form
+	partial class ExceptionForm : System.Windows.Forms.Form
 	{
 		/// <summary>
 		/// Required designer variable.
 		/// </summary>
-		private global::System.ComponentModel.IContainer components = null;
+		private System.ComponentModel.IContainer components = null;
 
 		/// <summary>
 		/// Clean up any resources being used.
@@ -28,160 +28,160 @@ namespace PresentationMode
 		/// </summary>
 		private void InitializeComponent()
 		{
-			global::System.ComponentModel.ComponentResourceManager resources = new global::System.ComponentModel.ComponentResourceManager(typeof(ExceptionForm));
-			this.lblInformation = new global::System.Windows.Forms.Label();
-			this.rbDoNothing = new global::System.Windows.Forms.RadioButton();
-			this.rbSaveToDisk = new global::System.Windows.Forms.RadioButton();
-			this.rbReportOnline = new global::System.Windows.Forms.RadioButton();
-			this.label1 = new global::System.Windows.Forms.Label();
-			this.eExceptionInformation = new global::System.Windows.Forms.TextBox();
-			this.label2 = new global::System.Windows.Forms.Label();
-			this.lblOutputFileName = new global::System.Windows.Forms.Label();
-			this.eOutputFileName = new global::System.Windows.Forms.TextBox();
-			this.btSelectOutputFileName = new global::System.Windows.Forms.Button();
-			this.lblEmail = new global::System.Windows.Forms.Label();
-			this.eEmail = new global::System.Windows.Forms.TextBox();
-			this.btOK = new global::System.Windows.Forms.Button();
-			this.chkClosePresentationMode = new global::System.Windows.Forms.CheckBox();
-			this.dlgSelectOutputFileName = new global::System.Windows.Forms.SaveFileDialog();
+			System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(ExceptionForm));
+			this.lblInformation = new System.Windows.Forms.Label();
+			this.rbDoNothing = new System.Windows.Forms.RadioButton();
+			this.rbSaveToDisk = new System.Windows.Forms.RadioButton();
+			this.rbReportOnline = new System.Windows.Forms.RadioButton();
+			this.label1 = new System.Windows.Forms.Label();
+			this.eExceptionInformation = new System.Windows.Forms.TextBox();
+			this.label2 = new System.Windows.Forms.Label();
+			this.lblOutputFileName = new System.Windows.Forms.Label();
+			this.eOutputFileName = new System.Windows.Forms.TextBox();
+			this.btSelectOutputFileName = new System.Windows.Forms.Button();
+			this.lblEmail = new System.Windows.Forms.Label();
+			this.eEmail = new System.Windows.Forms.TextBox();
+			this.btOK = new System.Windows.Forms.Button();
+			this.chkClosePresentationMode = new System.Windows.Forms.CheckBox();
+			this.dlgSelectOutputFileName = new System.Windows.Forms.SaveFileDialog();
 			this.SuspendLayout();
 			// 
 			// lblInformation
 			// 
-			this.lblInformation.Location = new global::System.Drawing.Point(13, 13);
+			this.lblInformation.Location = new System.Drawing.Point(13, 13);
 			this.lblInformation.Name = "lblInformation";
-			this.lblInformation.Size = new global::System.Drawing.Size(544, 62);
+			this.lblInformation.Size = new System.Drawing.Size(544, 62);
 			this.lblInformation.TabIndex = 0;
 			this.lblInformation.Text = resources.GetString("lblInformation.Text");
 			// 
 			// rbDoNothing
 			// 
 			this.rbDoNothing.AutoSize = true;
-			this.rbDoNothing.Location = new global::System.Drawing.Point(24, 251);
+			this.rbDoNothing.Location = new System.Drawing.Point(24, 251);
 			this.rbDoNothing.Name = "rbDoNothing";
-			this.rbDoNothing.Size = new global::System.Drawing.Size(332, 17);
+			this.rbDoNothing.Size = new System.Drawing.Size(332, 17);
 			this.rbDoNothing.TabIndex = 1;
 			this.rbDoNothing.Text = "Do nothing and hope it doesn't happen again (not recommended)";
 			this.rbDoNothing.UseVisualStyleBackColor = true;
-			this.rbDoNothing.CheckedChanged += new global::System.EventHandler(this.RadioButton_CheckedChanged);
+			this.rbDoNothing.CheckedChanged += new System.EventHandler(this.RadioButton_CheckedChanged);
 			// 
 			// rbSaveToDisk
 			// 
 			this.rbSaveToDisk.AutoSize = true;
 			this.rbSaveToDisk.Checked = true;
-			this.rbSaveToDisk.Location = new global::System.Drawing.Point(24, 274);
+			this.rbSaveToDisk.Location = new System.Drawing.Point(24, 274);
 			this.rbSaveToDisk.Name = "rbSaveToDisk";
-			this.rbSaveToDisk.Size = new global::System.Drawing.Size(448, 17);
+			this.rbSaveToDisk.Size = new System.Drawing.Size(448, 17);
 			this.rbSaveToDisk.TabIndex = 2;
 			this.rbSaveToDisk.TabStop = true;
 			this.rbSaveToDisk.Text = "Save a report of the problem to disk, so you can send it in for support later (recommended)";
 			this.rbSaveToDisk.UseVisualStyleBackColor = true;
-			this.rbSaveToDisk.CheckedChanged += new global::System.EventHandler(this.RadioButton_CheckedChanged);
+			this.rbSaveToDisk.CheckedChanged += new System.EventHandler(this.RadioButton_CheckedChanged);
 			// 
 			// rbReportOnline
 			// 
 			this.rbReportOnline.AutoSize = true;
-			this.rbReportOnline.Location = new global::System.Drawing.Point(24, 341);
+			this.rbReportOnline.Location = new System.Drawing.Point(24, 341);
 			this.rbReportOnline.Name = "rbReportOnline";
-			this.rbReportOnline.Size = new global::System.Drawing.Size(537, 17);
+			this.rbReportOnline.Size = new System.Drawing.Size(537, 17);
 			this.rbReportOnline.TabIndex = 3;
 			this.rbReportOnline.Text = "Report it directly, if you're connected to the internet (only your email, if given, is sent by way of identifying you)";
 			this.rbReportOnline.UseVisualStyleBackColor = true;
-			this.rbReportOnline.CheckedChanged += new global::System.EventHandler(this.RadioButton_CheckedChanged);
+			this.rbReportOnline.CheckedChanged += new System.EventHandler(this.RadioButton_CheckedChanged);
 			// 
 			// label1
 			// 
 			this.label1.AutoSize = true;
-			this.label1.Location = new global::System.Drawing.Point(13, 83);
+			this.label1.Location = new System.Drawing.Point(13, 83);
 			this.label1.Name = "label1";
-			this.label1.Size = new global::System.Drawing.Size(179, 13);
+			this.label1.Size = new System.Drawing.Size(179, 13);
 			this.label1.TabIndex = 4;
 			this.label1.Text = "Here are the details about the crash:";
 			// 
 			// eExceptionInformation
 			// 
-			this.eExceptionInformation.Location = new global::System.Drawing.Point(16, 100);
+			this.eExceptionInformation.Location = new System.Drawing.Point(16, 100);
 			this.eExceptionInformation.Multiline = true;
 			this.eExceptionInformation.Name = "eExceptionInformation";
 			this.eExceptionInformation.ReadOnly = true;
-			this.eExceptionInformation.ScrollBars = global::System.Windows.Forms.ScrollBars.Both;
-			this.eExceptionInformation.Size = new global::System.Drawing.Size(541, 124);
+			this.eExceptionInformation.ScrollBars = System.Windows.Forms.ScrollBars.Both;
+			this.eExceptionInformation.Size = new System.Drawing.Size(541, 124);
 			this.eExceptionInformation.TabIndex = 5;
 			this.eExceptionInformation.WordWrap = false;
 			// 
 			// label2
 			// 
 			this.label2.AutoSize = true;
-			this.label2.Location = new global::System.Drawing.Point(13, 235);
+			this.label2.Location = new System.Drawing.Point(13, 235);
 			this.label2.Name = "label2";
-			this.label2.Size = new global::System.Drawing.Size(229, 13);
+			this.label2.Size = new System.Drawing.Size(229, 13);
 			this.label2.TabIndex = 4;
 			this.label2.Text = "Please pick how you want to handle this crash:";
 			// 
 			// lblOutputFileName
 			// 
 			this.lblOutputFileName.AutoSize = true;
-			this.lblOutputFileName.Location = new global::System.Drawing.Point(45, 298);
+			this.lblOutputFileName.Location = new System.Drawing.Point(45, 298);
 			this.lblOutputFileName.Name = "lblOutputFileName";
-			this.lblOutputFileName.Size = new global::System.Drawing.Size(84, 13);
+			this.lblOutputFileName.Size = new System.Drawing.Size(84, 13);
 			this.lblOutputFileName.TabIndex = 6;
 			this.lblOutputFileName.Text = "Output file name";
 			// 
 			// eOutputFileName
 			// 
-			this.eOutputFileName.Location = new global::System.Drawing.Point(48, 315);
+			this.eOutputFileName.Location = new System.Drawing.Point(48, 315);
 			this.eOutputFileName.Name = "eOutputFileName";
-			this.eOutputFileName.Size = new global::System.Drawing.Size(478, 20);
+			this.eOutputFileName.Size = new System.Drawing.Size(478, 20);
 			this.eOutputFileName.TabIndex = 7;
 			// 
 			// btSelectOutputFileName
 			// 
-			this.btSelectOutputFileName.Location = new global::System.Drawing.Point(532, 315);
+			this.btSelectOutputFileName.Location = new System.Drawing.Point(532, 315);
 			this.btSelectOutputFileName.Name = "btSelectOutputFileName";
-			this.btSelectOutputFileName.Size = new global::System.Drawing.Size(25, 20);
+			this.btSelectOutputFileName.Size = new System.Drawing.Size(25, 20);
 			this.btSelectOutputFileName.TabIndex = 8;
 			this.btSelectOutputFileName.Text = "...";
 			this.btSelectOutputFileName.UseVisualStyleBackColor = true;
-			this.btSelectOutputFileName.Click += new global::System.EventHandler(this.btSelectOutputFileName_Click);
+			this.btSelectOutputFileName.Click += new System.EventHandler(this.btSelectOutputFileName_Click);
 			// 
 			// lblEmail
 			// 
 			this.lblEmail.AutoSize = true;
 			this.lblEmail.Enabled = false;
-			this.lblEmail.Location = new global::System.Drawing.Point(45, 361);
+			this.lblEmail.Location = new System.Drawing.Point(45, 361);
 			this.lblEmail.Name = "lblEmail";
-			this.lblEmail.Size = new global::System.Drawing.Size(170, 13);
+			this.lblEmail.Size = new System.Drawing.Size(170, 13);
 			this.lblEmail.TabIndex = 6;
 			this.lblEmail.Text = "Enter your email if you want a reply";
 			// 
 			// eEmail
 			// 
 			this.eEmail.Enabled = false;
-			this.eEmail.Location = new global::System.Drawing.Point(48, 377);
+			this.eEmail.Location = new System.Drawing.Point(48, 377);
 			this.eEmail.Name = "eEmail";
-			this.eEmail.Size = new global::System.Drawing.Size(509, 20);
+			this.eEmail.Size = new System.Drawing.Size(509, 20);
 			this.eEmail.TabIndex = 7;
 			// 
 			// btOK
 			// 
 			this.btOK.Image = global::PresentationMode.Properties.Resources.OK;
-			this.btOK.ImageAlign = global::System.Drawing.ContentAlignment.MiddleLeft;
-			this.btOK.Location = new global::System.Drawing.Point(13, 442);
+			this.btOK.ImageAlign = System.Drawing.ContentAlignment.MiddleLeft;
+			this.btOK.Location = new System.Drawing.Point(13, 442);
 			this.btOK.Name = "btOK";
-			this.btOK.Size = new global::System.Drawing.Size(96, 23);
+			this.btOK.Size = new System.Drawing.Size(96, 23);
 			this.btOK.TabIndex = 9;
 			this.btOK.Text = "OK";
 			this.btOK.UseVisualStyleBackColor = true;
-			this.btOK.Click += new global::System.EventHandler(this.btOK_Click);
+			this.btOK.Click += new System.EventHandler(this.btOK_Click);
 			// 
 			// chkClosePresentationMode
 			// 
 			this.chkClosePresentationMode.AutoSize = true;
 			this.chkClosePresentationMode.Checked = true;
-			this.chkClosePresentationMode.CheckState = global::System.Windows.Forms.CheckState.Checked;
-			this.chkClosePresentationMode.Location = new global::System.Drawing.Point(24, 411);
+			this.chkClosePresentationMode.CheckState = System.Windows.Forms.CheckState.Checked;
+			this.chkClosePresentationMode.Location = new System.Drawing.Point(24, 411);
 			this.chkClosePresentationMode.Name = "chkClosePresentationMode";
-			this.chkClosePresentationMode.Size = new global::System.Drawing.Size(321, 17);
+			this.chkClosePresentationMode.Size = new System.Drawing.Size(321, 17);
 			this.chkClosePresentationMode.TabIndex = 10;
 			this.chkClosePresentationMode.Text = "Exit presentation mode when this dialog closes (recommended)";
 			this.chkClosePresentationMode.UseVisualStyleBackColor = true;
@@ -194,9 +194,9 @@ namespace PresentationMode
 			// 
 			// ExceptionForm
 			// 
-			this.AutoScaleDimensions = new global::System.Drawing.SizeF(6F, 13F);
-			this.AutoScaleMode = global::System.Windows.Forms.AutoScaleMode.Font;
-			this.ClientSize = new global::System.Drawing.Size(569, 475);
+			this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
+			this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
+			this.ClientSize = new System.Drawing.Size(569, 475);
 			this.ControlBox = false;
 			this.Controls.Add(this.chkClosePresentationMode);
 			this.Controls.Add(this.btOK);
@@ -212,34 +212,34 @@ namespace PresentationMode
 			this.Controls.Add(this.rbSaveToDisk);
 			this.Controls.Add(this.rbDoNothing);
 			this.Controls.Add(this.lblInformation);
-			this.FormBorderStyle = global::System.Windows.Forms.FormBorderStyle.FixedDialog;
-			this.Icon = ((global::System.Drawing.Icon)(resources.GetObject("$this.Icon")));
+			this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedDialog;
+			this.Icon = ((System.Drawing.Icon)(resources.GetObject("$this.Icon")));
 			this.MaximizeBox = false;
 			this.MinimizeBox = false;
 			this.Name = "ExceptionForm";
-			this.SizeGripStyle = global::System.Windows.Forms.SizeGripStyle.Hide;
+			this.SizeGripStyle = System.Windows.Forms.SizeGripStyle.Hide;
 			this.Text = "An error has occured in PresentationMode";
-			this.Load += new global::System.EventHandler(this.ExceptionForm_Load);
+			this.Load += new System.EventHandler(this.ExceptionForm_Load);
 			this.ResumeLayout(false);
 			this.PerformLayout();
 		}
 
 		#endregion
 
-		private global::System.Windows.Forms.Label lblInformation;
-		private global::System.Windows.Forms.RadioButton rbDoNothing;
-		private global::System.Windows.Forms.RadioButton rbSaveToDisk;
-		private global::System.Windows.Forms.RadioButton rbReportOnline;
-		private global::System.Windows.Forms.Label label1;
-		private global::System.Windows.Forms.TextBox eExceptionInformation;
-		private global::System.Windows.Forms.Label label2;
-		private global::System.Windows.Forms.Label lblOutputFileName;
-		private global::System.Windows.Forms.TextBox eOutputFileName;
-		private global::System.Windows.Forms.Button btSelectOutputFileName;
-		private global::System.Windows.Forms.Label lblEmail;
-		private global::System.Windows.Forms.TextBox eEmail;
-		private global::System.Windows.Forms.Button btOK;
-		private global::System.Windows.Forms.CheckBox chkClosePresentationMode;
-		private global::System.Windows.Forms.SaveFileDialog dlgSelectOutputFileName;
+		private System.Windows.Forms.Label lblInformation;
+		private System.Windows.Forms.RadioButton rbDoNothing;
+		private System.Windows.Forms.RadioButton rbSaveToDisk;
+		private System.Windows.Forms.RadioButton rbReportOnline;
+		private System.Windows.Forms.Label label1;
+		private System.Windows.Forms.TextBox eExceptionInformation;
+		private System.Windows.Forms.Label label2;
+		private System.Windows.Forms.Label lblOutputFileName;
+		private System.Windows.Forms.TextBox eOutputFileName;
+		private System.Windows.Forms.Button btSelectOutputFileName;
+		private System.Windows.Forms.Label lblEmail;
+		private System.Windows.Forms.TextBox eEmail;
+		private System.Windows.Forms.Button btOK;
+		private System.Windows.Forms.CheckBox chkClosePresentationMode;
+		private System.Windows.Forms.SaveFileDialog dlgSelectOutputFileName;
 	}
 }

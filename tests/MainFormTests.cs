@@ -12,7 +12,7 @@ using Xunit;
 namespace Tests
 {
 	/// <summary>
-	/// The program's jobs, run as start.sh runs it (through the see-through windows stand-in), on
+	/// The program's features, run as start.sh runs it (through the see-through windows stand-in), on
 	/// two 800x600 monitors side by side (left: presenter, right: mirror; the test command sets
 	/// them up), driven by its hotkeys.
 	/// </summary>
